@@ -1,0 +1,9 @@
+/*
+ * Declares an empty internal class in the FenteNor.Cafe.Logging namespace.
+ */
+namespace FenteNor.Cafe.Logging
+{
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,6 @@
+namespace FenteNor.Cafe.Model.Exceptions
+{
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares an empty internal class in the FenteNor.Cafe.Model namespace.
+ */
+namespace FenteNor.Cafe.Model
+{
+  internal class NamespaceDoc
+  {
+  }
+}

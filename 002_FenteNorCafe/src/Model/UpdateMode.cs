@@ -1,0 +1,26 @@
+/*
+ * Flags for IModelObject.UpdateFrom, with the same bits as CompareMode. Here OptionSynchronize
+ * also sets ExcludeDefiningIds (0x10|0x04 = 0x14), unlike CompareMode's 0x04.
+ */
+using System;
+
+namespace FenteNor.Cafe.Model
+{
+  [Flags]
+  public enum UpdateMode
+  {
+    Unspecified = 0x0000,
+
+    IncludeInternalAttributes = 0x0001,
+
+    ExcludeTechnicalProperties = 0x0002,
+    ExcludeNonSynchronizableProperties = 0x0004,
+    ExcludeNonLoadedProperties = 0x0008,
+    ExcludeDefiningIds = 0x0010,
+
+    OptionCopy = ExcludeDefiningIds | ExcludeTechnicalProperties,
+    OptionDuplicate = ExcludeTechnicalProperties,
+    OptionWorkingCopy = IncludeInternalAttributes | ExcludeNonLoadedProperties,
+    OptionSynchronize = ExcludeDefiningIds | ExcludeNonSynchronizableProperties
+  }
+}

@@ -1,0 +1,6 @@
+namespace FenteNor.Cafe.Model.Validation
+{
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+
+using FenteNor.Cafe.Model;
+using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Cafe.Model.Schema;
+using FenteNor.Cafe.Model.Query;
+using FenteNor.Cafe.Platform;
+using FenteNor.Cafe.DataTypes;
+
+namespace FenteNor.Latte.Model.Serialize
+{
+	/// <summary>
+	/// Maps a category dictionary to one XML file whose root node is "TipConfiguration", with the
+	/// version and product code as root attributes and one list node per category kind.
+	/// </summary>
+	public class CategoryDictionaryXmlSerializer
+		:
+		XmlFileModelItemSerializer, IFolderModelItemSerializerInternal
+	{
+		public CategoryDictionaryXmlSerializer(ModelItemType modelItemType)
+			:
+			base(modelItemType)
+		{
+			// FILL ATTRIBUTE PROPERTIES:
+
+			Type xmlSimpleAttributeValuePropertySerializerType =
+				typeof(XmlSimpleAttributeValuePropertySerializer);
+
+			// Version and product code are written as attributes of the root node, not as child
+			// nodes.
+			this.AddXmlModelPropertySerializer(
+				SDLatteStub.CategoryDictionaryVersionNumberPropertyId,
+				XmlNames.attributeTipVersion,
+				xmlSimpleAttributeValuePropertySerializerType,
+				false,
+				DataType.None);
+
+			this.AddXmlModelPropertySerializer(
+				SDLatteStub.CategoryDictionaryProductCodePropertyId,
+				XmlNames.attributeProductCode,
+				xmlSimpleAttributeValuePropertySerializerType,
+				false,
+				DataType.None);
+
+
+			// Each category list is stored as a container node holding one child node per item,
+			// serialized by the matching item serializer.
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryWorkTypesPropertyId,
+				XmlNames.nodeWorkTypes,
+				XmlNames.nodeWorkType,
+				typeof(IWorkType),
+				typeof(WorkTypeXmlSerializer),
+				false,
+				false);
+
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryProjectsPropertyId,
+				XmlNames.nodeProjects,
+				XmlNames.nodeProject,
+				typeof(IProject),
+				typeof(ProjectXmlSerializer),
+				false,
+				false);
+
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryCollaborationTypesPropertyId,
+				XmlNames.nodeCollaborationTypes,
+				XmlNames.nodeCollaborationType,
+				typeof(ICollaborationType),
+				typeof(CollaborationTypeXmlSerializer),
+				false,
+				false);
+
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryPersonsPropertyId,
+				XmlNames.nodePersons,
+				XmlNames.nodePerson,
+				typeof(IPerson),
+				typeof(PersonXmlSerializer),
+				false,
+				false);
+
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryLeaveTypesPropertyId,
+				XmlNames.nodeLeaveTypes,
+				XmlNames.nodeLeaveType,
+				typeof(ILeaveType),
+				typeof(LeaveTypeXmlSerializer),
+				false,
+				false);
+
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.CategoryDictionaryHourlyRatesPropertyId,
+				XmlNames.nodeHourlyRates,
+				XmlNames.nodeHourlyRate,
+				typeof(IHourlyRate),
+				typeof(HourlyRateXmlSerializer),
+				false,
+				false);
+
+			// Weekday descriptors are saved in the same file as the category lists.
+			this.AddXmlModelItemListMapPropertySerializer(
+				SDLatteStub.WeekdayDescriptorContainerPropertyId,
+				XmlNames.nodeDayOfWeekDescriptors,
+				XmlNames.nodeDayOfWeekDescriptor,
+				typeof(IWeekdayDescriptor),
+				typeof(WeekdayDescriptorXmlSerializer),
+				false,
+				false);
+
+		}
+
+
+		#region IFolderModelItemSerializerInternal Members
+
+		// ##########################################################
+		private string folderFullName;
+
+		public string FolderFullName
+		// ##########################################################
+		{
+			get
+			{
+				return this.folderFullName;
+			}
+			set
+			{
+				this.folderFullName = value;
+			}
+		}
+
+		/// <summary>
+		/// When FolderFullName is set it overrides the directory passed in, so the dictionary can
+		/// live outside the model's own folder. A null or empty FolderFullName falls back to
+		/// directoryInfo, which must then be non-null.
+		/// </summary>
+		public override String GetFileFullName(IModelProperty parentProperty, ICafeDirectoryInfo directoryInfo, Boolean createDirectory)
+		{
+			String result = null;
+
+			if (String.IsNullOrEmpty(this.FolderFullName))
+			{
+				result = Path.Combine(
+					directoryInfo.FullName,
+					"TipConfiguration.xml");
+			}
+			else
+			{
+				result = Path.Combine(
+					this.FolderFullName,
+					"TipConfiguration.xml");
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// Follows the same folder rule as GetFileFullName, so the root folder and the file path
+		/// always agree.
+		/// </summary>
+		public override String GetRootFolderFullName(IModelProperty parentProperty, ICafeDirectoryInfo directoryInfo, Boolean createDirectory)
+		{
+			String result = null;
+
+			if (String.IsNullOrEmpty(this.FolderFullName))
+			{
+				result = directoryInfo.FullName;
+			}
+			else
+			{
+				result = this.FolderFullName;
+			}
+
+			return result;
+		}
+
+		#endregion
+
+		#region XmlModelItemSerializer Member
+
+		protected override string GetXmlRootNodeName()
+		{
+			return "TipConfiguration";
+		}
+
+		#endregion
+	}
+}

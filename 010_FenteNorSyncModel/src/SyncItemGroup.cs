@@ -1,0 +1,37 @@
+using FenteNor.Cafe.Model;
+using FenteNor.Cafe.DataTypes;
+using FenteNor.Latte.Model;
+
+namespace FenteNor.Sync.Model
+{
+  /// <summary>
+  /// Sync item that holds its own list of child sync items.
+  /// </summary>
+  public class SyncItemGroup : SyncItem, ISyncItemGroup
+  {
+    public SyncItemGroup( IModelProperty parentProperty, IModelItemType itemType )
+      :base( parentProperty, itemType )
+    {
+    }
+
+    public IListMapModelItem<ISyncItem> SyncItems
+    {
+      get
+      {
+        return GetPropertyValue( "1B14D7E7-4790-4A29-9EF1-4F1204F3B874" ) as IListMapModelItem<ISyncItem>;
+      }
+    }
+
+    /// <summary>
+    /// The latteItemKind argument is not used; only the id is set on the new child item.
+    /// </summary>
+    public ISyncItem CreateSyncItem( LatteItemKind latteItemKind, string id )
+    {
+      // CreateItem is given the SyncItems property id, so the new item is made from that list's
+      // item type.
+      ISyncItem syncItem = CreateItem( "1B14D7E7-4790-4A29-9EF1-4F1204F3B874" ) as ISyncItem;
+      syncItem.Id = id;
+      return syncItem;
+    }
+  }
+}
