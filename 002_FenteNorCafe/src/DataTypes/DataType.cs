@@ -22,6 +22,25 @@ namespace FenteNor.Cafe.DataTypes
     Duration,
     VersionNumber,
     ModelItemListMap,
-    ListMapModelItem
+    ListMapModelItem,
+
+    // Names that callers and serializers use for the same kinds
+    None = Unspecified,
+    Undefined = Unspecified,
+    no_type = Unspecified,
+    Bool = Boolean,
+    boolean_type = Boolean,
+    Int = Integer,
+    Int32 = Integer,
+    int_type = Integer,
+    decimal_type = Decimal,
+    date_type = Date,
+    date_time_type = DateTime,
+    date_time_raw_type = DateTimeUtc,
+    DateTimeUTC = DateTimeUtc,
+    string_type = String,
+    time_type = Time,
+    duration_type = Duration,
+    ModelItemList = ModelItemListMap
   }
 }

@@ -16,6 +16,12 @@ namespace FenteNor.Cafe.Model
     AllowWriteAfterConnect = 0x0004,
     AllowWriteAfterCommit = 0x0008,
 
-    AllowFullAccess = AllowRead | AllowWriteBeforeConnect | AllowWriteAfterConnect | AllowWriteAfterCommit
+    AllowFullAccess = AllowRead | AllowWriteBeforeConnect | AllowWriteAfterConnect | AllowWriteAfterCommit,
+
+    // Names that the item types use
+    None = Unspecified,
+    All = AllowFullAccess,
+    ReadOnly = AllowRead,
+    Get = AllowRead
   }
 }

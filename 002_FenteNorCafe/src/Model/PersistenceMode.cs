@@ -13,6 +13,14 @@ namespace FenteNor.Cafe.Model
 
     Reference,              // persistent textual representation of model reference
 
-    Derived
+    Derived,
+
+    // Names that the item types use
+    Persisted = Persistent,
+    NonPersisted = Transient,
+    Attribute,
+    Nested,
+    File,
+    OuterOnlyPersistenceObject
   }
 }

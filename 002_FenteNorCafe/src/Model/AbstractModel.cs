@@ -1,0 +1,74 @@
+/*
+ * Base of a model: the root item, committed through the serializer of the property that holds it.
+ */
+using System;
+
+using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Cafe.Model.Validation;
+using FenteNor.Cafe.Platform;
+
+namespace FenteNor.Cafe.Model
+{
+  public class AbstractModel : ModelItem, IModelInternal
+  {
+    private IListMapModelItem<IModelItem> lockedItems;
+    private IListMapModelItem<IModelItem> lockFailedItems;
+
+    public AbstractModel( IModelProperty parentProperty, IModelItemType itemType )
+      : base( parentProperty, itemType )
+    {
+      ValidationMode = ValidationMode.OptionFull;
+    }
+
+    public IPlatformProvider PlatformProvider { get; set; }
+    public ValidationMode ValidationMode { get; set; }
+    public bool AutoLockItems { get; set; }
+    public bool RoundModificationDatesToSeconds { get; set; }
+    public string FolderFullName { get; set; }
+    public Action<Action> PropertyChangedInvoker { get; set; }
+
+    public IListMapModelItem<IModelItem> LockedItems
+    {
+      get { return lockedItems ?? ( lockedItems = CreateItemList() ); }
+    }
+
+    public IListMapModelItem<IModelItem> LockFailedItems
+    {
+      get { return lockFailedItems ?? ( lockFailedItems = CreateItemList() ); }
+    }
+
+    private static IListMapModelItem<IModelItem> CreateItemList()
+    {
+      return (IListMapModelItem<IModelItem>)new ListMapModelItemType( new ModelItemType( typeof( ModelItem ), typeof( IModelItem ) ) ).CreateInstance( true );
+    }
+
+    public virtual void Commit()
+    {
+      IModelPropertyInternal parentProperty = ParentProperty;
+      IModelPropertySerializerInternal serializer = parentProperty.PropertyType.PropertySerializer as IModelPropertySerializerInternal;
+      if( serializer.PreprocessCommit( parentProperty ) )
+      {
+        serializer.Commit( parentProperty );
+        serializer.PostprocessCommit( parentProperty );
+      }
+    }
+
+    public string CreateGuid()
+    {
+      return PlatformProvider != null ? PlatformProvider.CreateGuid() : Guid.NewGuid().ToString( "D" ).ToUpperInvariant();
+    }
+  }
+
+  public class AbstractModelType : ModelItemType
+  {
+    public AbstractModelType( Type nativeType, Type nativeTypeInListMapModelItem )
+      : base( nativeType, nativeTypeInListMapModelItem )
+    {
+    }
+
+    public AbstractModelType( IModelProperty parentProperty, IModelItemType itemType )
+      : base( parentProperty, itemType )
+    {
+    }
+  }
+}

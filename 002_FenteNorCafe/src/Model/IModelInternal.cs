@@ -1,0 +1,60 @@
+/*
+ * Internal views of model objects that the serializers and the model classes use: the stored
+ * state (persistence object, loaded, modified, never committed, marked for delete) and the owners.
+ */
+using System.Collections.Generic;
+
+using FenteNor.Cafe.Platform;
+
+namespace FenteNor.Cafe.Model
+{
+  public interface IModelPropertyInternal : IModelProperty
+  {
+    IModelItem ParentObject { get; set; }
+    object ValueInternal { get; set; }
+    bool Modified { get; set; }
+    bool Loaded { get; set; }
+    bool NeverCommitted { get; set; }
+    bool MarkedForDelete { get; set; }
+  }
+
+  public interface IModelItemPropertyInternal : IModelPropertyInternal
+  {
+  }
+
+  public interface IModelItemInternal : IModelItem
+  {
+    IModelPropertyInternal ParentObject { get; set; }
+    object PersistenceObject { get; set; }
+    IDictionary<string, IModelPropertyInternal> Properties { get; }
+    bool Modified { get; set; }
+    bool Loaded { get; set; }
+    bool NeverCommitted { get; set; }
+    bool MarkedForDelete { get; set; }
+  }
+
+  public interface IListMapModelItemInternal : IListMapModelItem, IModelItemInternal
+  {
+    void AddInternal( IModelItem item );
+  }
+
+  public interface IModelInternal : IModel, IModelItemInternal
+  {
+    IPlatformProvider PlatformProvider { get; set; }
+  }
+
+  public interface IModelItemTypeInternal : IModelItemType
+  {
+    IModel Model { get; set; }
+  }
+
+  public interface IModelPropertyTypeInternal : IModelPropertyType
+  {
+    IModel Model { get; set; }
+  }
+
+  public interface IModelItemPropertyType : IModelPropertyType
+  {
+    IModelItemType ItemType { get; }
+  }
+}

@@ -1,0 +1,147 @@
+/*
+ * A property of a model item: its value, and whether it is loaded, modified, never committed or
+ * marked for delete. A property that is not loaded yet loads its value through the serializer of
+ * its item the first time the value is read or set.
+ */
+using FenteNor.Cafe.Model.Serialize;
+
+namespace FenteNor.Cafe.Model
+{
+  public class ModelProperty : ModelObject, IModelPropertyInternal
+  {
+    private object valueInternal;
+
+    public ModelProperty( IModelPropertyType propertyType, IModelItem parentObject, bool neverCommitted )
+    {
+      PropertyType = propertyType;
+      ParentObject = parentObject;
+      Id = propertyType.Id;
+      NeverCommitted = neverCommitted;
+      Loaded = neverCommitted;
+      valueInternal = propertyType.GetInitialValue( this );
+    }
+
+    public string Id { get; set; }
+    public IModelPropertyType PropertyType { get; private set; }
+    public IModelItem ParentObject { get; set; }
+    public bool Loaded { get; set; }
+    public bool NeverCommitted { get; set; }
+    public bool MarkedForDelete { get; set; }
+
+    public virtual object ValueInternal
+    {
+      get { return valueInternal; }
+      set { valueInternal = value; }
+    }
+
+    public object Value
+    {
+      get
+      {
+        EnsureLoaded();
+        return ValueInternal;
+      }
+      set
+      {
+        EnsureLoaded();
+        if( !Equals( ValueInternal, value ) )
+        {
+          ValueInternal = value;
+          Modified = true;
+          ModelItem parentItem = ParentObject as ModelItem;
+          if( parentItem != null )
+          {
+            parentItem.OnPropertyChanged( PropertyType.Name );
+          }
+        }
+      }
+    }
+
+    public bool HasInitialValue
+    {
+      get { return PropertyType.IsInitialValue( Value, this ); }
+    }
+
+    public override bool ModifiedRecursive
+    {
+      get
+      {
+        IModelObject valueObject = ValueInternal as IModelObject;
+        return Modified || ( valueObject != null && valueObject.ModifiedRecursive );
+      }
+    }
+
+    /// <summary>
+    /// The serializer that the item's serializer holds for this property, else the property type's.
+    /// </summary>
+    public IModelPropertySerializerInternal Serializer
+    {
+      get
+      {
+        IModelItem parentItem = ParentObject;
+        IModelItemSerializer itemSerializer = parentItem != null && parentItem.ItemType != null ? parentItem.ItemType.ItemSerializer : null;
+        IModelPropertySerializer serializer = itemSerializer != null ? itemSerializer.GetPropertySerializer( PropertyType.Id ) : null;
+        return ( serializer ?? PropertyType.PropertySerializer ) as IModelPropertySerializerInternal;
+      }
+    }
+
+    protected void EnsureLoaded()
+    {
+      if( !Loaded )
+      {
+        Loaded = true;
+        IModelItemInternal parentItem = ParentObject as IModelItemInternal;
+        IModelPropertySerializerInternal serializer = Serializer;
+        if( serializer != null && parentItem != null && parentItem.PersistenceObject != null )
+        {
+          serializer.Load( this );
+        }
+        else if( serializer is IModelItemPropertySerializerInternal )
+        {
+          ( (IModelItemPropertySerializerInternal)serializer ).CreateDefault( this );
+        }
+      }
+    }
+  }
+
+  public class ModelItemProperty : ModelProperty, IModelItemPropertyInternal
+  {
+    public ModelItemProperty( IModelPropertyType propertyType, IModelItem parentObject, bool neverCommitted )
+      : base( propertyType, parentObject, neverCommitted )
+    {
+    }
+
+    public override object ValueInternal
+    {
+      get { return base.ValueInternal; }
+      set
+      {
+        base.ValueInternal = value;
+        IModelItemInternal item = value as IModelItemInternal;
+        if( item != null )
+        {
+          item.ParentObject = this;
+        }
+      }
+    }
+
+    public override bool ModifiedRecursive
+    {
+      get { return base.ModifiedRecursive || MarkedForDelete; }
+    }
+  }
+
+  /// <summary>
+  /// A property whose stored data type may differ from the one its type declares.
+  /// </summary>
+  public class ModelVariantValueProperty : ModelProperty
+  {
+    public ModelVariantValueProperty( IModelPropertyType propertyType, IModelItem parentObject, bool neverCommitted )
+      : base( propertyType, parentObject, neverCommitted )
+    {
+      DataType = propertyType.DataType;
+    }
+
+    public FenteNor.Cafe.DataTypes.DataType DataType { get; set; }
+  }
+}

@@ -1,0 +1,156 @@
+/*
+ * Base of the item serializers: the property serializers of an item type, and the steps that load
+ * and commit an item. Property values load on first use; a commit writes the properties that the
+ * item holds through their serializers.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+
+namespace FenteNor.Cafe.Model.Serialize
+{
+  public class ModelItemSerializer : IModelItemSerializerInternal
+  {
+    private readonly IList<IModelPropertySerializer> propertySerializers = new List<IModelPropertySerializer>();
+
+    public ModelItemSerializer( IModelItemType modelItemType )
+    {
+      ItemType = modelItemType;
+      Enabled = true;
+    }
+
+    public IModelItemType ItemType { get; set; }
+    public IModelPropertySerializer ParentPropertySerializer { get; set; }
+    public bool Enabled { get; set; }
+
+    public IList<IModelPropertySerializer> PropertySerializers
+    {
+      get { return propertySerializers; }
+    }
+
+    public IModelPropertySerializer GetPropertySerializer( string propertyTypeId )
+    {
+      return propertySerializers.FirstOrDefault( serializer => serializer.PropertyType.Id == propertyTypeId );
+    }
+
+    protected IModelPropertySerializer AddModelPropertySerializer( string propertyTypeId, string persistenceName,
+      Type propertySerializerType, bool reloadAfterCommit )
+    {
+      IModelPropertySerializer serializer = (IModelPropertySerializer)Activator.CreateInstance( propertySerializerType,
+        ItemType.GetPropertyType( propertyTypeId ), persistenceName, this, null );
+      serializer.ReloadAfterCommit = reloadAfterCommit;
+      propertySerializers.Add( serializer );
+      return serializer;
+    }
+
+    /// <summary>
+    /// Adds the serializer of an item property, with a new item serializer of the given type for the
+    /// property's item type.
+    /// </summary>
+    protected IModelPropertySerializer AddModelItemPropertySerializer( string propertyTypeId, Type itemSerializerType, bool deleteWithParent )
+    {
+      IModelItemPropertyType propertyType = (IModelItemPropertyType)ItemType.GetPropertyType( propertyTypeId );
+      IModelItemSerializer itemSerializer = (IModelItemSerializer)Activator.CreateInstance( itemSerializerType, propertyType.ItemType );
+      propertyType.ItemType.ItemSerializer = itemSerializer;
+      ModelItemPropertySerializer serializer = new ModelItemPropertySerializer( propertyType, propertyType.Name, this, itemSerializer );
+      serializer.DeleteWithParent = deleteWithParent;
+      itemSerializer.ParentPropertySerializer = serializer;
+      propertySerializers.Add( serializer );
+      return serializer;
+    }
+
+    public virtual PersistenceObject LoadPersistenceObject( IModelPropertyInternal parentProperty )
+    {
+      XmlNode parentNode = GetParentPersistenceObject( parentProperty ) as XmlNode;
+      XmlNode node = parentNode != null && ParentPropertySerializer != null ? parentNode.SelectSingleNode( ParentPropertySerializer.PersistenceName ) : null;
+      return node != null ? new PersistenceObject { OuterPersistenceObject = parentNode, InnerPersistenceObject = node } : null;
+    }
+
+    protected virtual object GetParentPersistenceObject( IModelPropertyInternal parentProperty )
+    {
+      IModelItemInternal parentItem = parentProperty != null ? parentProperty.ParentObject as IModelItemInternal : null;
+      return parentItem != null ? parentItem.PersistenceObject : null;
+    }
+
+    public virtual IModelItem Create( IModelPropertyInternal parentProperty, PersistenceObject persistenceObject )
+    {
+      IModelItemInternal item = (IModelItemInternal)ItemType.CreateInstance( false );
+      item.Loaded = false;
+      item.ParentObject = parentProperty;
+      if( persistenceObject != null )
+      {
+        item.PersistenceObject = persistenceObject.InnerPersistenceObject ?? persistenceObject.OuterPersistenceObject;
+      }
+      PreloadIdentifier( item, parentProperty, persistenceObject );
+      return item;
+    }
+
+    public virtual IModelItem Load( IModelItemInternal item )
+    {
+      item.Loaded = true;
+      item.Modified = false;
+      return item;
+    }
+
+    public virtual void PreloadIdentifier( IModelItemInternal item, IModelPropertyInternal parentProperty, PersistenceObject persistenceObject )
+    {
+    }
+
+    public virtual bool PreprocessCommit( IModelItemInternal item, IModelPropertyInternal parentProperty )
+    {
+      return Enabled;
+    }
+
+    public virtual void Commit( IModelItemInternal item, IModelPropertyInternal parentProperty )
+    {
+      XmlNode node = GetCreatePersistenceObject( item, true ) as XmlNode;
+      XmlNode parentNode = GetParentPersistenceObject( parentProperty ) as XmlNode;
+      if( node != null && node.ParentNode == null && parentNode != null )
+      {
+        parentNode.AppendChild( node );
+      }
+      foreach( IModelPropertyInternal property in item.Properties.Values.ToList() )
+      {
+        IModelPropertySerializerInternal serializer = GetPropertySerializer( property.PropertyType.Id ) as IModelPropertySerializerInternal;
+        if( serializer != null && property.Loaded && serializer.PreprocessCommit( property ) )
+        {
+          serializer.Commit( property );
+          serializer.PostprocessCommit( property );
+        }
+      }
+      item.Modified = false;
+      item.NeverCommitted = false;
+    }
+
+    public virtual void PostprocessCommit( IModelItemInternal item, IModelPropertyInternal parentProperty )
+    {
+    }
+
+    public virtual void Delete( IModelItemInternal item, IModelPropertyInternal parentProperty )
+    {
+      XmlNode node = item != null ? item.PersistenceObject as XmlNode : null;
+      if( node != null && node.ParentNode != null )
+      {
+        node.ParentNode.RemoveChild( node );
+      }
+    }
+
+    public virtual object GetCreatePersistenceObject( IModelItemInternal item, bool createIfNull )
+    {
+      return item.PersistenceObject;
+    }
+
+    public IEnumerable<IModelObjectSerializer> EnumerateSerializers( EnumerateSerializersMode enumerateMode )
+    {
+      yield return this;
+      foreach( IModelPropertySerializer propertySerializer in propertySerializers )
+      {
+        foreach( IModelObjectSerializer serializer in propertySerializer.EnumerateSerializers( enumerateMode ) )
+        {
+          yield return serializer;
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,12 @@
+/*
+ * Where an item is stored: the outer object (a folder, a file's document, a registry key) and the
+ * inner one that holds the item's values (e.g. the document's root element).
+ */
+namespace FenteNor.Cafe.Model.Serialize
+{
+  public class PersistenceObject
+  {
+    public object OuterPersistenceObject { get; set; }
+    public object InnerPersistenceObject { get; set; }
+  }
+}
