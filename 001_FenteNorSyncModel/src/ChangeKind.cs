@@ -15,5 +15,15 @@ namespace FenteNor.Sync.Model
         Deleted = 3,
 
         Unchanged = 4,
+
+        // Names that the sync model uses for the same kinds
+        None = Unspecified,
+        Unknown = Unspecified,
+        Added = NewlyCreated,
+        Created = NewlyCreated,
+        Updated = Modified,
+        Removed = Deleted,
+        Unmodified = Unchanged,
+        Processed = Unchanged,
     }
 }

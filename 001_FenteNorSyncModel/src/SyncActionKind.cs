@@ -22,5 +22,19 @@ namespace FenteNor.Sync.Model
         Delete = 8,
 
         Send = 16,
+
+        // Names that the sync model and the service use for the same actions
+        Nothing = None,
+        Add = Create,
+        Modify = Update,
+        Remove = Delete,
+        CreateClient = Create,
+        ModifyClient = Update,
+        DeleteClient = Delete,
+        TransferClient = Send,
+
+        Request = 32,
+
+        Receive = 64,
     }
 }

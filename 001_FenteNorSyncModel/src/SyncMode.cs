@@ -12,6 +12,10 @@ namespace FenteNor.Sync.Model
         OverwriteClient = 2,
 
         OverwriteServer = 3,
+
+        // Names that the sync model uses: the client's data overwrites the server's, or inverse
+        Overwrite = OverwriteServer,
+        InverseOverwrite = OverwriteClient,
         
     }
 }

@@ -32,5 +32,17 @@ namespace FenteNor.Sync.Model
         ServerDelete = 128,
 
         ServerSend = 256,
+
+        // Names that the sync model and the service use
+        Unknown = None,
+        NoSyncActionKindUpdated = None,
+        SendClientItem = ClientSend,
+        DeleteClientItem = ClientDelete,
+        UnmatchedClientItem = 16,
+        RequestClientItem = 1024,
+        SendServerItem = ServerSend,
+        DeleteServerItem = ServerDelete,
+        UnmatchedServerItem = 512,
+        RequestServerItem = 2048,
     }
 }

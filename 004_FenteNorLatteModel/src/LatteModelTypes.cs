@@ -207,7 +207,11 @@ namespace FenteNor.Latte.Model
 		/// </example>
 		/// This value always equals <code>2047</code>.
 		/// </summary>
-		All                          		=					    1024 | 1023
+		All                          		=					    1024 | 1023,
+
+		// Names that the sync model uses for the same kinds
+		Unknown = Unspecified,
+		ActivityGroup = FavoriteActivityGroup,
 	}
 
 	/// <summary>
@@ -806,7 +810,10 @@ namespace FenteNor.Latte.Model
 		/// <summary>
 		/// The item kind is <b>Recently used activities</b>.
 		/// </summary>
-		RecentlyUsedActivities = 4
+		RecentlyUsedActivities = 4,
+
+		// Name that the sync model uses for the tab of recently used activities
+		ActivityMemory = RecentlyUsedActivities
 	}
 
 	/// <summary>

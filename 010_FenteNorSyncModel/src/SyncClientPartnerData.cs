@@ -1,7 +1,6 @@
 using System;
 using FenteNor.Cafe.Model;
 using FenteNor.Latte.Model;
-using FenteNor.Latte.Scope;
 
 namespace FenteNor.Sync.Model
 {

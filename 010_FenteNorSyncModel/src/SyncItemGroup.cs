@@ -33,5 +33,13 @@ namespace FenteNor.Sync.Model
       syncItem.Id = id;
       return syncItem;
     }
+
+    /// <summary>
+    /// Child groups are made from the same list's item type as CreateSyncItem.
+    /// </summary>
+    public ISyncItemGroup CreateSyncItemGroup( LatteItemKind latteItemKind, string id )
+    {
+      return CreateSyncItem( latteItemKind, id ) as ISyncItemGroup;
+    }
   }
 }

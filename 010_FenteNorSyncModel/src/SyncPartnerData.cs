@@ -7,7 +7,6 @@ using FenteNor.Cafe.Logging;
 using FenteNor.Cafe.Model;
 using FenteNor.Latte.Model;
 using FenteNor.Sync.Model.Constants;
-using FenteNor.Sync.Model.Interface;
 using FenteNor.Sync.Model.Serialize;
 
 namespace FenteNor.Sync.Model

@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Diagnostics;
-using FenteNor.Base;
 using FenteNor.Cafe;
 using FenteNor.Cafe.Logging;
 using FenteNor.Cafe.Platform;

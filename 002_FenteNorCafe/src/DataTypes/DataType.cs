@@ -41,6 +41,10 @@ namespace FenteNor.Cafe.DataTypes
     string_type = String,
     time_type = Time,
     duration_type = Duration,
-    ModelItemList = ModelItemListMap
-  }
+    ModelItemList = ModelItemListMap,
+    Byte,
+    Double,
+    Single,
+    ModelItemSingleRef
+    }
 }

@@ -16,6 +16,9 @@ namespace FenteNor.Cafe.DataTypes
     ShortDayMonth = 2,
     ShortMonthDay = 3,
     ShortYearMonthDay = 4,
-    Sortable = 5
+    Sortable = 5,
+
+    // year, month and day in full, as logs write them
+    Full = 6
   }
 }

@@ -34,6 +34,9 @@ namespace FenteNor.Cafe.DataTypes
     /// OptionFull is 0x04|0x08|0x40 = 0x4C and differs from OptionStandard (0x4A) only in using
     /// seconds.
     /// </summary>
-    OptionFull = IncludeHoursMinutesSeconds | TwentyFourHours | ShowLeadingZero
+    OptionFull = IncludeHoursMinutesSeconds | TwentyFourHours | ShowLeadingZero,
+
+    // hours, minutes, seconds and milliseconds, as logs write them
+    Millis = 0x100
   }
 }

@@ -35,5 +35,14 @@ namespace FenteNor.Cafe.Logging
 
     // should be used for detailed information reported by third-party software
     Verbose,
+
+    // Names that the models and the service use, from most to least important
+    Critical = Error,
+    High = Info,
+    Medium = Info,
+    Normal = Info,
+    Information = Info,
+    Low = Verbose,
+    Minor = Verbose,
   }
 }

@@ -16,26 +16,35 @@ namespace FenteNor.Cafe.Model
     bool Loaded { get; set; }
     bool NeverCommitted { get; set; }
     bool MarkedForDelete { get; set; }
+    bool MarkedForCommit { get; set; }
   }
 
   public interface IModelItemPropertyInternal : IModelPropertyInternal
   {
+    void Connect( IModelItemInternal item );
   }
 
-  public interface IModelItemInternal : IModelItem
+  public interface INamedModelObjectInternal
   {
     IModelPropertyInternal ParentObject { get; set; }
+  }
+
+  public interface IModelItemInternal : IModelItem, INamedModelObjectInternal
+  {
     object PersistenceObject { get; set; }
     IDictionary<string, IModelPropertyInternal> Properties { get; }
     bool Modified { get; set; }
     bool Loaded { get; set; }
     bool NeverCommitted { get; set; }
     bool MarkedForDelete { get; set; }
+    bool MarkedForCommit { get; set; }
+    void PreprocessCommit();
   }
 
   public interface IListMapModelItemInternal : IListMapModelItem, IModelItemInternal
   {
     void AddInternal( IModelItem item );
+    IEnumerable<IModelItem> ListAsEnumeration { get; }
   }
 
   public interface IModelInternal : IModel, IModelItemInternal

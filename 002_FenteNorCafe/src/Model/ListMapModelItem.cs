@@ -163,6 +163,11 @@ namespace FenteNor.Cafe.Model
       return GetEnumerator();
     }
 
+    public IEnumerable<IModelItem> ListAsEnumeration
+    {
+      get { return items.Cast<IModelItem>().ToList(); }
+    }
+
     public IModelItem CreateItem()
     {
       T item = (T)ListType.ElementItemType.CreateInstance( true );

@@ -32,6 +32,7 @@ namespace FenteNor.Cafe.Model
     public bool Loaded { get; set; }
     public bool NeverCommitted { get; set; }
     public bool MarkedForDelete { get; set; }
+    public bool MarkedForCommit { get; set; }
     public bool Locked { get; set; }
 
     public IDictionary<string, IModelPropertyInternal> Properties
@@ -119,8 +120,8 @@ namespace FenteNor.Cafe.Model
     }
 
     /// <summary>
-    /// Creates an item for an item property: added to the list for a list property, else set as
-    /// the property's value.
+    /// Creates an item for an item property: for a list property an element of the list's item
+    /// type that the caller adds, else an item set as the property's value.
     /// </summary>
     public IModelItem CreateItem( string propertyId )
     {
@@ -128,7 +129,7 @@ namespace FenteNor.Cafe.Model
       IListMapModelItem list = property.Value as IListMapModelItem;
       if( list != null )
       {
-        return list.CreateItem();
+        return ( (ListMapModelItemType)list.ItemType ).ElementItemType.CreateInstance( true );
       }
       IModelItem item = ( (IModelItemPropertyType)property.PropertyType ).ItemType.CreateInstance( true );
       property.Value = item;
@@ -235,6 +236,14 @@ namespace FenteNor.Cafe.Model
     private IEnumerable<IModelPropertyType> ComparedPropertyTypes( bool excludeDefiningIds )
     {
       return ItemType.PropertyTypes.Values.Where( t => !( excludeDefiningIds && t.Id == CafeModelConstants.IdId ) ).ToList();
+    }
+
+    /// <summary>
+    /// Called before the item is committed: marks it for commit when it holds changes.
+    /// </summary>
+    public virtual void PreprocessCommit()
+    {
+      MarkedForCommit = ModifiedRecursive;
     }
 
     public virtual bool Unload()

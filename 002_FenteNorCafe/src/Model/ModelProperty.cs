@@ -27,6 +27,7 @@ namespace FenteNor.Cafe.Model
     public bool Loaded { get; set; }
     public bool NeverCommitted { get; set; }
     public bool MarkedForDelete { get; set; }
+    public bool MarkedForCommit { get; set; }
 
     public virtual object ValueInternal
     {
@@ -67,7 +68,7 @@ namespace FenteNor.Cafe.Model
       get
       {
         IModelObject valueObject = ValueInternal as IModelObject;
-        return Modified || ( valueObject != null && valueObject.ModifiedRecursive );
+        return Modified || MarkedForCommit || ( valueObject != null && valueObject.ModifiedRecursive );
       }
     }
 
@@ -128,6 +129,23 @@ namespace FenteNor.Cafe.Model
     public override bool ModifiedRecursive
     {
       get { return base.ModifiedRecursive || MarkedForDelete; }
+    }
+
+    /// <summary>
+    /// Hangs a received item under this property: added to the list that the property holds, else
+    /// set as its value.
+    /// </summary>
+    public void Connect( IModelItemInternal item )
+    {
+      IListMapModelItem list = Value as IListMapModelItem;
+      if( list != null )
+      {
+        list.Add( item );
+      }
+      else
+      {
+        Value = item;
+      }
     }
   }
 

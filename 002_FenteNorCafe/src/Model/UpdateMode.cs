@@ -21,6 +21,11 @@ namespace FenteNor.Cafe.Model
     OptionCopy = ExcludeDefiningIds | ExcludeTechnicalProperties,
     OptionDuplicate = ExcludeTechnicalProperties,
     OptionWorkingCopy = IncludeInternalAttributes | ExcludeNonLoadedProperties,
-    OptionSynchronize = ExcludeDefiningIds | ExcludeNonSynchronizableProperties
+    OptionSynchronize = ExcludeDefiningIds | ExcludeNonSynchronizableProperties,
+
+    // Names that the sync model and the serializers use for the same options
+    SkipReadOnly = ExcludeTechnicalProperties,
+    IgnoreReadOnly = ExcludeTechnicalProperties,
+    Strict = ExcludeNonSynchronizableProperties
   }
 }

@@ -164,7 +164,7 @@ namespace FenteNor.Sync.Model.Serialize
             tp.value = ToTransportItem(property.Value as IModelItemInternal);
             break;
           case DataType.ModelItemList:
-            IModelItemListMapInternal ilm = property.Value as IModelItemListMapInternal;
+            IListMapModelItemInternal ilm = property.Value as IListMapModelItemInternal;
             List<TransportItem> itList = new List<TransportItem>();
             // Unlike the list overloads, this loop does not drop nulls, so an item that does not
             // convert leaves a null entry in the array.

@@ -99,6 +99,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
     public virtual bool PreprocessCommit( IModelItemInternal item, IModelPropertyInternal parentProperty )
     {
+      item.PreprocessCommit();
       return Enabled;
     }
 
@@ -121,6 +122,7 @@ namespace FenteNor.Cafe.Model.Serialize
       }
       item.Modified = false;
       item.NeverCommitted = false;
+      item.MarkedForCommit = false;
     }
 
     public virtual void PostprocessCommit( IModelItemInternal item, IModelPropertyInternal parentProperty )
