@@ -9,6 +9,14 @@ namespace FenteNor.Sync.Model
 	/// </summary>
 	public class SyncServerSetupSettings : ModelItem, ISyncServerSetupSettings
 	{
+		#region Constants
+		// The property type ids under which the serializers find the settings
+		public const string PropertyNamePortNumber = "43AC0034-98A2-4006-AAE0-55BE85FE89DC";
+		public const string PropertyNameUrlPrefix = "6EEC939B-8657-4F88-90E4-2DB1E1C8329D";
+		public const string PropertyNameLanguageCode = "C619EAFA-C837-4F7C-9B9D-D9B469184C55";
+		public const string PropertyNameVersionNumberAsString = "94882769-6CAF-40D8-A04F-01C629336D2E";
+		#endregion
+
 		#region Constructors
 		public SyncServerSetupSettings( IModelProperty parentProperty, IModelItemType itemType ) 
 			: base(parentProperty, itemType)

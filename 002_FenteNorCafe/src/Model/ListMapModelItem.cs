@@ -25,6 +25,16 @@ namespace FenteNor.Cafe.Model
 
     public IModelItemType ElementItemType { get; private set; }
     public ModelItemPropertyType ElementPropertyType { get; private set; }
+
+    public override IModel Model
+    {
+      get { return base.Model; }
+      set
+      {
+        base.Model = value;
+        ElementPropertyType.Model = value;
+      }
+    }
   }
 
   public class ListMapModelItem<T> : ModelItem, IListMapModelItem<T>, IListMapModelItemInternal where T : IModelItem

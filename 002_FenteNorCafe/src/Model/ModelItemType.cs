@@ -4,6 +4,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 using FenteNor.Cafe.DataTypes;
@@ -45,7 +46,26 @@ namespace FenteNor.Cafe.Model
     public Type NativeTypeInListMapModelItem { get; set; }
     public IModelItemSerializer ItemSerializer { get; set; }
     public IModelItemValidator Validator { get; set; }
-    public IModel Model { get; set; }
+    private IModel model;
+
+    /// <summary>
+    /// The model that the items of this type belong to; set on the property types too.
+    /// </summary>
+    public virtual IModel Model
+    {
+      get { return model; }
+      set
+      {
+        if( model != value )
+        {
+          model = value;
+          foreach( IModelPropertyTypeInternal propertyType in propertyTypes.Values.OfType<IModelPropertyTypeInternal>() )
+          {
+            propertyType.Model = value;
+          }
+        }
+      }
+    }
 
     public IDictionary<string, IModelPropertyType> PropertyTypes
     {

@@ -102,6 +102,19 @@ namespace FenteNor.Cafe.Model
           ( (IModelItemPropertySerializerInternal)serializer ).CreateDefault( this );
         }
       }
+      else if( NeverCommitted && ValueInternal == null && PropertyType.CreateWithParent && PropertyType is IModelItemPropertyType )
+      {
+        // A new item gets the items and lists that are created with it.
+        IModelItemPropertySerializerInternal serializer = Serializer as IModelItemPropertySerializerInternal;
+        if( serializer != null )
+        {
+          serializer.CreateDefault( this );
+        }
+        else
+        {
+          ValueInternal = ( (IModelItemPropertyType)PropertyType ).ItemType.CreateInstance( true );
+        }
+      }
     }
   }
 

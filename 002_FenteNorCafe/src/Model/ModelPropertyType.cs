@@ -36,7 +36,7 @@ namespace FenteNor.Cafe.Model
     public IModelPropertySerializer PropertySerializer { get; set; }
     public IModelPropertyValidator Validator { get; set; }
     public Accessibility Accessibility { get; set; }
-    public IModel Model { get; set; }
+    public virtual IModel Model { get; set; }
 
     /// <summary>
     /// The enum type of an Enum property.
@@ -104,5 +104,22 @@ namespace FenteNor.Cafe.Model
     }
 
     public IModelItemType ItemType { get; set; }
+
+    /// <summary>
+    /// The model is handed on to the item type, and from it to the types below.
+    /// </summary>
+    public override IModel Model
+    {
+      get { return base.Model; }
+      set
+      {
+        base.Model = value;
+        IModelItemTypeInternal itemType = ItemType as IModelItemTypeInternal;
+        if( itemType != null )
+        {
+          itemType.Model = value;
+        }
+      }
+    }
   }
 }

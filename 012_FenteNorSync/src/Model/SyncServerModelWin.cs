@@ -1,7 +1,6 @@
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
-using FenteNor.Cafe.Platform.Windows;
 using FenteNor.Cafe.DataTypes;
 
 namespace FenteNor.Sync.Model

@@ -6,15 +6,6 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
     
-    using FenteNor.Cafe.Model.Serialize.Core;
-    using FenteNor.Cafe.Model.Core;
-    using FenteNor.Cafe.Model.Serialize.Esb;
-    using FenteNor.Cafe.Model.Esb;
-    using FenteNor.Cafe.Model.Serialize.Effort;
-    using FenteNor.Cafe.Model.Effort;
-    using FenteNor.Cafe.Model.Serialize.Umt;
-    using FenteNor.Cafe.Model.Umt;
-    using FenteNor.Cafe.Model.Key;
 
     /// <summary>
     /// Client-side partner data adds the server address, port, sync day limit, last sync time and

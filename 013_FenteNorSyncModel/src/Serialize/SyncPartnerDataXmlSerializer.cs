@@ -7,16 +7,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     
-    using FenteNor.Cafe.Model.Serialize.Core;
-    using FenteNor.Cafe.Model.Core;
-    using FenteNor.Cafe.Model.Serialize.Esb;
-    using FenteNor.Cafe.Model.Esb;
-    using FenteNor.Cafe.Model.Serialize.Effort;
-    using FenteNor.Cafe.Model.Effort;
-    using FenteNor.Cafe.Model.Serialize.Umt;
-    using FenteNor.Cafe.Model.Umt;
     using FenteNor.Cafe.DataTypes;
-    using FenteNor.Cafe.Model.Key;
 
     /// <summary>
     /// Serializes one partner's sync data to its own XML file, named from the partner id, holding

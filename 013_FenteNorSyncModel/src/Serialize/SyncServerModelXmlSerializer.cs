@@ -5,14 +5,6 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
     
-    using FenteNor.Cafe.Model.Serialize.Core;
-    using FenteNor.Cafe.Model.Core;
-    using FenteNor.Cafe.Model.Serialize.Esb;
-    using FenteNor.Cafe.Model.Esb;
-    using FenteNor.Cafe.Model.Serialize.Effort;
-    using FenteNor.Cafe.Model.Effort;
-    using FenteNor.Cafe.Model.Serialize.Umt;
-    using FenteNor.Cafe.Model.Umt;
 
     /// <summary>
     /// The server model combines settings in an XML file, setup settings kept in the registry, and

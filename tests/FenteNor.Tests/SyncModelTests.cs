@@ -1,0 +1,53 @@
+/*
+ * The sync server model as the service opens it: settings in XML files of a folder, setup
+ * settings in the registry (emulated by Mono here), partner data in a file per partner.
+ */
+using System;
+using System.IO;
+using FenteNor.Latte.Model;
+using FenteNor.Sync.Model;
+using Xunit;
+
+namespace FenteNor.Tests
+{
+  public class SyncModelTests : IDisposable
+  {
+    private readonly string folder = Path.Combine( Path.GetTempPath(), "SyncModelTests" + Guid.NewGuid().ToString( "N" ) );
+
+    public void Dispose()
+    {
+      if( Directory.Exists( folder ) )
+      {
+        Directory.Delete( folder, true );
+      }
+    }
+
+    [Fact]
+    public void ServerModelCommitAndReopenGivesSameSettingsAndPartnerData()
+    {
+      ISyncServerModel model = SyncServerModelWinXml.Create( folder );
+      model.Settings.ServerIpAddress = "127.0.0.1";
+      model.SetupSettings.PortNumber = 50999;
+      model.SetupSettings.LanguageCode = "fr";
+      ISyncServerPartnerData partnerData = model.CreateOrGetServerPartnerData( "P1", true );
+      partnerData.MaxSyncDays = 30;
+      ISyncItem syncItem = partnerData.CreateSyncItem( LatteItemKind.Project, "x" );
+      syncItem.Id = "Project1";
+      syncItem.ChangeKind = ChangeKind.Modified;
+      syncItem.SyncActionKind = SyncActionKind.Update | SyncActionKind.Send;
+      partnerData.ProjectSyncItems.Add( syncItem );
+      model.Commit();
+
+      ISyncServerModel reopened = SyncServerModelWinXml.Create( folder );
+      Assert.Equal( "127.0.0.1", reopened.Settings.ServerIpAddress );
+      Assert.Equal( 50999, reopened.SetupSettings.PortNumber );
+      Assert.Equal( "fr", reopened.SetupSettings.LanguageCode );
+      Assert.Contains( "P1", reopened.PartnerIds );
+      ISyncServerPartnerData reopenedPartnerData = reopened.CreateOrGetServerPartnerData( "P1" );
+      Assert.Equal( 30, reopenedPartnerData.MaxSyncDays );
+      ISyncItem reopenedItem = reopenedPartnerData.ProjectSyncItems["Project1"];
+      Assert.Equal( ChangeKind.Modified, reopenedItem.ChangeKind );
+      Assert.Equal( SyncActionKind.Update | SyncActionKind.Send, reopenedItem.SyncActionKind );
+    }
+  }
+}
