@@ -4,6 +4,7 @@
  */
 using System;
 using System.IO;
+using FenteNor.Cafe.Model.Exceptions;
 using FenteNor.Latte.Model;
 using FenteNor.Sync.Model;
 using Xunit;
@@ -48,6 +49,36 @@ namespace FenteNor.Tests
       ISyncItem reopenedItem = reopenedPartnerData.ProjectSyncItems["Project1"];
       Assert.Equal( ChangeKind.Modified, reopenedItem.ChangeKind );
       Assert.Equal( SyncActionKind.Update | SyncActionKind.Send, reopenedItem.SyncActionKind );
+    }
+  
+    [Fact]
+    public void ClientModelCommitAndReopenGivesSamePartnerData()
+    {
+      ISyncClientModel model = SyncClientModelWinXml.Create( folder );
+      ISyncClientPartnerData partnerData = model.CreateOrGetClientPartnerData( "S1", true );
+      partnerData.ServerIpAddress = "localhost";
+      partnerData.MaxSyncDays = 14;
+      partnerData.SyncVisibleItemsOnly = true;
+      ISyncItemGroup day = partnerData.CreateSyncItemGroup( LatteItemKind.ActivityDay, "x" );
+      day.Id = "20261224";
+      partnerData.ActivityDaySyncItems.Add( day );
+      model.Commit();
+
+      ISyncClientModel reopened = SyncClientModelWinXml.Create( folder );
+      ISyncClientPartnerData reopenedPartnerData = reopened.CreateOrGetClientPartnerData( "S1" );
+      Assert.Equal( "localhost", reopenedPartnerData.ServerIpAddress );
+      Assert.Equal( 14, reopenedPartnerData.MaxSyncDays );
+      Assert.True( reopenedPartnerData.SyncVisibleItemsOnly );
+      Assert.NotNull( reopenedPartnerData.ActivityDaySyncItems["20261224"] );
+      Assert.Null( reopened.CreateOrGetClientPartnerData( "unknown" ) );
+    }
+
+    [Fact]
+    public void MaxSyncDaysBelowOneIsRefused()
+    {
+      ISyncClientPartnerData partnerData = SyncClientModelWinXml.Create( folder ).CreateOrGetClientPartnerData( "S1", true );
+      Assert.Throws<ValidationException>( () => partnerData.MaxSyncDays = 0 );
+      Assert.Equal( 7, partnerData.MaxSyncDays );
     }
   }
 }
