@@ -5,12 +5,12 @@ using System.ComponentModel;
 using System.Configuration.Install;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using Microsoft.Win32;
 using FenteNor.Cafe.Logging;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Security;
-using FenteNor.Cafe.Win;
 using FenteNor.Sync.Model;
 
 namespace FenteNor.App.Install {
@@ -137,8 +137,7 @@ namespace FenteNor.App.Install {
 
       // With enough UI the user's answer overrides the deletesyncstatus parameter.
       if (installerProperties.UILevel.HasFlag(MsiUILevel.Basic)) {
-        var deleteSyncStatusMessage = deleteSyncStatusMessageMap[installerProperties.LanguageCode];
-        deleteSyncStatusData = InstallerMessageBox.Show(deleteSyncStatusMessage, "FenteNor Sync", MessageBoxButton.YesNo) == MessageBoxResult.Yes;
+        deleteSyncStatusData = AskDeleteSyncStatus();
       }
 
       if (deleteSyncStatusData) {
@@ -153,6 +152,13 @@ namespace FenteNor.App.Install {
       }
 
       Log.WriteLeave(MethodInfo.GetCurrentMethod(), id);
+    }
+
+    // Kept apart so that the WPF message box types load only when the dialog is shown.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private bool AskDeleteSyncStatus() {
+      var deleteSyncStatusMessage = deleteSyncStatusMessageMap[installerProperties.LanguageCode];
+      return InstallerMessageBox.Show(deleteSyncStatusMessage, "FenteNor Sync", MessageBoxButton.YesNo) == MessageBoxResult.Yes;
     }
   }
 }

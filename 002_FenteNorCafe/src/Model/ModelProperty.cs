@@ -47,6 +47,8 @@ namespace FenteNor.Cafe.Model
         EnsureLoaded();
         if( !Equals( ValueInternal, value ) )
         {
+          // An item that is taken away is deleted from its store at the next commit.
+          MarkedForDelete |= value == null && ValueInternal is IModelItem && this is IModelItemPropertyInternal;
           ValueInternal = value;
           Modified = true;
           ModelItem parentItem = ParentObject as ModelItem;
