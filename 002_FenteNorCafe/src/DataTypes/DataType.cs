@@ -42,6 +42,7 @@ namespace FenteNor.Cafe.DataTypes
     time_type = Time,
     duration_type = Duration,
     ModelItemList = ModelItemListMap,
+    LatteModel = ModelItem,
     Byte,
     Double,
     Single,

@@ -42,7 +42,10 @@ namespace FenteNor.Cafe.Model.Serialize
 
     public IEnumerable<IModelObjectSerializer> EnumerateSerializers( EnumerateSerializersMode enumerateMode )
     {
-      yield return this;
+      if( ( enumerateMode & EnumerateSerializersMode.ExcludePropertySerializers ) == 0 )
+      {
+        yield return this;
+      }
       if( ItemSerializer != null && ( enumerateMode & EnumerateSerializersMode.PerformRecursive ) != 0 )
       {
         foreach( IModelObjectSerializer serializer in ItemSerializer.EnumerateSerializers( enumerateMode ) )

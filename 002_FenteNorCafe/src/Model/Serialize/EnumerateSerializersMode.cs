@@ -15,6 +15,9 @@ namespace FenteNor.Cafe.Model.Serialize
     PerformDepthFirst = 0x0002,
 
     ExcludePropertySerializers = 0x0004,
-    ExcludeItemSerializers = 0x0008
+    ExcludeItemSerializers = 0x0008,
+
+    // every item serializer below, without the property serializers
+    Comprehensive = PerformRecursive | ExcludePropertySerializers
   }
 }

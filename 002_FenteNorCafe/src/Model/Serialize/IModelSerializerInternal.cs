@@ -23,6 +23,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
   public interface IModelItemSerializerInternal : IModelItemSerializer
   {
+    bool Enabled { get; set; }
     PersistenceObject LoadPersistenceObject( IModelPropertyInternal parentProperty );
     IModelItem Create( IModelPropertyInternal parentProperty, PersistenceObject persistenceObject );
     IModelItem Load( IModelItemInternal item );

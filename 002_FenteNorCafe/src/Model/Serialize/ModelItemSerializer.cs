@@ -145,7 +145,10 @@ namespace FenteNor.Cafe.Model.Serialize
 
     public IEnumerable<IModelObjectSerializer> EnumerateSerializers( EnumerateSerializersMode enumerateMode )
     {
-      yield return this;
+      if( ( enumerateMode & EnumerateSerializersMode.ExcludeItemSerializers ) == 0 )
+      {
+        yield return this;
+      }
       foreach( IModelPropertySerializer propertySerializer in propertySerializers )
       {
         foreach( IModelObjectSerializer serializer in propertySerializer.EnumerateSerializers( enumerateMode ) )

@@ -1,0 +1,287 @@
+/*
+ * Calendar days: one calendar year per year, held by a property of the calendar days item whose
+ * id is the year ("yyyy"); a year holds its days, each with its holiday, leave and flags.
+ */
+using System;
+using System.Globalization;
+
+using FenteNor.Cafe.DataTypes;
+using FenteNor.Cafe.Model;
+using FenteNor.Latte.Model.Constants;
+
+namespace FenteNor.Latte.Model
+{
+  public class CalendarDays : ModelItem, ICalendarDays
+  {
+    public CalendarDays( IModelProperty parentProperty, IModelItemType itemType )
+      : base( parentProperty, itemType )
+    {
+    }
+
+    public ICalendarYear CreateOrGetCalendarYear( int year, bool createIfNull = false )
+    {
+      return CreateOrGetCalendarYear( ConvertYearToCalendarYearId( year ), createIfNull );
+    }
+
+    public ICalendarYear CreateOrGetCalendarYear( string id, bool createIfNull = false )
+    {
+      IModelPropertyInternal yearProperty = LatteItemHelper.CreateOrGetItemProperty( this, CalendarDaysConstants.IdCalendarYear, id );
+      ICalendarYear calendarYear = yearProperty.MarkedForDelete ? null : yearProperty.Value as ICalendarYear;
+      if( calendarYear == null && createIfNull )
+      {
+        calendarYear = LatteItemHelper.CreateItemOfProperty( yearProperty ) as ICalendarYear;
+        calendarYear.Id = id;
+      }
+      return calendarYear;
+    }
+
+    public void RemoveCalendarYear( ICalendarYear calendarYear )
+    {
+      LatteItemHelper.RemoveItemOfProperty( calendarYear );
+    }
+
+    public bool UnloadCalendarYear( ICalendarYear calendarYear )
+    {
+      return LatteItemHelper.UnloadItemOfProperty( this, calendarYear );
+    }
+
+    public string ConvertYearToCalendarYearId( int year )
+    {
+      return year.ToString( "0000", CultureInfo.InvariantCulture );
+    }
+
+    public ICalendarDay CreateOrGetCalendarDay( DateTime date, bool createIfNull = false )
+    {
+      ICalendarYear calendarYear = CreateOrGetCalendarYear( date.Year, createIfNull );
+      if( calendarYear == null )
+      {
+        return null;
+      }
+      ICalendarDay calendarDay = calendarYear.CalendarYearDays[ConvertDateToCalendarDayId( date )];
+      if( calendarDay == null && createIfNull )
+      {
+        calendarDay = calendarYear.CreateCalendarDay( date );
+        calendarYear.CalendarYearDays.Add( calendarDay );
+      }
+      return calendarDay;
+    }
+
+    public ICalendarDay CreateOrGetCalendarDay( string id, bool createIfNull = false )
+    {
+      return CreateOrGetCalendarDay( DateTime.ParseExact( id, "yyyy-MM-dd", CultureInfo.InvariantCulture ), createIfNull );
+    }
+
+    public void RemoveCalendarDay( ICalendarDay calendarDay )
+    {
+      ICalendarYear calendarYear = CreateOrGetCalendarYear( calendarDay.Date.Year );
+      if( calendarYear != null )
+      {
+        calendarYear.CalendarYearDays.Remove( calendarDay );
+      }
+    }
+
+    public string ConvertDateToCalendarDayId( DateTime date )
+    {
+      return date.ToString( "yyyy-MM-dd", CultureInfo.InvariantCulture );
+    }
+  }
+
+  public class CalendarDaysType : ModelItemType
+  {
+    public CalendarDaysType()
+      : base( typeof( CalendarDays ), typeof( ICalendarDays ) )
+    {
+      AddModelItemPropertyType( CalendarDaysConstants.IdCalendarYear, CalendarDaysConstants.NameCalendarYear, new CalendarYearType(), true, false );
+    }
+  }
+
+  public class CalendarYear : ModelItem, ICalendarYear
+  {
+    public CalendarYear( IModelProperty parentProperty, IModelItemType itemType )
+      : base( parentProperty, itemType )
+    {
+    }
+
+    public int Year
+    {
+      get { return int.Parse( Id, CultureInfo.InvariantCulture ); }
+    }
+
+    public IListMapModelItem<ICalendarDay> CalendarYearDays
+    {
+      get { return GetPropertyValue( CalendarYearConstants.IdCalendarYearDays ) as IListMapModelItem<ICalendarDay>; }
+    }
+
+    public ICalendarDay CreateCalendarDay( DateTime date )
+    {
+      ICalendarDay calendarDay = CreateItem( CalendarYearConstants.IdCalendarYearDays ) as ICalendarDay;
+      calendarDay.Id = date.ToString( "yyyy-MM-dd", CultureInfo.InvariantCulture );
+      return calendarDay;
+    }
+
+    public IModelVersionNumber VersionNumber
+    {
+      get { return GetPropertyValue( CalendarYearConstants.IdVersionNumber ) as IModelVersionNumber; }
+      set { SetPropertyValue( CalendarYearConstants.IdVersionNumber, value, false ); }
+    }
+  }
+
+  public class CalendarYearType : ModelItemType
+  {
+    public CalendarYearType()
+      : base( typeof( CalendarYear ), typeof( ICalendarYear ) )
+    {
+      AddListMapModelItemPropertyType( CalendarYearConstants.IdCalendarYearDays, CalendarYearConstants.NameCalendarYearDays, new CalendarDayType(),
+        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+      AddVersionNumberPropertyType( CalendarYearConstants.IdVersionNumber, CalendarYearConstants.NameVersionNumber, false );
+    }
+  }
+
+  public class CalendarDay : ModelItem, ICalendarDay
+  {
+    public CalendarDay( IModelProperty parentProperty, IModelItemType itemType )
+      : base( parentProperty, itemType )
+    {
+    }
+
+    public DateTime Date
+    {
+      get { return DateTime.ParseExact( Id, "yyyy-MM-dd", CultureInfo.InvariantCulture ); }
+    }
+
+    public int DayOfYear
+    {
+      get { return Date.DayOfYear; }
+    }
+
+    public string Comment
+    {
+      get { return GetPropertyValue( CalendarDayConstants.IdComment ) as string; }
+      set { SetPropertyValue( CalendarDayConstants.IdComment, value ); }
+    }
+
+    public bool IsHoliday
+    {
+      get { return (bool)GetPropertyValue( CalendarDayConstants.IdIsHoliday ); }
+      set { SetPropertyValue( CalendarDayConstants.IdIsHoliday, value ); }
+    }
+
+    public IModelLocalizableString HolidayNames
+    {
+      get { return GetPropertyValue( CalendarDayConstants.IdHolidayNames ) as IModelLocalizableString; }
+    }
+
+    public string HolidayName
+    {
+      get { return LocalizedText( HolidayNames ); }
+    }
+
+    public IModelLocalizableString HolidayDescriptions
+    {
+      get { return GetPropertyValue( CalendarDayConstants.IdHolidayDescriptions ) as IModelLocalizableString; }
+    }
+
+    public string HolidayDescription
+    {
+      get { return LocalizedText( HolidayDescriptions ); }
+    }
+
+    public TipDayDurationUnit HolidayDurationUnit
+    {
+      get { return (TipDayDurationUnit)GetPropertyValue( CalendarDayConstants.IdHolidayDurationUnit ); }
+      set { SetPropertyValue( CalendarDayConstants.IdHolidayDurationUnit, value ); }
+    }
+
+    public int HolidayDuration
+    {
+      get { return (int)GetPropertyValue( CalendarDayConstants.IdHolidayDuration ); }
+      set { SetPropertyValue( CalendarDayConstants.IdHolidayDuration, value ); }
+    }
+
+    public bool IsLeaveDay
+    {
+      get { return (bool)GetPropertyValue( CalendarDayConstants.IdIsLeaveDay ); }
+      set { SetPropertyValue( CalendarDayConstants.IdIsLeaveDay, value ); }
+    }
+
+    public string LeaveTypeId
+    {
+      get { return GetPropertyValue( CalendarDayConstants.IdLeaveTypeId ) as string; }
+      set { SetPropertyValue( CalendarDayConstants.IdLeaveTypeId, value ); }
+    }
+
+    public ILeaveType LeaveType
+    {
+      get { return LatteItemHelper.GetCategory<ILeaveType>( this, LatteItemKind.LeaveType, LeaveTypeId ); }
+      set { LeaveTypeId = value != null ? value.Id : null; }
+    }
+
+    public int AnnualLeaveYear
+    {
+      get { return (int)GetPropertyValue( CalendarDayConstants.IdAnnualLeaveYear ); }
+      set { SetPropertyValue( CalendarDayConstants.IdAnnualLeaveYear, value ); }
+    }
+
+    public string LeaveComment
+    {
+      get { return GetPropertyValue( CalendarDayConstants.IdLeaveComment ) as string; }
+      set { SetPropertyValue( CalendarDayConstants.IdLeaveComment, value ); }
+    }
+
+    public TipDayDurationUnit LeaveDayDurationUnit
+    {
+      get { return (TipDayDurationUnit)GetPropertyValue( CalendarDayConstants.IdLeaveDayDurationUnit ); }
+      set { SetPropertyValue( CalendarDayConstants.IdLeaveDayDurationUnit, value ); }
+    }
+
+    public int LeaveDayDuration
+    {
+      get { return (int)GetPropertyValue( CalendarDayConstants.IdLeaveDayDuration ); }
+      set { SetPropertyValue( CalendarDayConstants.IdLeaveDayDuration, value ); }
+    }
+
+    public LatteFlagState Flag1
+    {
+      get { return (LatteFlagState)GetPropertyValue( CalendarDayConstants.IdFlag1 ); }
+      set { SetPropertyValue( CalendarDayConstants.IdFlag1, value ); }
+    }
+
+    public LatteFlagState Flag2
+    {
+      get { return (LatteFlagState)GetPropertyValue( CalendarDayConstants.IdFlag2 ); }
+      set { SetPropertyValue( CalendarDayConstants.IdFlag2, value ); }
+    }
+
+    /// <summary>
+    /// The text in the model's language.
+    /// </summary>
+    private string LocalizedText( IModelLocalizableString localizableString )
+    {
+      ILatteModel latteModel = Model as ILatteModel;
+      string languageCode = latteModel != null && latteModel.LocalizationProvider != null ? latteModel.LocalizationProvider.LanguageCode : null;
+      return localizableString != null ? localizableString.GetString( languageCode ) : null;
+    }
+  }
+
+  public class CalendarDayType : ModelItemType
+  {
+    public CalendarDayType()
+      : base( typeof( CalendarDay ), typeof( ICalendarDay ) )
+    {
+      AddPropertyType( CalendarDayConstants.IdComment, CalendarDayConstants.NameComment, DataType.String );
+      AddPropertyType( CalendarDayConstants.IdIsHoliday, CalendarDayConstants.NameIsHoliday, DataType.Boolean );
+      AddPropertyType( CalendarDayConstants.IdHolidayNames, CalendarDayConstants.NameHolidayNames, DataType.LocalizableString );
+      AddPropertyType( CalendarDayConstants.IdHolidayDescriptions, CalendarDayConstants.NameHolidayDescriptions, DataType.LocalizableString );
+      AddEnumValuePropertyType( CalendarDayConstants.IdHolidayDurationUnit, CalendarDayConstants.NameHolidayDurationUnit, typeof( TipDayDurationUnit ), null, true );
+      AddPropertyType( CalendarDayConstants.IdHolidayDuration, CalendarDayConstants.NameHolidayDuration, DataType.Integer );
+      AddPropertyType( CalendarDayConstants.IdIsLeaveDay, CalendarDayConstants.NameIsLeaveDay, DataType.Boolean );
+      AddPropertyType( CalendarDayConstants.IdLeaveTypeId, CalendarDayConstants.NameLeaveTypeId, DataType.String );
+      AddPropertyType( CalendarDayConstants.IdAnnualLeaveYear, CalendarDayConstants.NameAnnualLeaveYear, DataType.Integer );
+      AddPropertyType( CalendarDayConstants.IdLeaveComment, CalendarDayConstants.NameLeaveComment, DataType.String );
+      AddEnumValuePropertyType( CalendarDayConstants.IdLeaveDayDurationUnit, CalendarDayConstants.NameLeaveDayDurationUnit, typeof( TipDayDurationUnit ), null, true );
+      AddPropertyType( CalendarDayConstants.IdLeaveDayDuration, CalendarDayConstants.NameLeaveDayDuration, DataType.Integer );
+      AddEnumValuePropertyType( CalendarDayConstants.IdFlag1, CalendarDayConstants.NameFlag1, typeof( LatteFlagState ), null, true );
+      AddEnumValuePropertyType( CalendarDayConstants.IdFlag2, CalendarDayConstants.NameFlag2, typeof( LatteFlagState ), null, true );
+    }
+  }
+}
