@@ -43,9 +43,11 @@ namespace FenteNor.Cafe.DataTypes
     duration_type = Duration,
     ModelItemList = ModelItemListMap,
     LatteModel = ModelItem,
-    Byte,
+
+    // kinds of values that only the transport of items names
+    Byte = ListMapModelItem + 1,
     Double,
     Single,
     ModelItemSingleRef
-    }
+  }
 }
