@@ -44,6 +44,24 @@ namespace FenteNor.Cafe.Model.Serialize
             return GetParentPersistenceObject(parentProperty as IModelPropertyInternal) as ICafeDirectoryInfo;
         }
 
+        /// <summary>
+        /// The serializer of the nearest folder item above this one.
+        /// </summary>
+        protected IFolderModelItemSerializerInternal GetParentFolderModelItemSerializerInternal()
+        {
+            IModelPropertySerializer propertySerializer = ParentPropertySerializer;
+            while (propertySerializer != null)
+            {
+                IFolderModelItemSerializerInternal folderSerializer = propertySerializer.ParentItemSerializer as IFolderModelItemSerializerInternal;
+                if (folderSerializer != null)
+                {
+                    return folderSerializer;
+                }
+                propertySerializer = propertySerializer.ParentItemSerializer != null ? propertySerializer.ParentItemSerializer.ParentPropertySerializer : null;
+            }
+            return null;
+        }
+
         public override PersistenceObject LoadPersistenceObject(IModelPropertyInternal parentProperty)
         {
             string fileFullName = GetFileFullName(parentProperty, GetParentFolder(parentProperty), false);
@@ -53,7 +71,8 @@ namespace FenteNor.Cafe.Model.Serialize
             }
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.Load(fileFullName);
-            return new PersistenceObject { OuterPersistenceObject = fileFullName, InnerPersistenceObject = xmlDocument.DocumentElement };
+            return new PersistenceObject { OuterPersistenceObject = fileFullName, InnerPersistenceObject = xmlDocument.DocumentElement,
+                RootPersistenceObject = new CafeFileInfo(fileFullName) };
         }
 
         public override Object GetCreatePersistenceObject(IModelItemInternal item, Boolean createIfNull)

@@ -45,6 +45,21 @@ namespace FenteNor.Cafe.Model.Serialize
             return modelPropertySerializer;
         }
 
+        protected IModelPropertySerializer AddXmlModelPropertySerializer(Guid propertyTypeId, String sourcePropertyName,
+            Type propertySerializerType = null, Boolean saveDefaultValue = false,
+            DataType xmlDataType = DataType.no_type)
+        {
+            return AddXmlModelPropertySerializer(GuidToId(propertyTypeId), sourcePropertyName, propertySerializerType, saveDefaultValue, xmlDataType);
+        }
+
+        protected void AddXmlModelItemListMapPropertySerializer(Guid propertyTypeId, String sourcePropertyName, String sourceItemPropertyName,
+            Type nativeTypeInListMapModelItem, Type nativeItemSerializerType,
+            Boolean isFlatCollection = false, Boolean deleteWithParent = false)
+        {
+            AddXmlModelItemListMapPropertySerializer(GuidToId(propertyTypeId), sourcePropertyName, sourceItemPropertyName,
+                nativeTypeInListMapModelItem, nativeItemSerializerType, isFlatCollection, deleteWithParent);
+        }
+
         protected void AddXmlModelItemListMapPropertySerializer(String propertyTypeId, String sourcePropertyName, String sourceItemPropertyName, 
             Type nativeTypeInListMapModelItem, Type nativeItemSerializerType,
             Boolean isFlatCollection = false, Boolean deleteWithParent = false)

@@ -4,9 +4,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 
 using FenteNor.Cafe.Model;
-using FenteNor.Cafe.Model.Transactions;
-using FenteNor.Cafe.Model.Schema;
-using FenteNor.Cafe.Model.Query;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 

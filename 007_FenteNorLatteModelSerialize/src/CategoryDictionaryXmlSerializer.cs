@@ -3,8 +3,6 @@ using System.IO;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
-using FenteNor.Cafe.Model.Schema;
-using FenteNor.Cafe.Model.Query;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
 

@@ -3,7 +3,7 @@ using System.IO;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.DataTypes;
-using FenteNor.Cafe.Log;
+using FenteNor.Cafe.Logging;
 using FenteNor.Latte.Model;
 
 namespace FenteNor.Latte.Model.Serialize

@@ -2,7 +2,6 @@ using System;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
-using FenteNor.Cafe.Model.Schema;
 
 namespace FenteNor.Latte.Model.Serialize
 {

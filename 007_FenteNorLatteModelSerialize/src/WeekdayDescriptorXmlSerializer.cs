@@ -2,8 +2,7 @@ using System;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.DataTypes;
-using FenteNor.Cafe.Log;
-using FenteNor.Cafe.Utility;
+using FenteNor.Cafe.Logging;
 
 namespace FenteNor.Latte.Model.Serialize
 {

@@ -43,6 +43,8 @@ namespace FenteNor.Cafe.DataTypes
     duration_type = Duration,
     ModelItemList = ModelItemListMap,
     LatteModel = ModelItem,
+    Void = Unspecified,
+    TipMiscDataTypeEnumeration = Enum,
 
     // kinds of values that only the transport of items names
     Byte = ListMapModelItem + 1,

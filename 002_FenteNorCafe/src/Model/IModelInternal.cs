@@ -17,6 +17,7 @@ namespace FenteNor.Cafe.Model
     bool NeverCommitted { get; set; }
     bool MarkedForDelete { get; set; }
     bool MarkedForCommit { get; set; }
+    bool AllowPersist { get; set; }
   }
 
   public interface IModelItemPropertyInternal : IModelPropertyInternal
@@ -31,6 +32,7 @@ namespace FenteNor.Cafe.Model
 
   public interface IModelItemInternal : IModelItem, INamedModelObjectInternal
   {
+    new IModelPropertyInternal ParentObject { get; set; }
     object PersistenceObject { get; set; }
     IDictionary<string, IModelPropertyInternal> Properties { get; }
     bool Modified { get; set; }

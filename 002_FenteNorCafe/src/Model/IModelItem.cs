@@ -14,6 +14,11 @@ namespace FenteNor.Cafe.Model
     IModelItemType ItemType { get; }
 
     /// <summary>
+    /// The property that holds the item.
+    /// </summary>
+    IModelPropertyInternal ParentObject { get; }
+
+    /// <summary>
     /// The defaults are propertyTypeId null and createIfNull true, so a call with only an id passes
     /// true for creation.
     /// </summary>

@@ -10,7 +10,7 @@ namespace FenteNor.Cafe.Model
 
     IModelObject CreateCopy( CopyMode copyMode );
     bool CompareTo( IModelObject modelObject, CompareMode compareMode );
-    void UpdateFrom( IModelObject modelObject, UpdateMode updateMode );
+    void UpdateFrom( IModelObject modelObject, UpdateMode updateMode = UpdateMode.Unspecified );
     bool Unload();
 
     #endregion Methods

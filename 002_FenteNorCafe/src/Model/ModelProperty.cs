@@ -18,6 +18,7 @@ namespace FenteNor.Cafe.Model
       Id = propertyType.Id;
       NeverCommitted = neverCommitted;
       Loaded = neverCommitted;
+      AllowPersist = true;
       valueInternal = propertyType.GetInitialValue( this );
     }
 
@@ -28,6 +29,11 @@ namespace FenteNor.Cafe.Model
     public bool NeverCommitted { get; set; }
     public bool MarkedForDelete { get; set; }
     public bool MarkedForCommit { get; set; }
+
+    /// <summary>
+    /// False for a value that another store keeps, so that the item's serializer does not write it.
+    /// </summary>
+    public bool AllowPersist { get; set; }
 
     public virtual object ValueInternal
     {

@@ -26,6 +26,15 @@ namespace FenteNor.Cafe.Model
     // Names that the sync model and the serializers use for the same options
     SkipReadOnly = ExcludeTechnicalProperties,
     IgnoreReadOnly = ExcludeTechnicalProperties,
-    Strict = ExcludeNonSynchronizableProperties
+    Strict = ExcludeNonSynchronizableProperties,
+    UseROProperties = IncludeInternalAttributes,
+    UseROCollections = IncludeInternalAttributes,
+
+    // How the Latte serializers copy a category into the user's dictionary
+    DeepCopy = 0x0020,
+    ShallowCopy = 0x0040,
+    UpdateVisible = 0x0080,
+    UpdateUseCount = 0x0100,
+    ResetModifiedDate = 0x0200
   }
 }

@@ -48,7 +48,21 @@ namespace FenteNor.Cafe.Model.Serialize
     /// Adds the serializer of an item property, with a new item serializer of the given type for the
     /// property's item type.
     /// </summary>
-    protected IModelPropertySerializer AddModelItemPropertySerializer( string propertyTypeId, Type itemSerializerType, bool deleteWithParent )
+    protected IModelPropertySerializer AddModelPropertySerializer( Guid propertyTypeId, string persistenceName,
+      Type propertySerializerType, bool reloadAfterCommit )
+    {
+      return AddModelPropertySerializer( GuidToId( propertyTypeId ), persistenceName, propertySerializerType, reloadAfterCommit );
+    }
+
+    /// <summary>
+    /// The id of a property type that is given as a Guid.
+    /// </summary>
+    protected static string GuidToId( Guid id )
+    {
+      return id.ToString( "D" ).ToUpperInvariant();
+    }
+
+    protected IModelPropertySerializer AddModelItemPropertySerializer( string propertyTypeId, Type itemSerializerType, bool deleteWithParent = false )
     {
       IModelItemPropertyType propertyType = (IModelItemPropertyType)ItemType.GetPropertyType( propertyTypeId );
       IModelItemSerializer itemSerializer = (IModelItemSerializer)Activator.CreateInstance( itemSerializerType, propertyType.ItemType );
@@ -114,7 +128,7 @@ namespace FenteNor.Cafe.Model.Serialize
       foreach( IModelPropertyInternal property in item.Properties.Values.ToList() )
       {
         IModelPropertySerializerInternal serializer = GetPropertySerializer( property.PropertyType.Id ) as IModelPropertySerializerInternal;
-        if( serializer != null && property.Loaded && serializer.PreprocessCommit( property ) )
+        if( serializer != null && property.Loaded && property.AllowPersist && serializer.PreprocessCommit( property ) )
         {
           serializer.Commit( property );
           serializer.PostprocessCommit( property );

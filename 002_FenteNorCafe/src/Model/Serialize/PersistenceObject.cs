@@ -8,5 +8,10 @@ namespace FenteNor.Cafe.Model.Serialize
   {
     public object OuterPersistenceObject { get; set; }
     public object InnerPersistenceObject { get; set; }
+
+    /// <summary>
+    /// The file or folder that the item's data lies in, where it is not the outer object itself.
+    /// </summary>
+    public object RootPersistenceObject { get; set; }
   }
 }
