@@ -70,7 +70,12 @@ namespace FenteNor.Cafe.Model.Serialize
                 return null;
             }
             XmlDocument xmlDocument = new XmlDocument();
-            xmlDocument.Load(fileFullName);
+            // Read through a stream: a file name is not taken as a URI, whose backslashes would be
+            // read as folders.
+            using (FileStream stream = File.OpenRead(fileFullName))
+            {
+                xmlDocument.Load(stream);
+            }
             return new PersistenceObject { OuterPersistenceObject = fileFullName, InnerPersistenceObject = xmlDocument.DocumentElement,
                 RootPersistenceObject = new CafeFileInfo(fileFullName) };
         }

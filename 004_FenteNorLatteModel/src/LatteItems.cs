@@ -306,6 +306,9 @@ namespace FenteNor.Latte.Model
     	// Helper Methods
 
 		IListMapModelItem GetCategories(LatteItemKind itemKind);
+		// Visibility and use count of the shared dictionary's categories, kept by the user
+		IListMapModelItem<ICustomizableCategory> CustomizableCategories { get; }
+		ICustomizableCategory CreateCustomizableCategory();
 
 		// IChangeInfo
 
@@ -359,6 +362,9 @@ namespace FenteNor.Latte.Model
 	/// The <b>IWorkType</b> interface provides the properties and methods required to
 	/// identify a work type item.
 	/// </summary>
+    public interface ICustomizableCategory : ICategory
+    {
+    }
     public interface IWorkType : ICategory
     {
     	// IWorkType

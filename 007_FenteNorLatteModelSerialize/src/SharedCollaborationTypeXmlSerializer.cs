@@ -43,12 +43,12 @@ namespace FenteNor.Latte.Model.Serialize
           ICollaborationType modelCategoryDict = null;
           // If the id is not in the user's dictionary, the values from the file stay in place but
           // are still not persisted.
-          if( categoryDictWin.Teamworks.ContainsId( modelCat.Id ) )
+          if( categoryDictWin.CollaborationTypes.ContainsId( modelCat.Id ) )
           {
-            modelCategoryDict = categoryDictWin.Teamworks[modelCat.Id];
+            modelCategoryDict = categoryDictWin.CollaborationTypes[modelCat.Id];
             visibleProp.ValueInternal = modelCategoryDict.IsVisible;
             visibleProp.Loaded = true;
-            modelCategoryDict = categoryDictWin.Teamworks[modelCat.Id];
+            modelCategoryDict = categoryDictWin.CollaborationTypes[modelCat.Id];
             useCountProp.ValueInternal = modelCategoryDict.UseCount;
             useCountProp.Loaded = true;
           }
@@ -72,12 +72,12 @@ namespace FenteNor.Latte.Model.Serialize
         if( categoryDictWin != null )
         {
           CollaborationType categoryCollaborationType = item as CollaborationType;
-          if( !categoryDictWin.Teamworks.ContainsId( categoryCollaborationType.Id ) )
+          if( !categoryDictWin.CollaborationTypes.ContainsId( categoryCollaborationType.Id ) )
           {
             // Need to add it
             ICollaborationType newCollaborationType = categoryDictWin.CreateCollaborationType();
             newCollaborationType.UpdateFrom( categoryCollaborationType, Cafe.Model.UpdateMode.DeepCopy );
-            categoryDictWin.Teamworks.Add( newCollaborationType );
+            categoryDictWin.CollaborationTypes.Add( newCollaborationType );
           }
           else
           {
@@ -86,7 +86,7 @@ namespace FenteNor.Latte.Model.Serialize
             if( categoryCollaborationType.MarkedForCommit )
             {
               // From here we are saving old state as NamedModelObject is reused for each CollaborationType.
-              ICollaborationType windCategoryCollaborationType = categoryDictWin.Teamworks[categoryCollaborationType.Id];
+              ICollaborationType windCategoryCollaborationType = categoryDictWin.CollaborationTypes[categoryCollaborationType.Id];
               // Need to update it
               windCategoryCollaborationType.UpdateFrom( categoryCollaborationType, Cafe.Model.UpdateMode.ShallowCopy | Cafe.Model.UpdateMode.UpdateUseCount | Cafe.Model.UpdateMode.UpdateVisible | Cafe.Model.UpdateMode.ResetModifiedDate);
             }

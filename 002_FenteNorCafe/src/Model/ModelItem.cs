@@ -12,7 +12,15 @@ using FenteNor.Cafe.Model.Validation;
 
 namespace FenteNor.Cafe.Model
 {
-  public class ModelItem : IModelItemInternal
+  /// <summary>
+  /// Base of the items that are found by their id.
+  /// </summary>
+  public abstract class NamedModelObject
+  {
+    public const string IdPropertyId = CafeModelConstants.IdId;
+  }
+
+  public class ModelItem : NamedModelObject, IModelItemInternal
   {
     private readonly IDictionary<string, IModelPropertyInternal> properties = new Dictionary<string, IModelPropertyInternal>();
     private string id;

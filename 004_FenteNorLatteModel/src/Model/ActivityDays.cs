@@ -280,14 +280,14 @@ namespace FenteNor.Latte.Model
 
     public LatteFlagState Flag1
     {
-      get { return (LatteFlagState)GetPropertyValue( ActivityConstants.IdFlag1 ); }
-      set { SetPropertyValue( ActivityConstants.IdFlag1, value ); }
+      get { return LatteItemHelper.GetFlag( this, ActivityConstants.IdFlags, 0 ); }
+      set { LatteItemHelper.SetFlag( this, ActivityConstants.IdFlags, 0, value ); }
     }
 
     public LatteFlagState Flag2
     {
-      get { return (LatteFlagState)GetPropertyValue( ActivityConstants.IdFlag2 ); }
-      set { SetPropertyValue( ActivityConstants.IdFlag2, value ); }
+      get { return LatteItemHelper.GetFlag( this, ActivityConstants.IdFlags, 4 ); }
+      set { LatteItemHelper.SetFlag( this, ActivityConstants.IdFlags, 4, value ); }
     }
 
     public string Title
@@ -326,8 +326,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( ActivityConstants.IdCollaborationTypeId, ActivityConstants.NameCollaborationTypeId, DataType.String );
       AddListMapModelItemPropertyType( ActivityConstants.IdPersonIds, ActivityConstants.NamePersonIds, new PersonIdType(),
         PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddEnumValuePropertyType( ActivityConstants.IdFlag1, ActivityConstants.NameFlag1, typeof( LatteFlagState ), null, true );
-      AddEnumValuePropertyType( ActivityConstants.IdFlag2, ActivityConstants.NameFlag2, typeof( LatteFlagState ), null, true );
+      AddPropertyType( ActivityConstants.IdFlags, ActivityConstants.NameFlags, DataType.Integer );
       AddPropertyType( ActivityConstants.IdTitle, ActivityConstants.NameTitle, DataType.String );
       AddPropertyType( ActivityConstants.IdComment, ActivityConstants.NameComment, DataType.String );
       AddPropertyType( ActivityConstants.IdModificationDateUtc, ActivityConstants.NameModificationDateUtc, DataType.DateTimeUtc );

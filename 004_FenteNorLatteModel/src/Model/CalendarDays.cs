@@ -31,6 +31,7 @@ namespace FenteNor.Latte.Model
       {
         calendarYear = LatteItemHelper.CreateItemOfProperty( yearProperty ) as ICalendarYear;
         calendarYear.Id = id;
+        ( (ModelItem)calendarYear ).SetPropertyValue( CalendarYear.yearPropertyType.Id, id, false );
       }
       return calendarYear;
     }
@@ -95,8 +96,24 @@ namespace FenteNor.Latte.Model
     }
   }
 
+  /// <summary>
+  /// What kind of day a calendar day is.
+  /// </summary>
+  [Flags]
+  public enum CalendarDayKind
+  {
+    None = 0,
+    Holiday = 1,
+    LeaveDay = 2
+  }
+
   public class CalendarYear : ModelItem, ICalendarYear
   {
+    // The year's property types, which its serializer names.
+    public static readonly ModelPropertyType yearPropertyType = new ModelPropertyType( CalendarYearConstants.IdYear, CalendarYearConstants.NameYear, DataType.String );
+    public static readonly ModelPropertyType tipVersionPropertyType = new ModelPropertyType( CalendarYearConstants.IdVersionNumber, CalendarYearConstants.NameVersionNumber, DataType.VersionNumber );
+    public static readonly ModelItemPropertyType daysPropertyType = LatteItemHelper.ListPropertyType( CalendarYearConstants.IdCalendarYearDays, CalendarYearConstants.NameCalendarYearDays, new CalendarDayType() );
+
     public CalendarYear( IModelProperty parentProperty, IModelItemType itemType )
       : base( parentProperty, itemType )
     {
@@ -104,7 +121,7 @@ namespace FenteNor.Latte.Model
 
     public int Year
     {
-      get { return int.Parse( Id, CultureInfo.InvariantCulture ); }
+      get { return int.Parse( GetPropertyValue( yearPropertyType.Id ) as string ?? Id, CultureInfo.InvariantCulture ); }
     }
 
     public IListMapModelItem<ICalendarDay> CalendarYearDays
@@ -116,6 +133,8 @@ namespace FenteNor.Latte.Model
     {
       ICalendarDay calendarDay = CreateItem( CalendarYearConstants.IdCalendarYearDays ) as ICalendarDay;
       calendarDay.Id = date.ToString( "yyyy-MM-dd", CultureInfo.InvariantCulture );
+      ( (ModelItem)calendarDay ).SetPropertyValue( CalendarDayConstants.IdDate, date.Date, false );
+      ( (ModelItem)calendarDay ).SetPropertyValue( CalendarDayConstants.IdDayOfYear, date.DayOfYear, false );
       return calendarDay;
     }
 
@@ -131,9 +150,9 @@ namespace FenteNor.Latte.Model
     public CalendarYearType()
       : base( typeof( CalendarYear ), typeof( ICalendarYear ) )
     {
-      AddListMapModelItemPropertyType( CalendarYearConstants.IdCalendarYearDays, CalendarYearConstants.NameCalendarYearDays, new CalendarDayType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddVersionNumberPropertyType( CalendarYearConstants.IdVersionNumber, CalendarYearConstants.NameVersionNumber, false );
+      PropertyTypes[CalendarYear.yearPropertyType.Id] = CalendarYear.yearPropertyType;
+      PropertyTypes[CalendarYear.tipVersionPropertyType.Id] = CalendarYear.tipVersionPropertyType;
+      PropertyTypes[CalendarYear.daysPropertyType.Id] = CalendarYear.daysPropertyType;
     }
   }
 
@@ -162,8 +181,14 @@ namespace FenteNor.Latte.Model
 
     public bool IsHoliday
     {
-      get { return (bool)GetPropertyValue( CalendarDayConstants.IdIsHoliday ); }
-      set { SetPropertyValue( CalendarDayConstants.IdIsHoliday, value ); }
+      get { return ( Kind & CalendarDayKind.Holiday ) != 0; }
+      set { Kind = value ? Kind | CalendarDayKind.Holiday : Kind & ~CalendarDayKind.Holiday; }
+    }
+
+    private CalendarDayKind Kind
+    {
+      get { return (CalendarDayKind)GetPropertyValue( CalendarDayConstants.IdDayKindInternal ); }
+      set { SetPropertyValue( CalendarDayConstants.IdDayKindInternal, value ); }
     }
 
     public IModelLocalizableString HolidayNames
@@ -200,8 +225,8 @@ namespace FenteNor.Latte.Model
 
     public bool IsLeaveDay
     {
-      get { return (bool)GetPropertyValue( CalendarDayConstants.IdIsLeaveDay ); }
-      set { SetPropertyValue( CalendarDayConstants.IdIsLeaveDay, value ); }
+      get { return ( Kind & CalendarDayKind.LeaveDay ) != 0; }
+      set { Kind = value ? Kind | CalendarDayKind.LeaveDay : Kind & ~CalendarDayKind.LeaveDay; }
     }
 
     public string LeaveTypeId
@@ -242,14 +267,14 @@ namespace FenteNor.Latte.Model
 
     public LatteFlagState Flag1
     {
-      get { return (LatteFlagState)GetPropertyValue( CalendarDayConstants.IdFlag1 ); }
-      set { SetPropertyValue( CalendarDayConstants.IdFlag1, value ); }
+      get { return LatteItemHelper.GetFlag( this, CalendarDayConstants.IdFlags, 0 ); }
+      set { LatteItemHelper.SetFlag( this, CalendarDayConstants.IdFlags, 0, value ); }
     }
 
     public LatteFlagState Flag2
     {
-      get { return (LatteFlagState)GetPropertyValue( CalendarDayConstants.IdFlag2 ); }
-      set { SetPropertyValue( CalendarDayConstants.IdFlag2, value ); }
+      get { return LatteItemHelper.GetFlag( this, CalendarDayConstants.IdFlags, 4 ); }
+      set { LatteItemHelper.SetFlag( this, CalendarDayConstants.IdFlags, 4, value ); }
     }
 
     /// <summary>
@@ -269,19 +294,19 @@ namespace FenteNor.Latte.Model
       : base( typeof( CalendarDay ), typeof( ICalendarDay ) )
     {
       AddPropertyType( CalendarDayConstants.IdComment, CalendarDayConstants.NameComment, DataType.String );
-      AddPropertyType( CalendarDayConstants.IdIsHoliday, CalendarDayConstants.NameIsHoliday, DataType.Boolean );
       AddPropertyType( CalendarDayConstants.IdHolidayNames, CalendarDayConstants.NameHolidayNames, DataType.LocalizableString );
       AddPropertyType( CalendarDayConstants.IdHolidayDescriptions, CalendarDayConstants.NameHolidayDescriptions, DataType.LocalizableString );
       AddEnumValuePropertyType( CalendarDayConstants.IdHolidayDurationUnit, CalendarDayConstants.NameHolidayDurationUnit, typeof( TipDayDurationUnit ), null, true );
       AddPropertyType( CalendarDayConstants.IdHolidayDuration, CalendarDayConstants.NameHolidayDuration, DataType.Integer );
-      AddPropertyType( CalendarDayConstants.IdIsLeaveDay, CalendarDayConstants.NameIsLeaveDay, DataType.Boolean );
       AddPropertyType( CalendarDayConstants.IdLeaveTypeId, CalendarDayConstants.NameLeaveTypeId, DataType.String );
       AddPropertyType( CalendarDayConstants.IdAnnualLeaveYear, CalendarDayConstants.NameAnnualLeaveYear, DataType.Integer );
       AddPropertyType( CalendarDayConstants.IdLeaveComment, CalendarDayConstants.NameLeaveComment, DataType.String );
       AddEnumValuePropertyType( CalendarDayConstants.IdLeaveDayDurationUnit, CalendarDayConstants.NameLeaveDayDurationUnit, typeof( TipDayDurationUnit ), null, true );
       AddPropertyType( CalendarDayConstants.IdLeaveDayDuration, CalendarDayConstants.NameLeaveDayDuration, DataType.Integer );
-      AddEnumValuePropertyType( CalendarDayConstants.IdFlag1, CalendarDayConstants.NameFlag1, typeof( LatteFlagState ), null, true );
-      AddEnumValuePropertyType( CalendarDayConstants.IdFlag2, CalendarDayConstants.NameFlag2, typeof( LatteFlagState ), null, true );
+      AddPropertyType( CalendarDayConstants.IdFlags, CalendarDayConstants.NameFlags, DataType.Integer );
+      AddPropertyType( CalendarDayConstants.IdDayOfYear, CalendarDayConstants.NameDayOfYear, DataType.Integer );
+      AddPropertyType( CalendarDayConstants.IdDate, CalendarDayConstants.NameDate, DataType.Date );
+      AddEnumValuePropertyType( CalendarDayConstants.IdDayKindInternal, CalendarDayConstants.NameDayKindInternal, typeof( CalendarDayKind ), CalendarDayKind.None, true );
     }
   }
 }

@@ -27,6 +27,12 @@ namespace FenteNor.Latte.Model
     public IListMapModelItem<IHourlyRate> HourlyRates { get { return GetPropertyValue( CategoryDictionaryConstants.IdHourlyRates ) as IListMapModelItem<IHourlyRate>; } }
     public IListMapModelItem<IWeekdayDescriptor> WeekdayDescriptors { get { return GetPropertyValue( CategoryDictionaryConstants.IdWeekdayDescriptors ) as IListMapModelItem<IWeekdayDescriptor>; } }
 
+    public const string CustomizableCategoriesPropertyId = "B2E4C6A8-0D1F-4E3A-9C5B-7A8D6F4E2C10";
+
+    public IListMapModelItem<ICustomizableCategory> CustomizableCategories { get { return GetPropertyValue( CustomizableCategoriesPropertyId ) as IListMapModelItem<ICustomizableCategory>; } }
+
+    public ICustomizableCategory CreateCustomizableCategory() { return CreateItem( CustomizableCategoriesPropertyId ) as ICustomizableCategory; }
+
     public IWorkType CreateWorkType() { return CreateCategory( CategoryDictionaryConstants.IdWorkTypes ) as IWorkType; }
     public IProject CreateProject() { return CreateCategory( CategoryDictionaryConstants.IdProjects ) as IProject; }
     public ICollaborationType CreateCollaborationType() { return CreateCategory( CategoryDictionaryConstants.IdCollaborationTypes ) as ICollaborationType; }
@@ -38,6 +44,7 @@ namespace FenteNor.Latte.Model
     {
       IWeekdayDescriptor weekdayDescriptor = CreateItem( CategoryDictionaryConstants.IdWeekdayDescriptors ) as IWeekdayDescriptor;
       weekdayDescriptor.Id = dayOfWeek.ToString();
+      ( (ModelItem)weekdayDescriptor ).SetPropertyValue( WeekdayDescriptor.dayOfWeekPropertyType.Id, dayOfWeek, false );
       return weekdayDescriptor;
     }
 
@@ -75,8 +82,8 @@ namespace FenteNor.Latte.Model
 
     public TipProductCode ProductCode
     {
-      get { return (TipProductCode)GetPropertyValue( CategoryDictionaryConstants.IdProductCode ); }
-      set { SetPropertyValue( CategoryDictionaryConstants.IdProductCode, value, false ); }
+      get { return (TipProductCode)(int)GetPropertyValue( CategoryDictionaryConstants.IdProductCodeNumber ); }
+      set { SetPropertyValue( CategoryDictionaryConstants.IdProductCodeNumber, (int)value, false ); }
     }
   }
 
@@ -92,27 +99,47 @@ namespace FenteNor.Latte.Model
       AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdLeaveTypes, CategoryDictionaryConstants.NameLeaveTypes, new LeaveTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
       AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdHourlyRates, CategoryDictionaryConstants.NameHourlyRates, new HourlyRateType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
       AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdWeekdayDescriptors, CategoryDictionaryConstants.NameWeekdayDescriptors, new WeekdayDescriptorType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionary.CustomizableCategoriesPropertyId, "CustomizableCategories", new CustomizableCategoryType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( CategoryDictionaryConstants.IdVersionNumber, CategoryDictionaryConstants.NameVersionNumber, false );
-      AddEnumValuePropertyType( CategoryDictionaryConstants.IdProductCode, CategoryDictionaryConstants.NameProductCode, typeof( TipProductCode ), TipProductCode.FenteNorSyncForWindows, false );
+      AddPropertyType( CategoryDictionaryConstants.IdProductCodeNumber, CategoryDictionaryConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
     }
   }
 
   /// <summary>
   /// Base of the categories: names, comment, visibility, parent, use count and dates.
   /// </summary>
-  public abstract class Category : ModelItem, ICategory
+  public abstract class ModelCategory : ModelItem, ICategory
   {
-    protected Category( IModelProperty parentProperty, IModelItemType itemType )
+    public const string VisiblePropertyId = CategoryConstants.IdIsVisible;
+    public const string UseCountPropertyId = CategoryConstants.IdUseCount;
+
+    protected ModelCategory( IModelProperty parentProperty, IModelItemType itemType )
       : base( parentProperty, itemType )
     {
     }
 
     public IModelLocalizableString Names { get { return GetPropertyValue( CategoryConstants.IdNames ) as IModelLocalizableString; } }
 
+    /// <summary>
+    /// The name in the model's language, one of the localized Names.
+    /// </summary>
     public string Name
     {
-      get { return GetPropertyValue( CategoryConstants.IdName ) as string; }
-      set { SetPropertyValue( CategoryConstants.IdName, value ); }
+      get { return Names.GetString( LanguageCode ); }
+      set
+      {
+        Names.SetString( LanguageCode, value );
+        ( (IModelPropertyInternal)GetProperty( CategoryConstants.IdNames ) ).Modified = true;
+      }
+    }
+
+    private string LanguageCode
+    {
+      get
+      {
+        ILatteModel latteModel = Model as ILatteModel;
+        return latteModel != null && latteModel.LocalizationProvider != null ? latteModel.LocalizationProvider.LanguageCode : "EN";
+      }
     }
 
     public string Comment
@@ -170,13 +197,31 @@ namespace FenteNor.Latte.Model
     }
   }
 
+  /// <summary>
+  /// A category whose visibility and use count each user keeps for himself; the user's dictionary
+  /// holds them for the categories of a shared dictionary.
+  /// </summary>
+  public class CustomizableCategory : ModelCategory, ICustomizableCategory
+  {
+    public CustomizableCategory( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
+
+    public override LatteItemKind ItemKind { get { return LatteItemKind.Unspecified; } }
+  }
+
+  public class CustomizableCategoryType : CategoryType
+  {
+    public CustomizableCategoryType()
+      : base( typeof( CustomizableCategory ), typeof( ICustomizableCategory ) )
+    {
+    }
+  }
+
   public abstract class CategoryType : ModelItemType
   {
     protected CategoryType( Type nativeType, Type nativeTypeInListMapModelItem )
       : base( nativeType, nativeTypeInListMapModelItem )
     {
       AddPropertyType( CategoryConstants.IdNames, CategoryConstants.NameNames, DataType.LocalizableString );
-      AddPropertyType( CategoryConstants.IdName, CategoryConstants.NameName, DataType.String );
       AddPropertyType( CategoryConstants.IdComment, CategoryConstants.NameComment, DataType.String );
       AddPropertyType( CategoryConstants.IdIsVisible, CategoryConstants.NameIsVisible, DataType.Boolean, true, true );
       AddPropertyType( CategoryConstants.IdParentCategoryId, CategoryConstants.NameParentCategoryId, DataType.String );
@@ -255,13 +300,38 @@ namespace FenteNor.Latte.Model
       return owner.Properties.Remove( itemInternal.ParentObject.Id );
     }
 
+    /// <summary>
+    /// A flag state kept in four bits of an item's flags.
+    /// </summary>
+    public static LatteFlagState GetFlag( ModelItem item, string flagsPropertyId, int shift )
+    {
+      return (LatteFlagState)( ( (int)item.GetPropertyValue( flagsPropertyId ) >> shift ) & 0xF );
+    }
+
+    public static void SetFlag( ModelItem item, string flagsPropertyId, int shift, LatteFlagState value )
+    {
+      int flags = (int)item.GetPropertyValue( flagsPropertyId );
+      item.SetPropertyValue( flagsPropertyId, ( flags & ~( 0xF << shift ) ) | ( (int)value << shift ), false );
+    }
+
+    /// <summary>
+    /// A property type that holds a list of items of itemType.
+    /// </summary>
+    public static ModelItemPropertyType ListPropertyType( string id, string name, IModelItemType itemType )
+    {
+      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ListMapModelItem, PersistenceMode.Persistent, null, new ListMapModelItemType( itemType ) );
+      propertyType.Name = name;
+      propertyType.CreateWithParent = true;
+      return propertyType;
+    }
+
     public static string GetName( ICategory category )
     {
       return category != null ? category.Name : string.Empty;
     }
   }
 
-  public class WorkType : Category, IWorkType
+  public class WorkType : CustomizableCategory, IWorkType
   {
     public WorkType( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -316,7 +386,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class Project : Category, IProject
+  public class Project : CustomizableCategory, IProject
   {
     public Project( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -362,7 +432,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class CollaborationType : Category, ICollaborationType
+  public class CollaborationType : CustomizableCategory, ICollaborationType
   {
     public CollaborationType( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -391,7 +461,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class Person : Category, IPerson
+  public class Person : CustomizableCategory, IPerson
   {
     public Person( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -420,7 +490,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class LeaveType : Category, ILeaveType
+  public class LeaveType : CustomizableCategory, ILeaveType
   {
     public LeaveType( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -442,7 +512,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class HourlyRate : Category, IHourlyRate
+  public class HourlyRate : CustomizableCategory, IHourlyRate
   {
     public HourlyRate( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -490,7 +560,7 @@ namespace FenteNor.Latte.Model
     }
   }
 
-  public class HourlyRateException : Category, IHourlyRateException
+  public class HourlyRateException : CustomizableCategory, IHourlyRateException
   {
     public HourlyRateException( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
@@ -571,14 +641,14 @@ namespace FenteNor.Latte.Model
 
     public LatteFlagState ActivityFlag1
     {
-      get { return (LatteFlagState)GetPropertyValue( HourlyRateExceptionConstants.IdActivityFlag1 ); }
-      set { SetPropertyValue( HourlyRateExceptionConstants.IdActivityFlag1, value ); }
+      get { return LatteItemHelper.GetFlag( this, HourlyRateExceptionConstants.IdActivityFlags, 0 ); }
+      set { LatteItemHelper.SetFlag( this, HourlyRateExceptionConstants.IdActivityFlags, 0, value ); }
     }
 
     public LatteFlagState ActivityFlag2
     {
-      get { return (LatteFlagState)GetPropertyValue( HourlyRateExceptionConstants.IdActivityFlag2 ); }
-      set { SetPropertyValue( HourlyRateExceptionConstants.IdActivityFlag2, value ); }
+      get { return LatteItemHelper.GetFlag( this, HourlyRateExceptionConstants.IdActivityFlags, 4 ); }
+      set { LatteItemHelper.SetFlag( this, HourlyRateExceptionConstants.IdActivityFlags, 4, value ); }
     }
   }
 
@@ -594,18 +664,23 @@ namespace FenteNor.Latte.Model
       AddPropertyType( HourlyRateExceptionConstants.IdStartTime, HourlyRateExceptionConstants.NameStartTime, DataType.Time );
       AddPropertyType( HourlyRateExceptionConstants.IdEndTime, HourlyRateExceptionConstants.NameEndTime, DataType.Time );
       AddPropertyType( HourlyRateExceptionConstants.IdWorkTypeId, HourlyRateExceptionConstants.NameWorkTypeId, DataType.String );
-      AddEnumValuePropertyType( HourlyRateExceptionConstants.IdActivityFlag1, HourlyRateExceptionConstants.NameActivityFlag1, typeof( LatteFlagState ), null, true );
-      AddEnumValuePropertyType( HourlyRateExceptionConstants.IdActivityFlag2, HourlyRateExceptionConstants.NameActivityFlag2, typeof( LatteFlagState ), null, true );
+      AddPropertyType( HourlyRateExceptionConstants.IdActivityFlags, HourlyRateExceptionConstants.NameActivityFlags, DataType.Integer );
     }
   }
 
   public class WeekdayDescriptor : ModelItem, IWeekdayDescriptor
   {
+    // The descriptor's property types, which its serializer names.
+    public static readonly ModelPropertyType dayOfWeekPropertyType = new ModelPropertyType( WeekdayDescriptorConstants.IdDayOfWeek, WeekdayDescriptorConstants.NameDayOfWeek, DataType.Enum ) { EnumType = typeof( TipDayOfWeek ), DefaultValue = TipDayOfWeek.Unspecified };
+    public static readonly ModelPropertyType PlannedWorkingMinutesPropertyType = new ModelPropertyType( WeekdayDescriptorConstants.IdPlannedWorkingMinutes, WeekdayDescriptorConstants.NamePlannedWorkingMinutes, DataType.Integer ) { DefaultValue = 0 };
+    public static readonly ModelPropertyType PlannedBreakStartTimePropertyType = new ModelPropertyType( WeekdayDescriptorConstants.IdPlannedBreakStartTime, WeekdayDescriptorConstants.NamePlannedBreakStartTime, DataType.Time ) { DefaultValue = TimeSpan.Zero };
+    public static readonly ModelPropertyType PlannedBreakEndTimePropertyType = new ModelPropertyType( WeekdayDescriptorConstants.IdPlannedBreakEndTime, WeekdayDescriptorConstants.NamePlannedBreakEndTime, DataType.Time ) { DefaultValue = TimeSpan.Zero };
+
     public WeekdayDescriptor( IModelProperty parentProperty, IModelItemType itemType ) : base( parentProperty, itemType ) { }
 
     public TipDayOfWeek DayOfWeek
     {
-      get { return (TipDayOfWeek)Enum.Parse( typeof( TipDayOfWeek ), Id ); }
+      get { return (TipDayOfWeek)GetPropertyValue( dayOfWeekPropertyType.Id ); }
     }
 
     public int PlannedWorkingMinutes
@@ -632,9 +707,11 @@ namespace FenteNor.Latte.Model
     public WeekdayDescriptorType()
       : base( typeof( WeekdayDescriptor ), typeof( IWeekdayDescriptor ) )
     {
-      AddPropertyType( WeekdayDescriptorConstants.IdPlannedWorkingMinutes, WeekdayDescriptorConstants.NamePlannedWorkingMinutes, DataType.Integer );
-      AddPropertyType( WeekdayDescriptorConstants.IdPlannedBreakStartTime, WeekdayDescriptorConstants.NamePlannedBreakStartTime, DataType.Time );
-      AddPropertyType( WeekdayDescriptorConstants.IdPlannedBreakEndTime, WeekdayDescriptorConstants.NamePlannedBreakEndTime, DataType.Time );
+      foreach( ModelPropertyType propertyType in new[] { WeekdayDescriptor.dayOfWeekPropertyType, WeekdayDescriptor.PlannedWorkingMinutesPropertyType,
+        WeekdayDescriptor.PlannedBreakStartTimePropertyType, WeekdayDescriptor.PlannedBreakEndTimePropertyType } )
+      {
+        PropertyTypes[propertyType.Id] = propertyType;
+      }
     }
   }
 }

@@ -37,8 +37,8 @@ namespace FenteNor.Latte.Model
 
     public TipProductCode ProductCode
     {
-      get { return (TipProductCode)GetPropertyValue( DayViewSidePaneDescriptorConstants.IdProductCode ); }
-      set { SetPropertyValue( DayViewSidePaneDescriptorConstants.IdProductCode, value, false ); }
+      get { return (TipProductCode)(int)GetPropertyValue( DayViewSidePaneDescriptorConstants.IdProductCodeNumber ); }
+      set { SetPropertyValue( DayViewSidePaneDescriptorConstants.IdProductCodeNumber, (int)value, false ); }
     }
 
     public DateTime ModificationDateUtc
@@ -55,7 +55,7 @@ namespace FenteNor.Latte.Model
       AddListMapModelItemPropertyType( DayViewSidePaneDescriptorConstants.IdSidePaneTabDescriptors, DayViewSidePaneDescriptorConstants.NameSidePaneTabDescriptors,
         new DayViewSidePaneTabDescriptorType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
       AddVersionNumberPropertyType( DayViewSidePaneDescriptorConstants.IdVersionNumber, DayViewSidePaneDescriptorConstants.NameVersionNumber, false );
-      AddEnumValuePropertyType( DayViewSidePaneDescriptorConstants.IdProductCode, DayViewSidePaneDescriptorConstants.NameProductCode, typeof( TipProductCode ), TipProductCode.FenteNorSyncForWindows, false );
+      AddPropertyType( DayViewSidePaneDescriptorConstants.IdProductCodeNumber, DayViewSidePaneDescriptorConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
       AddPropertyType( DayViewSidePaneDescriptorConstants.IdModificationDateUtc, DayViewSidePaneDescriptorConstants.NameModificationDateUtc, DataType.DateTimeUtc, false );
     }
   }
@@ -63,14 +63,19 @@ namespace FenteNor.Latte.Model
   public class DayViewSidePaneTabDescriptor : ModelItem, IDayViewSidePaneTabDescriptor
   {
     /// <summary>
-    /// The file of the tab's favorite activity list, and the tab's kind.
+    /// The file of the tab's favorite activity list.
     /// </summary>
     public const string FileNamePropertyId = DayViewSidePaneTabDescriptorConstants.IdFileName;
-    public const string KindPropertyId = "3F0E2B5C-7A14-4C6B-9E2D-5B8C1A7D4E60";
 
     public DayViewSidePaneTabDescriptor( IModelProperty parentProperty, IModelItemType itemType )
       : base( parentProperty, itemType )
     {
+    }
+
+    public string FileName
+    {
+      get { return GetPropertyValue( FileNamePropertyId ) as string; }
+      set { SetPropertyValue( FileNamePropertyId, value ); }
     }
 
     public string Title
@@ -93,8 +98,8 @@ namespace FenteNor.Latte.Model
 
     public DayViewSidePaneTabDescriptorKind Kind
     {
-      get { return (DayViewSidePaneTabDescriptorKind)GetPropertyValue( KindPropertyId ); }
-      set { SetPropertyValue( KindPropertyId, value ); }
+      get { return (DayViewSidePaneTabDescriptorKind)( (int)GetPropertyValue( DayViewSidePaneTabDescriptorConstants.IdFlags ) & 0xFF ); }
+      set { SetPropertyValue( DayViewSidePaneTabDescriptorConstants.IdFlags, ( (int)GetPropertyValue( DayViewSidePaneTabDescriptorConstants.IdFlags ) & ~0xFF ) | (int)value ); }
     }
 
     public bool IsVisible
@@ -171,7 +176,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdTitle, DayViewSidePaneTabDescriptorConstants.NameTitle, DataType.String );
       AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdFileName, DayViewSidePaneTabDescriptorConstants.NameFileName, DataType.String );
       AddModelItemPropertyType( DayViewSidePaneTabDescriptorConstants.IdFavoriteActivityList, DayViewSidePaneTabDescriptorConstants.NameFavoriteActivityList, new FavoriteActivityListType(), true, false );
-      AddEnumValuePropertyType( DayViewSidePaneTabDescriptor.KindPropertyId, "Kind", typeof( DayViewSidePaneTabDescriptorKind ), null, true );
+      AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdFlags, DayViewSidePaneTabDescriptorConstants.NameFlags, DataType.Integer );
       AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdIsVisible, DayViewSidePaneTabDescriptorConstants.NameIsVisible, DataType.Boolean, true, true );
       AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdIsExpanded, DayViewSidePaneTabDescriptorConstants.NameIsExpanded, DataType.Boolean );
       AddPropertyType( DayViewSidePaneTabDescriptorConstants.IdEnableCurrentProject, DayViewSidePaneTabDescriptorConstants.NameEnableCurrentProject, DataType.Boolean );
@@ -218,8 +223,8 @@ namespace FenteNor.Latte.Model
 
     public TipProductCode ProductCode
     {
-      get { return (TipProductCode)GetPropertyValue( FavoriteActivityListConstants.IdProductCode ); }
-      set { SetPropertyValue( FavoriteActivityListConstants.IdProductCode, value, false ); }
+      get { return (TipProductCode)(int)GetPropertyValue( FavoriteActivityListConstants.IdProductCodeNumber ); }
+      set { SetPropertyValue( FavoriteActivityListConstants.IdProductCodeNumber, (int)value, false ); }
     }
 
     public DateTime ModificationDateUtc
@@ -236,7 +241,7 @@ namespace FenteNor.Latte.Model
       AddListMapModelItemPropertyType( FavoriteActivityListConstants.IdFavoriteActivities, FavoriteActivityListConstants.NameFavoriteActivities, new FavoriteActivityType(),
         PersistenceMode.Persistent, PersistenceMode.Persistent, true );
       AddVersionNumberPropertyType( FavoriteActivityListConstants.IdVersionNumber, FavoriteActivityListConstants.NameVersionNumber, false );
-      AddEnumValuePropertyType( FavoriteActivityListConstants.IdProductCode, FavoriteActivityListConstants.NameProductCode, typeof( TipProductCode ), TipProductCode.FenteNorSyncForWindows, false );
+      AddPropertyType( FavoriteActivityListConstants.IdProductCodeNumber, FavoriteActivityListConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
       AddPropertyType( FavoriteActivityListConstants.IdModificationDateUtc, FavoriteActivityListConstants.NameModificationDateUtc, DataType.DateTimeUtc, false );
     }
   }

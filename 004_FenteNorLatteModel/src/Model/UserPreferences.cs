@@ -146,8 +146,8 @@ namespace FenteNor.Latte.Model
 
     public TipProductCode ProductCode
     {
-      get { return (TipProductCode)GetPropertyValue( UserPreferencesConstants.IdProductCode ); }
-      set { SetPropertyValue( UserPreferencesConstants.IdProductCode, value, false ); }
+      get { return (TipProductCode)(int)GetPropertyValue( UserPreferencesConstants.IdProductCodeNumber ); }
+      set { SetPropertyValue( UserPreferencesConstants.IdProductCodeNumber, (int)value, false ); }
     }
   }
 
@@ -159,7 +159,7 @@ namespace FenteNor.Latte.Model
       AddListMapModelItemPropertyType( UserPreferencesConstants.IdSections, UserPreferencesConstants.NameSections, new UserPreferencesSectionType(),
         PersistenceMode.Persistent, PersistenceMode.Persistent, true );
       AddVersionNumberPropertyType( UserPreferencesConstants.IdVersionNumber, UserPreferencesConstants.NameVersionNumber, false );
-      AddEnumValuePropertyType( UserPreferencesConstants.IdProductCode, UserPreferencesConstants.NameProductCode, typeof( TipProductCode ), TipProductCode.FenteNorSyncForWindows, false );
+      AddPropertyType( UserPreferencesConstants.IdProductCodeNumber, UserPreferencesConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
     }
   }
 
@@ -213,10 +213,13 @@ namespace FenteNor.Latte.Model
       set { SetPropertyValue( ValuePropertyId, value, false ); }
     }
 
+    /// <summary>
+    /// The kind of the value, which the value's property keeps and its serializer writes.
+    /// </summary>
     public DataType DataType
     {
-      get { return (DataType)GetPropertyValue( UserPreferencesEntryConstants.IdDataType ); }
-      set { SetPropertyValue( UserPreferencesEntryConstants.IdDataType, value, false ); }
+      get { return ( (ModelVariantValueProperty)GetProperty( ValuePropertyId ) ).DataType; }
+      set { ( (ModelVariantValueProperty)GetProperty( ValuePropertyId ) ).DataType = value; }
     }
   }
 
@@ -225,8 +228,7 @@ namespace FenteNor.Latte.Model
     public UserPreferencesEntryType()
       : base( typeof( UserPreferencesEntry ), typeof( IUserPreferencesEntry ) )
     {
-      AddPropertyType( UserPreferencesEntryConstants.IdValue, UserPreferencesEntryConstants.NameValue, DataType.String );
-      AddEnumValuePropertyType( UserPreferencesEntryConstants.IdDataType, UserPreferencesEntryConstants.NameDataType, typeof( DataType ), DataType.String, false );
+      AddPropertyType( UserPreferencesEntryConstants.IdValue, UserPreferencesEntryConstants.NameValue, DataType.String ).PropertyClass = typeof( ModelVariantValueProperty );
     }
   }
 }

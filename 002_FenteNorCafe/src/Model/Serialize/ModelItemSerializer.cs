@@ -37,8 +37,9 @@ namespace FenteNor.Cafe.Model.Serialize
     protected IModelPropertySerializer AddModelPropertySerializer( string propertyTypeId, string persistenceName,
       Type propertySerializerType, bool reloadAfterCommit )
     {
+      IModelPropertyType propertyType = ItemType.GetPropertyType( propertyTypeId );
       IModelPropertySerializer serializer = (IModelPropertySerializer)Activator.CreateInstance( propertySerializerType,
-        ItemType.GetPropertyType( propertyTypeId ), persistenceName, this, null );
+        propertyType, persistenceName ?? propertyType.Name, this, null );
       serializer.ReloadAfterCommit = reloadAfterCommit;
       propertySerializers.Add( serializer );
       return serializer;
@@ -60,6 +61,11 @@ namespace FenteNor.Cafe.Model.Serialize
     protected static string GuidToId( Guid id )
     {
       return id.ToString( "D" ).ToUpperInvariant();
+    }
+
+    protected IModelPropertySerializer AddModelItemPropertySerializer( Guid propertyTypeId, Type itemSerializerType, bool deleteWithParent = false )
+    {
+      return AddModelItemPropertySerializer( GuidToId( propertyTypeId ), itemSerializerType, deleteWithParent );
     }
 
     protected IModelPropertySerializer AddModelItemPropertySerializer( string propertyTypeId, Type itemSerializerType, bool deleteWithParent = false )

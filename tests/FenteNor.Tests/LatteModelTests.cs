@@ -1,0 +1,63 @@
+/*
+ * The Latte model as the sync service opens it: the XML files of a data folder.
+ */
+using System;
+using System.IO;
+using FenteNor.Latte.Model;
+using Xunit;
+
+namespace FenteNor.Tests
+{
+  public class LatteModelTests : IDisposable
+  {
+    private readonly string folder = Path.Combine( Path.GetTempPath(), "LatteModelTests" + Guid.NewGuid().ToString( "N" ) );
+
+    public LatteModelTests()
+    {
+      Directory.CreateDirectory( folder );
+    }
+
+    public void Dispose()
+    {
+      Directory.Delete( folder, true );
+    }
+
+    [Fact]
+    public void ActivityDayWithActivitiesAndProjectIsCommittedAndReopened()
+    {
+      ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
+      IProject project = model.CategoryDictionary.CreateProject();
+      project.Name = "Website";
+      model.CategoryDictionary.Projects.Add( project );
+      IActivityDay activityDay = model.GetDay( new DateTime( 2026, 12, 24 ), true, true, true ).ActivityDay;
+      IActivity first = activityDay.CreateActivity();
+      first.StartTime = new DateTime( 2026, 12, 24, 8, 0, 0 );
+      first.EndTime = new DateTime( 2026, 12, 24, 9, 0, 0 );
+      first.Title = "Design";
+      first.Project = project;
+      activityDay.Activities.Add( first );
+      IActivity second = activityDay.CreateActivity();
+      second.StartTime = new DateTime( 2026, 12, 24, 9, 0, 0 );
+      second.EndTime = new DateTime( 2026, 12, 24, 10, 30, 0 );
+      activityDay.Activities.Add( second );
+      model.Commit();
+
+      ILatteModel reopened = LatteModelWinXml.Create( folder, true, null, false );
+      IActivityDay reopenedDay = reopened.GetDay( new DateTime( 2026, 12, 24 ) ).ActivityDay;
+      Assert.Equal( 2, reopenedDay.Activities.Count );
+      Assert.Equal( "Design", reopenedDay.Activities[first.Id].Title );
+      Assert.Equal( "Website", reopenedDay.Activities[first.Id].ProjectDisplayText );
+      Assert.Equal( TimeSpan.FromMinutes( 90 ), reopenedDay.Activities[second.Id].Duration );
+      Assert.Null( reopened.GetDay( new DateTime( 2026, 12, 23 ) ).ActivityDay );
+    }
+
+    [Fact]
+    public void EmptyFolderGivesEmptyModelThatCanBeCommitted()
+    {
+      ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
+      Assert.Empty( model.CategoryDictionary.Projects );
+      model.Commit();
+      Assert.True( File.Exists( Path.Combine( folder, "TipPreferences.xml" ) ) );
+    }
+  }
+}
