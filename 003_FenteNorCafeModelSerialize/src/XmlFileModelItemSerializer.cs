@@ -80,6 +80,19 @@ namespace FenteNor.Cafe.Model.Serialize
                 RootPersistenceObject = new CafeFileInfo(fileFullName) };
         }
 
+        /// <summary>
+        /// With the model's AutoLockItems on, an item read from its file is locked.
+        /// </summary>
+        public override IModelItem Load(IModelItemInternal item)
+        {
+            IModel model = (ItemType as IModelItemTypeInternal) != null ? ((IModelItemTypeInternal)ItemType).Model : null;
+            if (model != null && model.AutoLockItems && item.PersistenceObject != null)
+            {
+                item.Locked = true;
+            }
+            return base.Load(item);
+        }
+
         public override Object GetCreatePersistenceObject(IModelItemInternal item, Boolean createIfNull)
         {
             if (Enabled && item != null && item.PersistenceObject == null && createIfNull)

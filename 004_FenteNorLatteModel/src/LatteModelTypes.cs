@@ -212,6 +212,15 @@ namespace FenteNor.Latte.Model
 		// Names that the sync model uses for the same kinds
 		Unknown = Unspecified,
 		ActivityGroup = FavoriteActivityGroup,
+		DayViewSidePane = FavoriteActivityGroup,
+
+		// Names that the sync service uses for the six category kinds
+		Color = WorkType,
+		IconData = Project,
+		Currency = CollaborationType,
+		Folder = Person,
+		Location = LeaveType,
+		Smiley = HourlyRate,
 	}
 
 	/// <summary>
@@ -329,7 +338,10 @@ namespace FenteNor.Latte.Model
 		/// compiles and runs but matches no named member, so a switch over product codes should
 		/// keep a default branch.
 		/// </summary>
-		Custom = 8
+		Custom = 8,
+
+		// Name that the sync service uses for the FE edition
+		TipAppWinFE = FenteNorForWindowsFE
 	}
 
 	/// <summary>

@@ -1,9 +1,7 @@
 using System;
 using FenteNor.Latte.Model;
-using FenteNor.Latte.Xml;
 using FenteNor.Sync.Model;
 using FenteNor.Sync.Model.Serialize;
-using FenteNor.Sync.Model.Xml;
 using System.ServiceModel;
 
 namespace FenteNor.Sync.Service

@@ -231,7 +231,7 @@ namespace FenteNor.Cafe.Model
     private void Attach( T item )
     {
       IModelItemInternal itemInternal = item as IModelItemInternal;
-      if( itemInternal != null && ( itemInternal.ParentObject == null || itemInternal.ParentObject.ParentObject != this ) )
+      if( itemInternal != null && itemInternal.ParentObject == null )
       {
         ModelItemProperty elementProperty = new ModelItemProperty( ListType.ElementPropertyType, this, itemInternal.NeverCommitted );
         elementProperty.ValueInternal = item;

@@ -41,7 +41,31 @@ namespace FenteNor.Cafe.Model
     public bool NeverCommitted { get; set; }
     public bool MarkedForDelete { get; set; }
     public bool MarkedForCommit { get; set; }
-    public bool Locked { get; set; }
+    private bool locked;
+
+    /// <summary>
+    /// A locked item is listed in its model's LockedItems until it is unlocked.
+    /// </summary>
+    public bool Locked
+    {
+      get { return locked; }
+      set
+      {
+        locked = value;
+        IModel model = Model;
+        if( model != null && model.LockedItems.Contains( this ) != value )
+        {
+          if( value )
+          {
+            model.LockedItems.Add( this );
+          }
+          else
+          {
+            model.LockedItems.Remove( this );
+          }
+        }
+      }
+    }
 
     public IDictionary<string, IModelPropertyInternal> Properties
     {

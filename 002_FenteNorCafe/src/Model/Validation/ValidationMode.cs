@@ -14,6 +14,9 @@ namespace FenteNor.Cafe.Model.Validation
     CheckAssignments = 0x01,
     ThrowExceptions = 0x02,
 
-    OptionFull = CheckAssignments | ThrowExceptions
+    OptionFull = CheckAssignments | ThrowExceptions,
+
+    // no validation at all
+    Off = None
   }
 }
