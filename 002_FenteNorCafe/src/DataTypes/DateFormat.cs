@@ -19,6 +19,9 @@ namespace FenteNor.Cafe.DataTypes
     Sortable = 5,
 
     // year, month and day in full, as logs write them
-    Full = 6
+    Full = 6,
+
+    // the date as the system writes it
+    Date = SystemShort
   }
 }

@@ -9,6 +9,10 @@ namespace FenteNor.Cafe.Platform
 
     Version,
     FileVersion,
-    InformationalVersion
+    InformationalVersion,
+
+    // the assembly's version, and the version of the program it is compatible with
+    AssemblyVersion = Version,
+    AssemblyCompatibleVersion = InformationalVersion + 1
   }
 }

@@ -28,7 +28,7 @@ namespace FenteNor.App.Views
             // The build number and build date come from the running assembly, so this line changes
             // with every build.
             lastChangeTextBlock.Content = string.Format(TipResources.TemplateLastChange, aboutVersionInfo.BuildNumber,
-                                                        DateUtil.ToDisplayText(aboutVersionInfo.BuildDate, DateFormat.Date));
+                                                        DateTimeUtil.ToDisplayText(aboutVersionInfo.BuildDate, DateFormat.Date, TimeFormat.Unspecified));
             authorTextBlock.Content = string.Format(TipResources.TemplateAuthor, aboutVersionInfo.BuildDate.Year);
             // The desktop line uses the compatible-version attribute, while the phone line reuses
             // this assembly's own major and minor version.
