@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 
@@ -77,7 +78,15 @@ namespace FenteNor.App.Server
             var mdE = new ServiceMetadataBehavior();
             // Lets clients fetch the service description with an HTTP GET on the same URL.
             mdE.HttpGetEnabled = true;
-            mdE.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
+            try
+            {
+                SetPolicyVersion(mdE);
+            }
+            catch (MissingMethodException e)
+            {
+                // Mono's WCF has no policy version to set; its exporter's own is used.
+                Log.Write(e, logReader, false);
+            }
             HostProxy.Description.Behaviors.Add(mdE);
 
             var iServiceBehaviorCollection = HostProxy.Description.Endpoints;
@@ -122,6 +131,13 @@ namespace FenteNor.App.Server
 
             Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
             return success;
+        }
+
+        // Kept apart so that a runtime without the setter fails only here.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SetPolicyVersion(ServiceMetadataBehavior metadataBehavior)
+        {
+            metadataBehavior.MetadataExporter.PolicyVersion = PolicyVersion.Policy15;
         }
 
         /// <summary>
