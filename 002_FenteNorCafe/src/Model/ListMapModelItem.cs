@@ -21,6 +21,7 @@ namespace FenteNor.Cafe.Model
       ElementItemType = elementItemType;
       ElementPropertyType = new ModelItemPropertyType( CafeModelConstants.IdItemListMap, DataType.ModelItem, PersistenceMode.Persistent, null, elementItemType );
       ElementPropertyType.Name = CafeModelConstants.NameItemListMap;
+      PropertyTypes[ElementPropertyType.Id] = ElementPropertyType;
     }
 
     public IModelItemType ElementItemType { get; private set; }

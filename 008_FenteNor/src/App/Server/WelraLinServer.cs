@@ -88,6 +88,7 @@ namespace FenteNor.App.Server
                 Log.Write(e, logReader, false);
             }
             HostProxy.Description.Behaviors.Add(mdE);
+            HostProxy.Description.Behaviors.Add(new FaultErrorHandler());
 
             var iServiceBehaviorCollection = HostProxy.Description.Endpoints;
             // Endpoint 0 is the one added above, so this cast yields that BasicHttpBinding.
