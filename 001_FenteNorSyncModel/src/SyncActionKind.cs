@@ -23,18 +23,21 @@ namespace FenteNor.Sync.Model
 
         Send = 16,
 
-        // Names that the sync model and the service use for the same actions
+        // Names that the sync model and the service use. On a partner's item, Send means the
+        // item is created there and Receive that it is created or updated there from the other
+        // partner; Request means the item's data is sent to the other partner.
         Nothing = None,
-        Add = Create,
+        Add = Send,
         Modify = Update,
         Remove = Delete,
-        CreateClient = Create,
-        ModifyClient = Update,
-        DeleteClient = Delete,
-        TransferClient = Send,
 
         Request = 32,
 
-        Receive = 64,
+        Receive = Send | Update,
+
+        CreateClient = Request,
+        ModifyClient = Request,
+        DeleteClient = Delete,
+        TransferClient = Request,
     }
 }

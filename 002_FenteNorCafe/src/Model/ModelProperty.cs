@@ -101,7 +101,10 @@ namespace FenteNor.Cafe.Model
         Loaded = true;
         IModelItemInternal parentItem = ParentObject as IModelItemInternal;
         IModelPropertySerializerInternal serializer = Serializer;
-        if( serializer != null && parentItem != null && parentItem.PersistenceObject != null )
+        // An item that is not loaded with its parent (a partner's data that is sent anew in every
+        // sync run) starts empty instead of being read from the store.
+        bool loadWithParent = PropertyType.LoadWithParent || !( PropertyType is IModelItemPropertyType );
+        if( serializer != null && parentItem != null && parentItem.PersistenceObject != null && loadWithParent )
         {
           serializer.Load( this );
         }
