@@ -106,9 +106,20 @@ namespace FenteNor.Cafe.Model.Serialize
       return item;
     }
 
+    /// <summary>
+    /// Reads the item's simple values that are loaded with it; items below it load when used.
+    /// </summary>
     public virtual IModelItem Load( IModelItemInternal item )
     {
       item.Loaded = true;
+      foreach( IModelPropertySerializer propertySerializer in propertySerializers )
+      {
+        IModelPropertyType propertyType = propertySerializer.PropertyType;
+        if( propertyType != null && propertyType.LoadWithParent && !( propertyType is IModelItemPropertyType ) && item.PersistenceObject != null )
+        {
+          object value = item.GetProperty( propertyType.Id ).Value;
+        }
+      }
       item.Modified = false;
       return item;
     }

@@ -1,0 +1,145 @@
+/*
+ * The program's flow without its windows: TipViewModel enables the server (URL reservation and
+ * firewall opening through the netsh stand-in), starts the WCF host of WelraLinService on a free
+ * port, a client syncs over HTTP, and the server is stopped and disabled again.
+ */
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.ServiceModel;
+using FenteNor.App.Install;
+using FenteNor.App.ViewModel;
+using FenteNor.Cafe.Model;
+using FenteNor.Cafe.Net;
+using FenteNor.Latte.Model;
+using FenteNor.Sync.Model;
+using FenteNor.Sync.Model.Serialize;
+using FenteNor.Sync.Service;
+using Xunit;
+
+namespace FenteNor.Tests
+{
+  public class SyncServiceTests : IDisposable
+  {
+    private readonly string stateFile = Path.GetTempFileName();
+    private readonly string folder = Path.Combine( Path.GetTempPath(), "SyncServiceTests" + Guid.NewGuid().ToString( "N" ) );
+
+    public SyncServiceTests()
+    {
+      File.Delete( stateFile );
+      Environment.SetEnvironmentVariable( "NETSH_STATE_FILE", stateFile );
+      string stubs = Path.GetFullPath( Path.Combine( Path.GetDirectoryName( SourceFilePath() ), "..", "..", "stubs" ) );
+      Environment.SetEnvironmentVariable( "PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable( "PATH" ) );
+      Directory.CreateDirectory( Path.Combine( folder, "Server" ) );
+      Directory.CreateDirectory( Path.Combine( folder, "Client" ) );
+    }
+
+    public void Dispose()
+    {
+      File.Delete( stateFile );
+      Directory.Delete( folder, true );
+    }
+
+    private static int FreePort()
+    {
+      var listener = new TcpListener( IPAddress.Loopback, 0 );
+      listener.Start();
+      int port = ( (IPEndPoint)listener.LocalEndpoint ).Port;
+      listener.Stop();
+      return port;
+    }
+
+    [Fact]
+    public void EnabledAndStartedServerSyncsItemsBetweenClients()
+    {
+      // The installer's part: the port and URL prefix in the setup settings.
+      int port = FreePort();
+      ISyncServerModel setupModel = SyncServerModelWinXml.Create();
+      setupModel.SetupSettings.PortNumber = port;
+      setupModel.SetupSettings.UrlPrefix = WelraLinUrlPrefixHelper.MakeUrlPrefix( port );
+      setupModel.Commit();
+
+      // What TipApp does with "-dd FOLDER -enable -start".
+      string dataFolder = Path.Combine( folder, "Server" );
+      TipViewModel viewModel = TipViewModel.Instance;
+      viewModel.DataFolderFullName = dataFolder;
+      WelraLinService.DataFolderFullName = dataFolder;
+      viewModel.SyncServerEnabled = true;
+      Assert.True( viewModel.SyncServerEnabled );
+      Assert.True( new HttpServerApi().QueryHttpNamespaceAcls().ContainsKey( "http://+:" + port + "/FenteNor/" ) );
+      Assert.Contains( port.ToString(), File.ReadAllText( stateFile ) );
+      viewModel.SyncServerStarted = true;
+      Assert.True( viewModel.SyncServerStarted );
+
+      try
+      {
+        IWelraLinService client = new ChannelFactory<IWelraLinService>( new BasicHttpBinding(),
+          new EndpointAddress( "http://localhost:" + port + "/FenteNor" ) ).CreateChannel();
+
+        // The first client sends a new project.
+        string clientFolder = Path.Combine( folder, "Client" );
+        ILatteModel clientModel = LatteModelWinXml.Create( clientFolder, true, null, false );
+        IProject project = clientModel.CategoryDictionary.CreateProject();
+        project.Name = "Website";
+        clientModel.CategoryDictionary.Projects.Add( project );
+        ISyncClientPartnerData clientPartnerData = SyncClientModelWinXml.Create( Path.Combine( clientFolder, "Sync" ) )
+          .UpdateClientPartnerData( "Server", clientModel, LatteItemKind.Project );
+
+        // The server's sync state lies in the user's folder, so the partners get new names.
+        string partner1 = "Client1-" + Guid.NewGuid().ToString( "N" );
+        string partner2 = "Client2-" + Guid.NewGuid().ToString( "N" );
+        string sessionId = client.CreateSyncSession( 1, 0, 0, 1, 0, 0 ).syncSessionId;
+        client.InitSyncSession( sessionId );
+        Assert.False( client.HasPartnership( sessionId, partner1 ) );
+        client.CreatePartnership( sessionId, partner1 );
+        Assert.True( client.HasPartnership( sessionId, partner1 ) );
+        client.InitSyncRun( sessionId, partner1, DateTime.Today.AddDays( -7 ), DateTime.Today, 30, false );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.Project ) ), LatteItemKind.Project );
+        Assert.Single( client.GetComparedClientSyncItems( sessionId, LatteItemKind.Project ) );
+        Assert.Single( client.GetComparedServerSyncItems( sessionId, LatteItemKind.Project, false ) );
+        client.SetClientItems( sessionId, TransportFactory.ToTransportItems( clientModel.CategoryDictionary.Projects as IListMapModelItem ), LatteItemKind.Project );
+        Assert.Empty( client.GetServerItems( sessionId, LatteItemKind.Project ) );
+        client.ExitSyncRun( sessionId, false );
+        client.DeleteSyncSession( sessionId );
+
+        // A second client with no data gets the project from the server.
+        sessionId = client.CreateSyncSession( 1, 0, 0, 1, 0, 0 ).syncSessionId;
+        client.InitSyncSession( sessionId );
+        client.CreatePartnership( sessionId, partner2 );
+        client.InitSyncRun( sessionId, partner2, DateTime.Today.AddDays( -7 ), DateTime.Today, 30, false );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, new TransportItem[0], LatteItemKind.Project );
+        TransportItem[] serverItems = client.GetServerItems( sessionId, LatteItemKind.Project );
+        client.ExitSyncRun( sessionId, true );
+        client.DeletePartnership( sessionId, partner2 );
+        Assert.False( client.HasPartnership( sessionId, partner2 ) );
+        client.DeleteSyncSession( sessionId );
+
+        Assert.Single( serverItems );
+        ILatteModel received = LatteModelWinXml.Create( Path.Combine( folder, "Client" ), true, null, false );
+        IListMapModelItem projects = received.CategoryDictionary.Projects as IListMapModelItem;
+        IProject receivedProject = TransportFactory.ToModelItem( projects, serverItems[0], false ) as IProject;
+        Assert.Equal( project.Id, receivedProject.Id );
+        Assert.Equal( "Website", receivedProject.Name );
+
+        var fault = Assert.Throws<FaultException>( () => client.InitSyncSession( "unknown" ) );
+        Assert.Equal( "InvalidSyncSessionId", fault.Code.Name );
+      }
+      finally
+      {
+        // What "-stop -disable" does.
+        viewModel.SyncServerStarted = false;
+        viewModel.SyncServerEnabled = false;
+      }
+      Assert.False( viewModel.SyncServerStarted );
+      Assert.False( viewModel.SyncServerEnabled );
+      Assert.DoesNotContain( port.ToString(), File.ReadAllText( stateFile ) );
+    }
+
+    private static string SourceFilePath( [CallerFilePath] string path = "" )
+    {
+      return path;
+    }
+  }
+}
