@@ -4,9 +4,11 @@
  */
 using System;
 using System.IO;
+using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Exceptions;
 using FenteNor.Latte.Model;
 using FenteNor.Sync.Model;
+using FenteNor.Sync.Model.Serialize;
 using Xunit;
 
 namespace FenteNor.Tests
@@ -79,6 +81,31 @@ namespace FenteNor.Tests
       ISyncClientPartnerData partnerData = SyncClientModelWinXml.Create( folder ).CreateOrGetClientPartnerData( "S1", true );
       Assert.Throws<ValidationException>( () => partnerData.MaxSyncDays = 0 );
       Assert.Equal( 7, partnerData.MaxSyncDays );
+    }
+  
+    [Fact]
+    public void ActivityDayTravelsAsTransportItemWithoutLoss()
+    {
+      Directory.CreateDirectory( folder );
+      ILatteModel latteModel = LatteModelWinXml.Create( folder, true, null, false );
+      IActivityDay activityDay = latteModel.GetDay( new DateTime( 2026, 12, 24 ), true, false, true ).ActivityDay;
+      IActivity activity = activityDay.CreateActivity();
+      activity.StartTime = new DateTime( 2026, 12, 24, 8, 0, 0 );
+      activity.EndTime = new DateTime( 2026, 12, 24, 9, 15, 0 );
+      activity.Title = "Review";
+      activity.Flag1 = LatteFlagState.True;
+      activityDay.Activities.Add( activity );
+
+      TransportItem transportItem = TransportFactory.ToTransportItem( activityDay );
+      var dayPropertyType = ( (IModelItem)latteModel.ActivityDays ).ItemType.PropertyTypes["270DDA1A-635A-425D-B7F8-29F6A1F2E053"] as IModelItemPropertyType;
+      IActivityDay received = TransportFactory.ToModelItem( dayPropertyType, transportItem ) as IActivityDay;
+
+      Assert.Equal( activityDay.Id, received.Id );
+      IActivity receivedActivity = Assert.Single( received.Activities );
+      Assert.Equal( activity.Id, receivedActivity.Id );
+      Assert.Equal( "Review", receivedActivity.Title );
+      Assert.Equal( TimeSpan.FromMinutes( 75 ), receivedActivity.Duration );
+      Assert.Equal( LatteFlagState.True, receivedActivity.Flag1 );
     }
   }
 }

@@ -39,7 +39,9 @@ namespace FenteNor.Cafe.Model
 
     private static IListMapModelItem<IModelItem> CreateItemList()
     {
-      return (IListMapModelItem<IModelItem>)new ListMapModelItemType( new ModelItemType( typeof( ModelItem ), typeof( IModelItem ) ) ).CreateInstance( true );
+      ListMapModelItem<IModelItem> list = (ListMapModelItem<IModelItem>)new ListMapModelItemType( new ModelItemType( typeof( ModelItem ), typeof( IModelItem ) ) ).CreateInstance( true );
+      list.OwnsItems = false;
+      return list;
     }
 
     public virtual void Commit()

@@ -49,6 +49,11 @@ namespace FenteNor.Cafe.Model
 
     public event NotifyCollectionChangedEventHandler CollectionChanged;
 
+    /// <summary>
+    /// False for a list that only refers to items held elsewhere: it leaves their owner as it is.
+    /// </summary>
+    public bool OwnsItems { get; set; } = true;
+
     private ListMapModelItemType ListType
     {
       get { return (ListMapModelItemType)ItemType; }
@@ -232,7 +237,7 @@ namespace FenteNor.Cafe.Model
     private void Attach( T item )
     {
       IModelItemInternal itemInternal = item as IModelItemInternal;
-      if( itemInternal != null && itemInternal.ParentObject == null )
+      if( OwnsItems && itemInternal != null && ( itemInternal.ParentObject == null || itemInternal.ParentObject.ParentObject != this ) )
       {
         ModelItemProperty elementProperty = new ModelItemProperty( ListType.ElementPropertyType, this, itemInternal.NeverCommitted );
         elementProperty.ValueInternal = item;

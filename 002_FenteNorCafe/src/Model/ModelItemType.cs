@@ -134,7 +134,7 @@ namespace FenteNor.Cafe.Model
     public ModelItemPropertyType AddListMapModelItemPropertyType( string id, string name, IModelItemType itemType,
       PersistenceMode listPersistenceMode, PersistenceMode itemPersistenceMode, bool isSynchronizable, IModelItemValidator validator = null )
     {
-      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ListMapModelItem, listPersistenceMode, null,
+      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ModelItemListMap, listPersistenceMode, null,
         new ListMapModelItemType( itemType ) );
       propertyType.Name = name;
       propertyType.IsSynchronizable = isSynchronizable;

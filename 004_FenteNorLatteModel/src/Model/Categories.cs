@@ -319,7 +319,7 @@ namespace FenteNor.Latte.Model
     /// </summary>
     public static ModelItemPropertyType ListPropertyType( string id, string name, IModelItemType itemType )
     {
-      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ListMapModelItem, PersistenceMode.Persistent, null, new ListMapModelItemType( itemType ) );
+      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ModelItemListMap, PersistenceMode.Persistent, null, new ListMapModelItemType( itemType ) );
       propertyType.Name = name;
       propertyType.CreateWithParent = true;
       return propertyType;

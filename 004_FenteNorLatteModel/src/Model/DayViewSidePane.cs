@@ -298,7 +298,7 @@ namespace FenteNor.Latte.Model
 
     private static ModelItemPropertyType ListPropertyType( string id, string name, IModelItemType itemType )
     {
-      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ListMapModelItem, PersistenceMode.Persistent, null, new ListMapModelItemType( itemType ) );
+      ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ModelItemListMap, PersistenceMode.Persistent, null, new ListMapModelItemType( itemType ) );
       propertyType.Name = name;
       propertyType.CreateWithParent = true;
       return propertyType;

@@ -313,7 +313,7 @@ namespace FenteNor.Sync.Model.Serialize
               TransportItem[] transportItems = transportProperty.value as TransportItem[];
 
               IModelItemPropertyInternal mipil = mpi as IModelItemPropertyInternal;
-              IModelItemPropertyType miptl = mipil.PropertyType as IModelItemPropertyType;
+              IModelItemPropertyType miptl = (listValue as IListMapModelItem).GetProperty("7F28E8C6-611B-4626-A524-D9A091AE348E").PropertyType as IModelItemPropertyType;
 
               // Received items are connected to the existing list; entries already in it are not
               // cleared first.
