@@ -9,6 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
+using FenteNor.App;
 using FenteNor.App.Install;
 using FenteNor.App.ViewModel;
 using FenteNor.Cafe.Model;
@@ -61,8 +62,10 @@ namespace FenteNor.Tests
       setupModel.SetupSettings.UrlPrefix = WelraLinUrlPrefixHelper.MakeUrlPrefix( port );
       setupModel.Commit();
 
-      // What TipApp does with "-dd FOLDER -enable -start".
-      string dataFolder = Path.Combine( folder, "Server" );
+      // What TipApp.OnStartup does with "-dd FOLDER -enable -start".
+      var commandLine = new CommandLineInfo( new[] { "-dd", Path.Combine( folder, "Server" ), "-enable", "-start" } );
+      Assert.True( commandLine.HasEnableOption && commandLine.HasStartOption && !commandLine.HasStopOption );
+      string dataFolder = commandLine.DataFolderFullName;
       TipViewModel viewModel = TipViewModel.Instance;
       viewModel.DataFolderFullName = dataFolder;
       WelraLinService.DataFolderFullName = dataFolder;
@@ -70,6 +73,7 @@ namespace FenteNor.Tests
       Assert.True( viewModel.SyncServerEnabled );
       Assert.True( new HttpServerApi().QueryHttpNamespaceAcls().ContainsKey( "http://+:" + port + "/FenteNor/" ) );
       Assert.Contains( port.ToString(), File.ReadAllText( stateFile ) );
+      Assert.True( viewModel.SyncServerStartable );
       viewModel.SyncServerStarted = true;
       Assert.True( viewModel.SyncServerStarted );
 
@@ -128,9 +132,10 @@ namespace FenteNor.Tests
       }
       finally
       {
-        // What "-stop -disable" does.
+        // What "-stop -disable" does, and the commit of TipApp.OnExit.
         viewModel.SyncServerStarted = false;
         viewModel.SyncServerEnabled = false;
+        viewModel.SyncServerModel.Commit();
       }
       Assert.False( viewModel.SyncServerStarted );
       Assert.False( viewModel.SyncServerEnabled );
