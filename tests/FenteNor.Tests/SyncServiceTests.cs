@@ -5,6 +5,8 @@
  */
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -73,6 +75,9 @@ namespace FenteNor.Tests
       Assert.True( viewModel.SyncServerEnabled );
       Assert.True( new HttpServerApi().QueryHttpNamespaceAcls().ContainsKey( "http://+:" + port + "/FenteNor/" ) );
       Assert.Contains( port.ToString(), File.ReadAllText( stateFile ) );
+      // Enabling again reserves nothing and opens no second port.
+      viewModel.SyncServer.Enable();
+      Assert.Single( Regex.Matches( File.ReadAllText( stateFile ), "\"localport\"" ).Cast<Match>() );
       Assert.True( viewModel.SyncServerStartable );
       viewModel.SyncServerStarted = true;
       Assert.True( viewModel.SyncServerStarted );
@@ -95,7 +100,11 @@ namespace FenteNor.Tests
         string partner1 = "Client1-" + Guid.NewGuid().ToString( "N" );
         string partner2 = "Client2-" + Guid.NewGuid().ToString( "N" );
         string sessionId = client.CreateSyncSession( 1, 0, 0, 1, 0, 0 ).syncSessionId;
+        var uninitialized = Assert.Throws<FaultException>( () => client.InitSyncRun( sessionId, partner1, DateTime.Today, DateTime.Today, 30, false ) );
+        Assert.Equal( "UninitializedSyncSession", uninitialized.Code.Name );
         client.InitSyncSession( sessionId );
+        var unknownPartner = Assert.Throws<FaultException>( () => client.InitSyncRun( sessionId, partner1, DateTime.Today, DateTime.Today, 30, false ) );
+        Assert.Equal( "InvalidPartnerId", unknownPartner.Code.Name );
         Assert.False( client.HasPartnership( sessionId, partner1 ) );
         client.CreatePartnership( sessionId, partner1 );
         Assert.True( client.HasPartnership( sessionId, partner1 ) );
