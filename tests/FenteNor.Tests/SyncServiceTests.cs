@@ -4,6 +4,7 @@
  * port, a client syncs over HTTP, and the server is stopped and disabled again.
  */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,6 +14,8 @@ using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using FenteNor.App;
 using FenteNor.App.Install;
+using FenteNor.App.Server;
+using FenteNor.Cafe.Logging;
 using FenteNor.App.ViewModel;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Net;
@@ -149,6 +152,64 @@ namespace FenteNor.Tests
       Assert.False( viewModel.SyncServerStarted );
       Assert.False( viewModel.SyncServerEnabled );
       Assert.DoesNotContain( port.ToString(), File.ReadAllText( stateFile ) );
+    }
+
+    [Fact]
+    public void FailedReservationOpensNoPort()
+    {
+      // A netsh whose URL reservations fail, as when the reservation is not allowed.
+      string failingNetshFolder = Path.Combine( folder, "FailingNetsh" );
+      Directory.CreateDirectory( failingNetshFolder );
+      string stubs = Path.GetFullPath( Path.Combine( Path.GetDirectoryName( SourceFilePath() ), "..", "..", "stubs" ) );
+      File.WriteAllText( Path.Combine( failingNetshFolder, "netsh" ),
+        "#!/bin/sh\nif [ \"$1 $2 $3\" = \"http add urlacl\" ]; then echo \"Url reservation add failed, Error: 5\"; exit 1; fi\n" +
+        "exec python3 \"" + Path.Combine( stubs, "netsh" ) + "\" \"$@\"\n" );
+      Process.Start( "chmod", "+x " + Path.Combine( failingNetshFolder, "netsh" ) ).WaitForExit();
+      string path = Environment.GetEnvironmentVariable( "PATH" );
+      Environment.SetEnvironmentVariable( "PATH", failingNetshFolder + Path.PathSeparator + path );
+      var logWriter = new RecordingLogWriter();
+      Log.LogWriter = logWriter;
+      try
+      {
+        ISyncServerSetupSettings setupSettings = SyncServerModelWinXml.Create( Path.Combine( folder, "Sync" ) ).SetupSettings;
+        setupSettings.PortNumber = 50777;
+        setupSettings.UrlPrefix = WelraLinUrlPrefixHelper.MakeUrlPrefix( 50777 );
+        var server = new WelraLinServer( setupSettings );
+
+        server.Enable();
+
+        Assert.False( server.Enabled );
+        Assert.Contains( "Enable sync server failed.", logWriter.Messages );
+        Assert.False( File.Exists( stateFile ) && File.ReadAllText( stateFile ).Contains( "localport" ) );
+      }
+      finally
+      {
+        Log.LogWriter = null;
+        Environment.SetEnvironmentVariable( "PATH", path );
+      }
+    }
+
+    /// <summary>
+    /// Keeps the messages that are logged.
+    /// </summary>
+    private class RecordingLogWriter : ILogWriter
+    {
+      public readonly System.Collections.Generic.List<string> Messages = new System.Collections.Generic.List<string>();
+
+      public string FileFullName { get { return null; } }
+
+      public bool Enabled { get { return true; } }
+
+      public int Write( string message, LogImportance logImportance = LogImportance.Info, LogIndentChangeKind logIndentChangeKind = LogIndentChangeKind.Unchanged,
+        int indentLevel = -1, Exception exception = null, LogMessageFormat logMessageFormat = LogMessageFormat.OptionDefault )
+      {
+        Messages.Add( message );
+        return 0;
+      }
+
+      public void Dispose()
+      {
+      }
     }
 
     private static string SourceFilePath( [CallerFilePath] string path = "" )
