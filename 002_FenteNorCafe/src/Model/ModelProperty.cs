@@ -3,6 +3,8 @@
  * marked for delete. A property that is not loaded yet loads its value through the serializer of
  * its item the first time the value is read or set.
  */
+using System;
+
 using FenteNor.Cafe.Model.Serialize;
 
 namespace FenteNor.Cafe.Model
@@ -35,10 +37,20 @@ namespace FenteNor.Cafe.Model
     /// </summary>
     public bool AllowPersist { get; set; }
 
+    /// <summary>
+    /// The stored value; the name of an enum value, as a file gives it, becomes that value.
+    /// </summary>
     public virtual object ValueInternal
     {
       get { return valueInternal; }
-      set { valueInternal = value; }
+      set
+      {
+        ModelPropertyType modelPropertyType = PropertyType as ModelPropertyType;
+        string text = value as string;
+        valueInternal = !string.IsNullOrEmpty( text ) && modelPropertyType != null && modelPropertyType.EnumType != null
+          ? Enum.Parse( modelPropertyType.EnumType, text )
+          : value;
+      }
     }
 
     public object Value

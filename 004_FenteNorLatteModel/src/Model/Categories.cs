@@ -683,6 +683,15 @@ namespace FenteNor.Latte.Model
       get { return (TipDayOfWeek)GetPropertyValue( dayOfWeekPropertyType.Id ); }
     }
 
+    /// <summary>
+    /// A descriptor is found by its day of the week, which its file stores.
+    /// </summary>
+    public override string Id
+    {
+      get { return DayOfWeek != TipDayOfWeek.Unspecified ? DayOfWeek.ToString() : base.Id; }
+      set { base.Id = value; }
+    }
+
     public int PlannedWorkingMinutes
     {
       get { return (int)GetPropertyValue( WeekdayDescriptorConstants.IdPlannedWorkingMinutes ); }

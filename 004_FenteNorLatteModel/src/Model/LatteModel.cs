@@ -143,10 +143,15 @@ namespace FenteNor.Latte.Model
     }
 
     /// <summary>
-    /// Prepares a model whose folder may hold no data yet.
+    /// Prepares a model whose folder may hold no data yet: the category dictionary gets a
+    /// descriptor for each day of the week.
     /// </summary>
     public virtual void Initialize()
     {
+      if( CategoryDictionary != null )
+      {
+        CreateAndAddWeekdayDescriptors();
+      }
     }
 
     private IModelItemType ItemTypeOf( string propertyId )
