@@ -59,5 +59,41 @@ namespace FenteNor.Tests
       model.Commit();
       Assert.True( File.Exists( Path.Combine( folder, "TipPreferences.xml" ) ) );
     }
+  
+    [Fact]
+    public void CalendarCategoriesFavoritesAndPreferencesAreCommittedAndReopened()
+    {
+      ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
+      IWorkType workType = model.CategoryDictionary.CreateWorkType();
+      workType.Name = "Development";
+      workType.IsChargeable = true;
+      model.CategoryDictionary.WorkTypes.Add( workType );
+      model.GetWeekdayDescriptor( TipDayOfWeek.Monday ).PlannedWorkingMinutes = 420;
+      ICalendarDay holiday = model.GetDay( new DateTime( 2026, 12, 25 ), false, true, false, true ).CalendarDay;
+      holiday.IsHoliday = true;
+      holiday.HolidayNames.SetString( "EN", "Christmas" );
+      IDayViewSidePaneTabDescriptor tab = model.DayViewSidePaneDescriptor.CreateSidePaneTabDescriptor();
+      tab.Kind = DayViewSidePaneTabDescriptorKind.FavoriteActivities;
+      model.DayViewSidePaneDescriptor.SidePaneTabDescriptors.Add( tab );
+      tab.FavoriteActivityList = tab.CreateFavoriteActivityList();
+      IFavoriteActivity favorite = tab.FavoriteActivityList.CreateFavoriteActivity();
+      favorite.Title = "Standup";
+      tab.FavoriteActivityList.FavoriteActivities.Add( favorite );
+      model.UserPreferences.PersonDayInMinutes = 450;
+      model.Commit();
+
+      ILatteModel reopened = LatteModelWinXml.Create( folder, true, null, false );
+      IWorkType reopenedWorkType = reopened.CategoryDictionary.WorkTypes[workType.Id];
+      Assert.Equal( "Development", reopenedWorkType.Name );
+      Assert.True( reopenedWorkType.IsChargeable );
+      Assert.Equal( 420, reopened.GetWeekdayDescriptor( TipDayOfWeek.Monday ).PlannedWorkingMinutes );
+      ICalendarDay reopenedHoliday = reopened.GetDay( new DateTime( 2026, 12, 25 ) ).CalendarDay;
+      Assert.True( reopenedHoliday.IsHoliday );
+      Assert.Equal( "Christmas", reopenedHoliday.HolidayName );
+      IDayViewSidePaneTabDescriptor reopenedTab = reopened.DayViewSidePaneDescriptor.SidePaneTabDescriptors[tab.Id];
+      Assert.Equal( DayViewSidePaneTabDescriptorKind.FavoriteActivities, reopenedTab.Kind );
+      Assert.Equal( "Standup", Assert.Single( reopenedTab.FavoriteActivityList.FavoriteActivities ).Title );
+      Assert.Equal( 450, reopened.UserPreferences.PersonDayInMinutes );
+    }
   }
 }

@@ -165,7 +165,24 @@ namespace FenteNor.Latte.Model
 
     public DateTime Date
     {
-      get { return DateTime.ParseExact( Id, "yyyy-MM-dd", CultureInfo.InvariantCulture ); }
+      get
+      {
+        DateTime date = (DateTime)GetPropertyValue( CalendarDayConstants.IdDate );
+        return date != DateTime.MinValue ? date.Date : DateTime.ParseExact( base.Id, "yyyy-MM-dd", CultureInfo.InvariantCulture );
+      }
+    }
+
+    /// <summary>
+    /// A day is found by its date, which its file stores.
+    /// </summary>
+    public override string Id
+    {
+      get
+      {
+        DateTime date = (DateTime)GetPropertyValue( CalendarDayConstants.IdDate );
+        return date != DateTime.MinValue ? date.ToString( "yyyy-MM-dd", CultureInfo.InvariantCulture ) : base.Id;
+      }
+      set { base.Id = value; }
     }
 
     public int DayOfYear

@@ -142,10 +142,22 @@ namespace FenteNor.Cafe.Model.Serialize
       {
         parentNode.AppendChild( node );
       }
+      // All properties are prepared first, since preparing one may set another (a file name).
+      IDictionary<IModelPropertyInternal, bool> prepared = new Dictionary<IModelPropertyInternal, bool>();
       foreach( IModelPropertyInternal property in item.Properties.Values.ToList() )
       {
         IModelPropertySerializerInternal serializer = GetPropertySerializer( property.PropertyType.Id ) as IModelPropertySerializerInternal;
-        if( serializer != null && property.Loaded && property.AllowPersist && serializer.PreprocessCommit( property ) )
+        if( serializer != null && property.Loaded && property.AllowPersist )
+        {
+          prepared[property] = serializer.PreprocessCommit( property );
+        }
+      }
+      foreach( IModelPropertyInternal property in item.Properties.Values.ToList() )
+      {
+        IModelPropertySerializerInternal serializer = GetPropertySerializer( property.PropertyType.Id ) as IModelPropertySerializerInternal;
+        bool commit;
+        if( serializer != null && property.Loaded && property.AllowPersist &&
+          ( prepared.TryGetValue( property, out commit ) ? commit : serializer.PreprocessCommit( property ) ) )
         {
           serializer.Commit( property );
           serializer.PostprocessCommit( property );
