@@ -182,7 +182,7 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
             {
                 SyncPartnerData.UpdateFavoriteActivityGroupSyncItems(syncPartnerData.FavoriteActivityGroupSyncItems as IListMapModelItemInternal, itemModel.DayViewSidePaneDescriptor, syncPartnerData, syncPartnerData.SyncVisibleItemsOnly);
             }
-            if ((itemKind & LatteItemKind.Activity) == LatteItemKind.Activity)
+            if ((itemKind & LatteItemKind.ActivityDay) == LatteItemKind.ActivityDay)
             {
                 SyncPartnerData.UpdateActivityDaySyncItems(syncPartnerData.ActivityDaySyncItems as IListMapModelItemInternal, itemModel.ActivityDays, syncPartnerData, syncPartnerData.MaxSyncDays);
             }

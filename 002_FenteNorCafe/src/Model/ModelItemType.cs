@@ -132,12 +132,14 @@ namespace FenteNor.Cafe.Model
     /// Adds a property that holds a list of items of itemType; the list always exists.
     /// </summary>
     public ModelItemPropertyType AddListMapModelItemPropertyType( string id, string name, IModelItemType itemType,
-      PersistenceMode listPersistenceMode, PersistenceMode itemPersistenceMode, bool isSynchronizable, IModelItemValidator validator = null )
+      PersistenceMode listPersistenceMode, PersistenceMode itemPersistenceMode, bool isTechnical, IModelItemValidator validator = null )
     {
       ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ModelItemListMap, listPersistenceMode, null,
         new ListMapModelItemType( itemType ) );
       propertyType.Name = name;
-      propertyType.IsSynchronizable = isSynchronizable;
+      // A list travels with its item when the item is synchronized.
+      propertyType.IsSynchronizable = true;
+      propertyType.IsTechnical = isTechnical;
       propertyType.CreateWithParent = true;
       propertyType.ItemType.Validator = validator;
       propertyTypes[id] = propertyType;

@@ -157,7 +157,7 @@ namespace FenteNor.Latte.Model
       : base( typeof( ActivityDay ), typeof( IActivityDay ) )
     {
       AddListMapModelItemPropertyType( ActivityDayConstants.IdActivities, ActivityDayConstants.NameActivities, new ActivityType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( ActivityDayConstants.IdVersionNumber, ActivityDayConstants.NameVersionNumber, false );
       AddPropertyType( ActivityDayConstants.IdModificationDateUtc, ActivityDayConstants.NameModificationDateUtc, DataType.DateTimeUtc, false );
     }
@@ -325,7 +325,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( ActivityConstants.IdWorkTypeId, ActivityConstants.NameWorkTypeId, DataType.String );
       AddPropertyType( ActivityConstants.IdCollaborationTypeId, ActivityConstants.NameCollaborationTypeId, DataType.String );
       AddListMapModelItemPropertyType( ActivityConstants.IdPersonIds, ActivityConstants.NamePersonIds, new PersonIdType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddPropertyType( ActivityConstants.IdFlags, ActivityConstants.NameFlags, DataType.Integer );
       AddPropertyType( ActivityConstants.IdTitle, ActivityConstants.NameTitle, DataType.String );
       AddPropertyType( ActivityConstants.IdComment, ActivityConstants.NameComment, DataType.String );

@@ -92,12 +92,12 @@ namespace FenteNor.Latte.Model
     public CategoryDictionaryType()
       : base( typeof( CategoryDictionary ), typeof( ICategoryDictionary ) )
     {
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdWorkTypes, CategoryDictionaryConstants.NameWorkTypes, new WorkTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdProjects, CategoryDictionaryConstants.NameProjects, new ProjectType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdCollaborationTypes, CategoryDictionaryConstants.NameCollaborationTypes, new CollaborationTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdPersons, CategoryDictionaryConstants.NamePersons, new PersonType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdLeaveTypes, CategoryDictionaryConstants.NameLeaveTypes, new LeaveTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
-      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdHourlyRates, CategoryDictionaryConstants.NameHourlyRates, new HourlyRateType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdWorkTypes, CategoryDictionaryConstants.NameWorkTypes, new WorkTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdProjects, CategoryDictionaryConstants.NameProjects, new ProjectType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdCollaborationTypes, CategoryDictionaryConstants.NameCollaborationTypes, new CollaborationTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdPersons, CategoryDictionaryConstants.NamePersons, new PersonType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdLeaveTypes, CategoryDictionaryConstants.NameLeaveTypes, new LeaveTypeType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
+      AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdHourlyRates, CategoryDictionaryConstants.NameHourlyRates, new HourlyRateType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddListMapModelItemPropertyType( CategoryDictionaryConstants.IdWeekdayDescriptors, CategoryDictionaryConstants.NameWeekdayDescriptors, new WeekdayDescriptorType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddListMapModelItemPropertyType( CategoryDictionary.CustomizableCategoriesPropertyId, "CustomizableCategories", new CustomizableCategoryType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( CategoryDictionaryConstants.IdVersionNumber, CategoryDictionaryConstants.NameVersionNumber, false );
@@ -556,7 +556,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( HourlyRateConstants.IdRate, HourlyRateConstants.NameRate, DataType.Decimal );
       AddPropertyType( HourlyRateConstants.IdCurrencySymbol, HourlyRateConstants.NameCurrencySymbol, DataType.String );
       AddListMapModelItemPropertyType( HourlyRateConstants.IdHourlyRateExceptions, HourlyRateConstants.NameHourlyRateExceptions, new HourlyRateExceptionType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
     }
   }
 

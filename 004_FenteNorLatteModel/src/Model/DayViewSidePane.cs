@@ -53,7 +53,7 @@ namespace FenteNor.Latte.Model
       : base( typeof( DayViewSidePaneDescriptor ), typeof( IDayViewSidePaneDescriptor ) )
     {
       AddListMapModelItemPropertyType( DayViewSidePaneDescriptorConstants.IdSidePaneTabDescriptors, DayViewSidePaneDescriptorConstants.NameSidePaneTabDescriptors,
-        new DayViewSidePaneTabDescriptorType(), PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        new DayViewSidePaneTabDescriptorType(), PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( DayViewSidePaneDescriptorConstants.IdVersionNumber, DayViewSidePaneDescriptorConstants.NameVersionNumber, false );
       AddPropertyType( DayViewSidePaneDescriptorConstants.IdProductCodeNumber, DayViewSidePaneDescriptorConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
       AddPropertyType( DayViewSidePaneDescriptorConstants.IdModificationDateUtc, DayViewSidePaneDescriptorConstants.NameModificationDateUtc, DataType.DateTimeUtc, false );
@@ -239,7 +239,7 @@ namespace FenteNor.Latte.Model
       : base( typeof( FavoriteActivityList ), typeof( IFavoriteActivityList ) )
     {
       AddListMapModelItemPropertyType( FavoriteActivityListConstants.IdFavoriteActivities, FavoriteActivityListConstants.NameFavoriteActivities, new FavoriteActivityType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( FavoriteActivityListConstants.IdVersionNumber, FavoriteActivityListConstants.NameVersionNumber, false );
       AddPropertyType( FavoriteActivityListConstants.IdProductCodeNumber, FavoriteActivityListConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
       AddPropertyType( FavoriteActivityListConstants.IdModificationDateUtc, FavoriteActivityListConstants.NameModificationDateUtc, DataType.DateTimeUtc, false );

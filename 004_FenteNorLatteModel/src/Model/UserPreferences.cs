@@ -157,7 +157,7 @@ namespace FenteNor.Latte.Model
       : base( typeof( UserPreferences ), typeof( IUserPreferences ) )
     {
       AddListMapModelItemPropertyType( UserPreferencesConstants.IdSections, UserPreferencesConstants.NameSections, new UserPreferencesSectionType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
       AddVersionNumberPropertyType( UserPreferencesConstants.IdVersionNumber, UserPreferencesConstants.NameVersionNumber, false );
       AddPropertyType( UserPreferencesConstants.IdProductCodeNumber, UserPreferencesConstants.NameProductCodeNumber, DataType.Integer, false, (int)TipProductCode.FenteNorSyncForWindows );
     }
@@ -190,7 +190,7 @@ namespace FenteNor.Latte.Model
       : base( typeof( UserPreferencesSection ), typeof( IUserPreferencesSection ) )
     {
       AddListMapModelItemPropertyType( UserPreferencesSectionConstants.IdEntries, UserPreferencesSectionConstants.NameEntries, new UserPreferencesEntryType(),
-        PersistenceMode.Persistent, PersistenceMode.Persistent, true );
+        PersistenceMode.Persistent, PersistenceMode.Persistent, false );
     }
   }
 
