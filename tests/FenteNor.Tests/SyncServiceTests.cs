@@ -90,14 +90,23 @@ namespace FenteNor.Tests
         IWelraLinService client = new ChannelFactory<IWelraLinService>( new BasicHttpBinding(),
           new EndpointAddress( "http://localhost:" + port + "/FenteNor" ) ).CreateChannel();
 
-        // The first client sends a new project.
+        // The first client sends a new project and today's activity day.
         string clientFolder = Path.Combine( folder, "Client" );
         ILatteModel clientModel = LatteModelWinXml.Create( clientFolder, true, null, false );
         IProject project = clientModel.CategoryDictionary.CreateProject();
         project.Name = "Website";
         clientModel.CategoryDictionary.Projects.Add( project );
-        ISyncClientPartnerData clientPartnerData = SyncClientModelWinXml.Create( Path.Combine( clientFolder, "Sync" ) )
-          .UpdateClientPartnerData( "Server", clientModel, LatteItemKind.Project );
+        IActivityDay activityDay = clientModel.GetDay( DateTime.Today, true, false, true ).ActivityDay;
+        IActivity activity = activityDay.CreateActivity();
+        activity.Title = "Design";
+        activity.ModificationDateUtc = DateTime.UtcNow;
+        activityDay.Activities.Add( activity );
+        ISyncClientModel clientSyncModel = SyncClientModelWinXml.Create( Path.Combine( clientFolder, "Sync" ) );
+        ISyncClientPartnerData clientPartnerData = clientSyncModel.CreateOrGetClientPartnerData( "Server", true );
+        clientPartnerData.FromSyncDate = DateTime.Today.AddDays( -7 );
+        clientPartnerData.TillSyncDate = DateTime.Today;
+        clientSyncModel.UpdateClientPartnerData( "Server", clientModel, LatteItemKind.Project );
+        clientSyncModel.UpdateClientPartnerData( "Server", clientModel, LatteItemKind.ActivityDay );
 
         // The server's sync state lies in the user's folder, so the partners get new names.
         string partner1 = "Client1-" + Guid.NewGuid().ToString( "N" );
@@ -117,6 +126,8 @@ namespace FenteNor.Tests
         Assert.Single( client.GetComparedServerSyncItems( sessionId, LatteItemKind.Project, false ) );
         client.SetClientItems( sessionId, TransportFactory.ToTransportItems( clientModel.CategoryDictionary.Projects as IListMapModelItem ), LatteItemKind.Project );
         Assert.Empty( client.GetServerItems( sessionId, LatteItemKind.Project ) );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.ActivityDay ) ), LatteItemKind.ActivityDay );
+        client.SetClientItems( sessionId, new[] { TransportFactory.ToTransportItem( activityDay ) }, LatteItemKind.ActivityDay );
         client.ExitSyncRun( sessionId, false );
         client.DeleteSyncSession( sessionId );
 
@@ -127,6 +138,8 @@ namespace FenteNor.Tests
         client.InitSyncRun( sessionId, partner2, DateTime.Today.AddDays( -7 ), DateTime.Today, 30, false );
         client.CompareSyncItems( sessionId, SyncMode.Merge, new TransportItem[0], LatteItemKind.Project );
         TransportItem[] serverItems = client.GetServerItems( sessionId, LatteItemKind.Project );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, new TransportItem[0], LatteItemKind.ActivityDay );
+        TransportItem[] serverDays = client.GetServerItems( sessionId, LatteItemKind.ActivityDay );
         client.ExitSyncRun( sessionId, true );
         client.DeletePartnership( sessionId, partner2 );
         Assert.False( client.HasPartnership( sessionId, partner2 ) );
@@ -138,6 +151,9 @@ namespace FenteNor.Tests
         IProject receivedProject = TransportFactory.ToModelItem( projects, serverItems[0], false ) as IProject;
         Assert.Equal( project.Id, receivedProject.Id );
         Assert.Equal( "Website", receivedProject.Name );
+        var dayPropertyType = ( (IModelItem)received.ActivityDays ).ItemType.PropertyTypes["270DDA1A-635A-425D-B7F8-29F6A1F2E053"] as IModelItemPropertyType;
+        IActivityDay receivedDay = TransportFactory.ToModelItem( dayPropertyType, Assert.Single( serverDays ) ) as IActivityDay;
+        Assert.Equal( "Design", Assert.Single( receivedDay.Activities ).Title );
 
         var fault = Assert.Throws<FaultException>( () => client.InitSyncSession( "unknown" ) );
         Assert.Equal( "InvalidSyncSessionId", fault.Code.Name );
