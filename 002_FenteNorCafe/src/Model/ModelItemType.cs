@@ -122,6 +122,7 @@ namespace FenteNor.Cafe.Model
     {
       ModelItemPropertyType propertyType = new ModelItemPropertyType( id, DataType.ModelItem, PersistenceMode.Persistent, null, itemType );
       propertyType.Name = name;
+      propertyType.IsSynchronizable = true;
       propertyType.LoadWithParent = loadWithParent;
       propertyType.CreateWithParent = createWithParent;
       propertyTypes[id] = propertyType;

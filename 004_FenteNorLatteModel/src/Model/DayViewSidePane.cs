@@ -93,7 +93,10 @@ namespace FenteNor.Latte.Model
     public IFavoriteActivityList CreateFavoriteActivityList()
     {
       IModelItemType itemType = ( (IModelItemPropertyType)ItemType.GetPropertyType( DayViewSidePaneTabDescriptorConstants.IdFavoriteActivityList ) ).ItemType;
-      return itemType.CreateInstance( true ) as IFavoriteActivityList;
+      // The id is a new one until the list's file gives it its name.
+      IFavoriteActivityList favoriteActivityList = itemType.CreateInstance( true ) as IFavoriteActivityList;
+      favoriteActivityList.Id = Guid.NewGuid().ToString( "D" ).ToUpperInvariant();
+      return favoriteActivityList;
     }
 
     public DayViewSidePaneTabDescriptorKind Kind
