@@ -45,7 +45,15 @@ namespace FenteNor.Cafe.Util
             backupFolderFullName = Path.Combine( backupRootFolderFullName, DateTime.UtcNow.ToString( "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture ) );
             platformProvider.CreateDirectoryInfo( backupFolderFullName ).Create();
           }
-          File.Copy( fileFullName, Path.Combine( backupFolderFullName, Path.GetFileName( fileFullName ) ), true );
+          // The file keeps its place below its data folder, so that days of different months
+          // do not meet.
+          string rootFolderFullName = item.RootFolderFullName;
+          string relativeName = rootFolderFullName != null && fileFullName.StartsWith( rootFolderFullName, StringComparison.Ordinal )
+            ? fileFullName.Substring( rootFolderFullName.Length ).TrimStart( '\\', '/' )
+            : Path.GetFileName( fileFullName );
+          string backupFileFullName = Path.Combine( backupFolderFullName, relativeName );
+          Directory.CreateDirectory( Path.GetDirectoryName( backupFileFullName ) );
+          File.Copy( fileFullName, backupFileFullName, true );
         }
       }
       if( backupFolderFullName != null )

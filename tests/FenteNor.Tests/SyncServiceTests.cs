@@ -140,7 +140,12 @@ namespace FenteNor.Tests
         TransportItem[] serverItems = client.GetServerItems( sessionId, LatteItemKind.Project );
         client.CompareSyncItems( sessionId, SyncMode.Merge, new TransportItem[0], LatteItemKind.ActivityDay );
         TransportItem[] serverDays = client.GetServerItems( sessionId, LatteItemKind.ActivityDay );
-        client.ExitSyncRun( sessionId, true );
+        // Ending the run writes the data again, after a backup of the files it read.
+        string beforeExit = DateTime.UtcNow.ToString( "yyyyMMddHHmmssfff" );
+        client.ExitSyncRun( sessionId, false );
+        string backupRoot = Path.Combine( viewModel.SyncServerModel.FolderFullName, "Backup" );
+        Assert.Contains( Directory.GetDirectories( backupRoot ), backup =>
+          string.CompareOrdinal( Path.GetFileName( backup ), beforeExit ) >= 0 && File.Exists( Path.Combine( backup, "TipConfiguration.xml" ) ) );
         client.DeletePartnership( sessionId, partner2 );
         Assert.False( client.HasPartnership( sessionId, partner2 ) );
         client.DeleteSyncSession( sessionId );

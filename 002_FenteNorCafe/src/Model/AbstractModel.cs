@@ -2,6 +2,7 @@
  * Base of a model: the root item, committed through the serializer of the property that holds it.
  */
 using System;
+using System.Linq;
 
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Model.Validation;
@@ -22,7 +23,48 @@ namespace FenteNor.Cafe.Model
 
     public IPlatformProvider PlatformProvider { get; set; }
     public ValidationMode ValidationMode { get; set; }
-    public bool AutoLockItems { get; set; }
+    private bool autoLockItems;
+
+    /// <summary>
+    /// While on, the items read from their files are locked; turning it on locks those that are
+    /// read already.
+    /// </summary>
+    public bool AutoLockItems
+    {
+      get { return autoLockItems; }
+      set
+      {
+        autoLockItems = value;
+        if( value )
+        {
+          LockLoadedFileItems( this );
+        }
+      }
+    }
+
+    private static void LockLoadedFileItems( IModelItemInternal item )
+    {
+      foreach( IModelPropertyInternal property in item.Properties.Values.ToList() )
+      {
+        IModelItemInternal child = property.Loaded ? property.ValueInternal as IModelItemInternal : null;
+        if( child != null )
+        {
+          if( child.IsFileBased && child.PersistenceObject != null && !child.Locked )
+          {
+            child.Locked = true;
+          }
+          LockLoadedFileItems( child );
+          IListMapModelItem list = child as IListMapModelItem;
+          if( list != null )
+          {
+            foreach( IModelItemInternal entry in list.OfType<IModelItemInternal>() )
+            {
+              LockLoadedFileItems( entry );
+            }
+          }
+        }
+      }
+    }
     public bool RoundModificationDatesToSeconds { get; set; }
     public string FolderFullName { get; set; }
     public Action<Action> PropertyChangedInvoker { get; set; }
