@@ -61,6 +61,19 @@ namespace FenteNor.Tests
     }
   
     [Fact]
+    public void PreferencesWithoutProductCodeReadTheDeclaredDefault()
+    {
+      ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
+      IProject project = model.CategoryDictionary.CreateProject();
+      project.Name = "Website";
+      model.CategoryDictionary.Projects.Add( project );
+      model.Commit();
+
+      ILatteModel reopened = LatteModelWinXml.Create( folder, true, null, false );
+      Assert.Equal( TipProductCode.FenteNorSyncForWindows, reopened.UserPreferences.ProductCode );
+    }
+
+    [Fact]
     public void CalendarCategoriesFavoritesAndPreferencesAreCommittedAndReopened()
     {
       ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );

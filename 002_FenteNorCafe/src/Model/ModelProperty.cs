@@ -119,6 +119,8 @@ namespace FenteNor.Cafe.Model
         if( serializer != null && parentItem != null && parentItem.PersistenceObject != null && loadWithParent )
         {
           serializer.Load( this );
+          // A value that the store does not hold reads the type's declared default.
+          ValueInternal = ValueInternal ?? PropertyType.DefaultValue;
         }
         else if( serializer is IModelItemPropertySerializerInternal )
         {
