@@ -23,12 +23,12 @@ namespace FenteNor.Sync.Model
 
         Send = 16,
 
-        // Names that the sync model and the service use. On a partner's item, Send means the
-        // item is created there and Receive that it is created or updated there from the other
-        // partner; Request means the item's data is sent to the other partner.
+        // Names that the sync model and the service use. On a partner's item, Send and Receive
+        // mean that the other partner's item is written there: added when it is missing, else
+        // updated (Add and Modify); Request means the item's data is sent to the other partner.
         Nothing = None,
         Add = Send,
-        Modify = Update,
+        Modify = Send,
         Remove = Delete,
 
         Request = 32,

@@ -916,9 +916,9 @@ namespace FenteNor.Sync.Model
                             // missing one makes this null and the flag check throws.
                             ISyncItem syncItem = syncItems[category.Id] as ISyncItem;
 
-                            if (syncItem.SyncActionKind.HasFlag(SyncActionKind.Add))
+                            if (syncItem.SyncActionKind.HasFlag(SyncActionKind.Add) && !categories.ContainsId(category.Id))
                             {
-                                // The id check keeps an item that was added twice from being
+                                // An item that is there already is updated below instead of being
                                 // inserted twice.
                                 if (!categories.ContainsId(category.Id))
                                 {
@@ -986,7 +986,8 @@ namespace FenteNor.Sync.Model
                                     // ignored here. Removals are handled in the pass further down.
                                     if ((activitySyncItem != null) && !activitySyncItem.SyncActionKind.HasFlag(SyncActionKind.Remove))
                                     {
-                                        if (activitySyncItem.SyncActionKind.HasFlag(SyncActionKind.Add))
+                                        // An activity that is there already is updated below.
+                                        if (activitySyncItem.SyncActionKind.HasFlag(SyncActionKind.Add) && !activityDayToUpdate.Activities.ContainsId(activity.Id))
                                         {
                                             if (!activityDayToUpdate.Activities.ContainsId(activity.Id))
                                             {

@@ -96,6 +96,9 @@ namespace FenteNor.Tests
         IProject project = clientModel.CategoryDictionary.CreateProject();
         project.Name = "Website";
         clientModel.CategoryDictionary.Projects.Add( project );
+        IProject intranet = clientModel.CategoryDictionary.CreateProject();
+        intranet.Name = "Intranet";
+        clientModel.CategoryDictionary.Projects.Add( intranet );
         IActivityDay activityDay = clientModel.GetDay( DateTime.Today, true, false, true ).ActivityDay;
         IActivity activity = activityDay.CreateActivity();
         activity.Title = "Design";
@@ -122,8 +125,8 @@ namespace FenteNor.Tests
         Assert.True( client.HasPartnership( sessionId, partner1 ) );
         client.InitSyncRun( sessionId, partner1, DateTime.Today.AddDays( -7 ), DateTime.Today, 30, false );
         client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.Project ) ), LatteItemKind.Project );
-        Assert.Single( client.GetComparedClientSyncItems( sessionId, LatteItemKind.Project ) );
-        Assert.Single( client.GetComparedServerSyncItems( sessionId, LatteItemKind.Project, false ) );
+        Assert.Equal( 2, client.GetComparedClientSyncItems( sessionId, LatteItemKind.Project ).Length );
+        Assert.Equal( 2, client.GetComparedServerSyncItems( sessionId, LatteItemKind.Project, false ).Length );
         client.SetClientItems( sessionId, TransportFactory.ToTransportItems( clientModel.CategoryDictionary.Projects as IListMapModelItem ), LatteItemKind.Project );
         Assert.Empty( client.GetServerItems( sessionId, LatteItemKind.Project ) );
         client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.ActivityDay ) ), LatteItemKind.ActivityDay );
@@ -150,15 +153,36 @@ namespace FenteNor.Tests
         Assert.False( client.HasPartnership( sessionId, partner2 ) );
         client.DeleteSyncSession( sessionId );
 
-        Assert.Single( serverItems );
+        Assert.Equal( 2, serverItems.Length );
         ILatteModel received = LatteModelWinXml.Create( Path.Combine( folder, "Client" ), true, null, false );
         IListMapModelItem projects = received.CategoryDictionary.Projects as IListMapModelItem;
-        IProject receivedProject = TransportFactory.ToModelItem( projects, serverItems[0], false ) as IProject;
-        Assert.Equal( project.Id, receivedProject.Id );
+        IProject receivedProject = serverItems.Select( item => TransportFactory.ToModelItem( projects, item, false ) as IProject ).Single( item => item.Id == project.Id );
         Assert.Equal( "Website", receivedProject.Name );
         var dayPropertyType = ( (IModelItem)received.ActivityDays ).ItemType.PropertyTypes["270DDA1A-635A-425D-B7F8-29F6A1F2E053"] as IModelItemPropertyType;
         IActivityDay receivedDay = TransportFactory.ToModelItem( dayPropertyType, Assert.Single( serverDays ) ) as IActivityDay;
         Assert.Equal( "Design", Assert.Single( receivedDay.Activities ).Title );
+
+        // The first client renames a project, retitles the activity and deletes a project.
+        project.Name = "Webshop";
+        project.ModificationDateUtc = DateTime.UtcNow;
+        activity.Title = "Designing";
+        activity.ModificationDateUtc = DateTime.UtcNow;
+        clientModel.CategoryDictionary.Projects.Remove( intranet );
+        clientSyncModel.UpdateClientPartnerData( "Server", clientModel, LatteItemKind.Project );
+        clientSyncModel.UpdateClientPartnerData( "Server", clientModel, LatteItemKind.ActivityDay );
+        sessionId = client.CreateSyncSession( 1, 0, 0, 1, 0, 0 ).syncSessionId;
+        client.InitSyncSession( sessionId );
+        client.InitSyncRun( sessionId, partner1, DateTime.Today.AddDays( -7 ), DateTime.Today, 30, false );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.Project ) ), LatteItemKind.Project );
+        client.SetClientItems( sessionId, TransportFactory.ToTransportItems( clientModel.CategoryDictionary.Projects as IListMapModelItem ), LatteItemKind.Project );
+        Assert.Empty( client.GetServerItems( sessionId, LatteItemKind.Project ) );
+        client.CompareSyncItems( sessionId, SyncMode.Merge, TransportFactory.ToTransportItems( clientPartnerData.GetSyncItems( LatteItemKind.ActivityDay ) ), LatteItemKind.ActivityDay );
+        client.SetClientItems( sessionId, new[] { TransportFactory.ToTransportItem( activityDay ) }, LatteItemKind.ActivityDay );
+        client.ExitSyncRun( sessionId, false );
+        client.DeleteSyncSession( sessionId );
+        ILatteModel serverModel = LatteModelWinXml.Create( dataFolder, true, null, false );
+        Assert.Equal( "Webshop", Assert.Single( serverModel.CategoryDictionary.Projects ).Name );
+        Assert.Equal( "Designing", Assert.Single( serverModel.GetDay( DateTime.Today ).ActivityDay.Activities ).Title );
 
         var fault = Assert.Throws<FaultException>( () => client.InitSyncSession( "unknown" ) );
         Assert.Equal( "InvalidSyncSessionId", fault.Code.Name );

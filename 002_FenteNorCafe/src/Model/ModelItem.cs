@@ -248,6 +248,9 @@ namespace FenteNor.Cafe.Model
           if( valueObject != null )
           {
             valueObject.UpdateFrom( (IModelObject)otherValue, updateMode );
+            // A value that is updated in place, such as a localizable string, is committed with
+            // its property.
+            ( (IModelPropertyInternal)property ).Modified |= !( valueObject is IModelItem ) && valueObject.ModifiedRecursive;
           }
           else
           {

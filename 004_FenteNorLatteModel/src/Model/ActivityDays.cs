@@ -329,7 +329,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( ActivityConstants.IdFlags, ActivityConstants.NameFlags, DataType.Integer );
       AddPropertyType( ActivityConstants.IdTitle, ActivityConstants.NameTitle, DataType.String );
       AddPropertyType( ActivityConstants.IdComment, ActivityConstants.NameComment, DataType.String );
-      AddPropertyType( ActivityConstants.IdModificationDateUtc, ActivityConstants.NameModificationDateUtc, DataType.DateTimeUtc );
+      AddPropertyType( ActivityConstants.IdModificationDateUtc, ActivityConstants.NameModificationDateUtc, DataType.DateTime );
     }
   }
 

@@ -227,7 +227,7 @@ namespace FenteNor.Latte.Model
       AddPropertyType( CategoryConstants.IdParentCategoryId, CategoryConstants.NameParentCategoryId, DataType.String );
       AddPropertyType( CategoryConstants.IdUseCount, CategoryConstants.NameUseCount, DataType.Integer );
       AddPropertyType( CategoryConstants.IdCreationDate, CategoryConstants.NameCreationDate, DataType.DateTime );
-      AddPropertyType( CategoryConstants.IdModificationDateUtc, CategoryConstants.NameModificationDateUtc, DataType.DateTimeUtc );
+      AddPropertyType( CategoryConstants.IdModificationDateUtc, CategoryConstants.NameModificationDateUtc, DataType.DateTime );
     }
   }
 
