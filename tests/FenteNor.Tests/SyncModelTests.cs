@@ -9,6 +9,7 @@ using FenteNor.Cafe.Model.Exceptions;
 using FenteNor.Latte.Model;
 using FenteNor.Sync.Model;
 using FenteNor.Sync.Model.Serialize;
+using FenteNor.Sync.Model.Validation;
 using Xunit;
 
 namespace FenteNor.Tests
@@ -81,6 +82,7 @@ namespace FenteNor.Tests
       ISyncClientPartnerData partnerData = SyncClientModelWinXml.Create( folder ).CreateOrGetClientPartnerData( "S1", true );
       Assert.Throws<ValidationException>( () => partnerData.MaxSyncDays = 0 );
       Assert.Equal( 7, partnerData.MaxSyncDays );
+      Assert.False( new SyncClientPartnerDataMaxSyncDaysValidator().Validate( 0, null, false ).IsAssignable );
     }
   
     [Fact]

@@ -11,9 +11,7 @@ namespace FenteNor.Cafe.Model.Validation
     public ValidationResult( string errorCode, bool isAssignable )
     {
       ErrorCode = errorCode;
-
-      // always assignable if only warning
-      IsAssignable = true;
+      IsAssignable = isAssignable;
     }
 
     #endregion Constructors
