@@ -145,7 +145,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
                 // The existing element is found first, because Commit either rewrites it or
                 // removes it.
-                XmlElement xmlElement = xmlNode.SelectSingleNode(PersistenceName) as XmlElement;
+                XmlElement xmlElement = GetXmlElement(xmlNode, property);
 
                 if (!IsXmlIgnorableValue(property)) 
                 {
@@ -178,6 +178,17 @@ namespace FenteNor.Cafe.Model.Serialize
                     }
                     if (xmlElement != null)
                     {
+                        // A variant property's data type may have changed since the element was
+                        // written, so its tag is written anew.
+                        if (variantProp != null)
+                        {
+                            xmlElement.RemoveAttribute("dt:dt");
+                            XmlAttribute xmlAttribute = CreateXmlAttribute(xmlNode, xmlDataType);
+                            if (xmlAttribute != null)
+                            {
+                                xmlElement.Attributes.Append(xmlAttribute);
+                            }
+                        }
                         Object sValue = property.Value;
                         // Example: an int property with SourceDataType string_type is first
                         // converted from int to string here, then from string to string for the
