@@ -151,7 +151,7 @@ namespace FenteNor.Latte.Model.Serialize
                   // Tries "TipFavorites.xml", then "TipFavorites1.xml", "TipFavorites2.xml", and
                   // so on until it finds a name that is free in both places.
                   fileNameBase = "TipFavorites" + (nextInd == 0 ? "" : nextInd.ToString()) + ".xml";
-                  filePathName = Path.Combine(directoryInfo.FullName, fileNameBase);
+                  filePathName = Path.Combine(GetRootFolderFullName(parentProperty, directoryInfo, false) ?? directoryInfo.FullName, fileNameBase);
                   nextInd++;
                }
                while (File.Exists(filePathName) || fileNamesInUse.Contains(fileNameBase) );

@@ -74,6 +74,27 @@ namespace FenteNor.Tests
     }
 
     [Fact]
+    public void NewFavoritesFileKeepsAnExistingOneInTheFavoritesFolder()
+    {
+      string favoritesFolder = Path.Combine( folder, "Favorites" );
+      Directory.CreateDirectory( favoritesFolder );
+      File.WriteAllText( Path.Combine( favoritesFolder, "TipFavorites.xml" ), "kept" );
+      ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
+      model.UserPreferences.SetStringValue( "Paths", "FavDirPathName", favoritesFolder );
+      model.Commit();
+
+      ILatteModel reopened = LatteModelWinXml.Create( folder, true, null, false );
+      IDayViewSidePaneTabDescriptor tab = reopened.DayViewSidePaneDescriptor.CreateSidePaneTabDescriptor();
+      tab.Kind = DayViewSidePaneTabDescriptorKind.FavoriteActivities;
+      reopened.DayViewSidePaneDescriptor.SidePaneTabDescriptors.Add( tab );
+      tab.FavoriteActivityList = tab.CreateFavoriteActivityList();
+      reopened.Commit();
+
+      Assert.Equal( "kept", File.ReadAllText( Path.Combine( favoritesFolder, "TipFavorites.xml" ) ) );
+      Assert.True( File.Exists( Path.Combine( favoritesFolder, "TipFavorites1.xml" ) ) );
+    }
+
+    [Fact]
     public void CalendarCategoriesFavoritesAndPreferencesAreCommittedAndReopened()
     {
       ILatteModel model = LatteModelWinXml.Create( folder, true, null, false );
