@@ -318,10 +318,10 @@ namespace FenteNor.Latte.Model.Serialize
 				{
 					String dayFileFullName = dayFileName2FullPathMap[s];
 
-					// The date comes from the last three path parts, split on backslash. For
+					// The date comes from the last three path parts, split on the separators. For
 					// example, ...\2015\03\07.xml gives 7 March 2015. An invalid combination such
 					// as 31 in month 02 makes the DateTime constructor throw.
-					String[] folderNamesArray = dayFileFullName.Split(new char[] { '\\' });
+					String[] folderNamesArray = dayFileFullName.Split(new char[] { '\\', '/' });
 
 					Int32 len = folderNamesArray.Length;
 

@@ -80,7 +80,7 @@ namespace FenteNor.Sync.Model
 
     /// <summary>
     /// The start date is local midnight MaxSyncDays-1 days ago, or the first activity day if that
-    /// is earlier. With MaxSyncDays 7 on the 10th, the result is the 4th at 00:00. A null
+    /// is later. With MaxSyncDays 7 on the 10th, the result is the 4th at 00:00. A null
     /// activityDays gives DateTime.MinValue.
     /// </summary>
     public DateTime GetEffectiveFromSyncDate( IActivityDays activityDays )
@@ -95,7 +95,7 @@ namespace FenteNor.Sync.Model
         now = new DateTime( now.Year, now.Month, now.Day );
         effectiveFromSyncDate = now;
         // MinValue means there is no first activity day, so the computed window start is kept.
-        if ( dateOfFirstActivityDay != DateTime.MinValue && dateOfFirstActivityDay < now )
+        if ( dateOfFirstActivityDay != DateTime.MinValue && dateOfFirstActivityDay > now )
         {
           effectiveFromSyncDate = dateOfFirstActivityDay;
         }

@@ -1078,7 +1078,7 @@ namespace FenteNor.Sync.Model
                                     sidePaneTabDescriptorToUpdate.Title = sidePaneTab.Title;
                                     sidePaneTabDescriptorToUpdate.IsVisible = sidePaneTab.IsVisible;
                                     sidePaneTabDescriptorToUpdate.FavoriteActivityList = sidePaneTabDescriptorToUpdate.CreateFavoriteActivityList();
-                                    dayViewSidePaneDescriptor.SidePaneTabDescriptors.Insert(lastSyncItemIndex + 1, sidePaneTabDescriptorToUpdate);
+                                    dayViewSidePaneDescriptor.SidePaneTabDescriptors.Insert(++lastSyncItemIndex, sidePaneTabDescriptorToUpdate);
                                 }
                                 else
                                 {

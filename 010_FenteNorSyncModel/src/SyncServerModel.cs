@@ -264,20 +264,21 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
                 if (!parentClientSyncItem.IsProcessed)
                 {
                     syncItem = null;
+                    bool itemIsOutOfSyncScope = isOutOfSyncScope;
                     if (parentClientSyncItem is ISyncItemGroup)
                     {
                         syncItemGroup = parentClientSyncItem as ISyncItemGroup;
                         clientSyncItemGroup = serverSyncItemContainer.CreateSyncItemGroup(itemKind, parentClientSyncItem.Id);
                         clientSyncItemGroup.IsOutOfSyncScope = syncItemGroup.IsOutOfSyncScope;
                         syncItem = clientSyncItemGroup;
-                        isOutOfSyncScope = syncItemGroup.IsOutOfSyncScope;
+                        itemIsOutOfSyncScope = syncItemGroup.IsOutOfSyncScope;
                     }
                     else
                     {
                         syncItem = serverSyncItemContainer.CreateSyncItem(itemKind, parentClientSyncItem.Id);
                     }
                     serverSyncItems.Add(syncItem);
-                    result |= this.UpdateSyncItemSyncActionKind(itemKind, syncMode, isOutOfSyncScope, syncItem, parentClientSyncItem, serverSyncItemContainer, clientSyncItemContainer);
+                    result |= this.UpdateSyncItemSyncActionKind(itemKind, syncMode, itemIsOutOfSyncScope, syncItem, parentClientSyncItem, serverSyncItemContainer, clientSyncItemContainer);
                 }
             }
         }

@@ -77,6 +77,22 @@ namespace FenteNor.Tests
     }
 
     [Fact]
+    public void SyncWindowStartsMaxSyncDaysBackWhenActivityDaysAreOlder()
+    {
+      string latteFolder = Path.Combine( folder, "Latte" );
+      Directory.CreateDirectory( latteFolder );
+      ILatteModel latteModel = LatteModelWinXml.Create( latteFolder, true, null, false );
+      IActivityDay activityDay = latteModel.GetDay( DateTime.Today.AddDays( -30 ), true, false, true ).ActivityDay;
+      IActivity activity = activityDay.CreateActivity();
+      activity.Title = "Old";
+      activityDay.Activities.Add( activity );
+      latteModel.Commit();
+
+      ISyncClientPartnerData partnerData = SyncClientModelWinXml.Create( folder ).CreateOrGetClientPartnerData( "S1", true );
+      Assert.Equal( DateTime.Today.AddDays( -6 ), partnerData.GetEffectiveFromSyncDate( latteModel.ActivityDays ) );
+    }
+
+    [Fact]
     public void MaxSyncDaysBelowOneIsRefused()
     {
       ISyncClientPartnerData partnerData = SyncClientModelWinXml.Create( folder ).CreateOrGetClientPartnerData( "S1", true );
