@@ -124,6 +124,8 @@ namespace FenteNor.App.Install {
         // The handle is closed first so the key can be deleted.
         fenteNorKey.Close();
         Registry.LocalMachine.DeleteSubKey("SOFTWARE\\FenteNor");
+      } else {
+        fenteNorKey?.Close();
       }
 
       Log.WriteLeave(MethodInfo.GetCurrentMethod(), id);
@@ -135,8 +137,9 @@ namespace FenteNor.App.Install {
       installerProperties = new InstallerProperties(Context.Parameters);
       var deleteSyncStatusData = installerProperties.DeleteSyncStatus;
 
-      // With enough UI the user's answer overrides the deletesyncstatus parameter.
-      if (installerProperties.UILevel.HasFlag(MsiUILevel.Basic)) {
+      // With enough UI (basic, reduced or full, whatever modifier bits are set) the user's answer
+      // overrides the deletesyncstatus parameter.
+      if ((installerProperties.UILevel & (MsiUILevel)0x1F) >= MsiUILevel.Basic) {
         deleteSyncStatusData = AskDeleteSyncStatus();
       }
 
