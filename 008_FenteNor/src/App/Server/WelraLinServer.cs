@@ -65,6 +65,9 @@ namespace FenteNor.App.Server
             var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
             var success = false;
 
+            // An earlier host is closed before it is replaced, so that it stops listening.
+            HostProxy?.Close();
+            started = false;
             HostProxy = new ServiceHost(typeof(WelraLinService), new Uri(url));
 
             var b = new BasicHttpBinding();
@@ -115,17 +118,20 @@ namespace FenteNor.App.Server
                 // exception; Enable makes that reservation.
                 Log.Write(LogImportance.Low, "You need to reserve the address for this service.");
                 Log.Write(e, logReader, false);
+                HostProxy.Abort();
                 HostProxy = null;
             }
             catch (AddressAlreadyInUseException e)
             {
                 Log.Write(LogImportance.Low, "Something else is already using this address.");
                 Log.Write(e, logReader, false);
+                HostProxy.Abort();
                 HostProxy = null;
             }
             catch (Exception e)
             {
                 Log.Write(e, logReader, false);
+                HostProxy.Abort();
                 HostProxy = null;
             }
             Log.WriteOutput(success);

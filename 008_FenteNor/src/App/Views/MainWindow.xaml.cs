@@ -283,8 +283,8 @@ namespace FenteNor.App.Views
                    Verb = "runas",
                    Arguments = command
                };
-            var processInfo =
-               new Process { EnableRaisingEvents = true, StartInfo = startInfo };
+            using (var processInfo =
+               new Process { EnableRaisingEvents = true, StartInfo = startInfo })
             try
             {
                 processInfo.Start();
