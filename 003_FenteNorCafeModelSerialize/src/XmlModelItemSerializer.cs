@@ -24,7 +24,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
         protected IModelPropertySerializer AddXmlModelPropertySerializer(String propertyTypeId, String sourcePropertyName, 
             Type propertySerializerType = null, Boolean saveDefaultValue = false, 
-            DataType xmlDataType = DataType.no_type)
+            DataType xmlDataType = DataType.Unspecified)
         {
             if (propertySerializerType == null)
             {
@@ -47,7 +47,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
         protected IModelPropertySerializer AddXmlModelPropertySerializer(Guid propertyTypeId, String sourcePropertyName,
             Type propertySerializerType = null, Boolean saveDefaultValue = false,
-            DataType xmlDataType = DataType.no_type)
+            DataType xmlDataType = DataType.Unspecified)
         {
             return AddXmlModelPropertySerializer(GuidToId(propertyTypeId), sourcePropertyName, propertySerializerType, saveDefaultValue, xmlDataType);
         }

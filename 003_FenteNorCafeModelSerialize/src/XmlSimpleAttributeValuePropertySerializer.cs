@@ -40,7 +40,7 @@ namespace FenteNor.Cafe.Model.Serialize
                 // here as well as the property's.
                 if (modelVersionNumber == null)
                 {
-                    property.ValueInternal = CafeConvert.ToValue(propValue, DataType.string_type, property.PropertyType.DataType);
+                    property.ValueInternal = CafeConvert.ToValue(propValue, DataType.String, property.PropertyType.DataType);
                 }
                 else
                 {
@@ -63,7 +63,7 @@ namespace FenteNor.Cafe.Model.Serialize
                 XmlElement xmlElement = persistenceObject as XmlElement;
                 XmlAttribute xmlAttribute = xmlElement.GetAttributeNode(PersistenceName);
                 String attributeValue = null;
-                attributeValue = CafeConvert.ToValue(property.Value, PropertyType.DataType, DataType.string_type) as String;
+                attributeValue = CafeConvert.ToValue(property.Value, PropertyType.DataType, DataType.String) as String;
                 // A null or empty converted value removes the attribute instead of writing it
                 // empty, and reading it back yields empty text through GetAttribute.
                 if (!String.IsNullOrEmpty(attributeValue))

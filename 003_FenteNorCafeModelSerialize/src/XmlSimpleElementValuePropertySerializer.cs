@@ -29,18 +29,18 @@ namespace FenteNor.Cafe.Model.Serialize
             if (xmlDateTypeNameMap == null)
             {
                 xmlDateTypeNameMap = new Dictionary<DataType, string>();
-                xmlDateTypeNameMap.Add(DataType.boolean_type, "Boolean");
-                xmlDateTypeNameMap.Add(DataType.decimal_type, "r4");
-                xmlDateTypeNameMap.Add(DataType.int_type, "int");
-                xmlDateTypeNameMap.Add(DataType.date_type, "date");
+                xmlDateTypeNameMap.Add(DataType.Boolean, "Boolean");
+                xmlDateTypeNameMap.Add(DataType.Decimal, "r4");
+                xmlDateTypeNameMap.Add(DataType.Integer, "int");
+                xmlDateTypeNameMap.Add(DataType.Date, "date");
                 // Both date-time model types are written as "dateTime", but Load maps that tag
                 // back only to date_time_raw_type.
-                xmlDateTypeNameMap.Add(DataType.date_time_raw_type, "dateTime");
-                xmlDateTypeNameMap.Add(DataType.date_time_type, "dateTime");
+                xmlDateTypeNameMap.Add(DataType.DateTimeUtc, "dateTime");
+                xmlDateTypeNameMap.Add(DataType.DateTime, "dateTime");
                 // Durations are tagged "int", so they read back with int_type as the source type.
-                xmlDateTypeNameMap.Add(DataType.duration_type, "int");
-                xmlDateTypeNameMap.Add(DataType.string_type, "string");
-                xmlDateTypeNameMap.Add(DataType.time_type, "time");
+                xmlDateTypeNameMap.Add(DataType.Duration, "int");
+                xmlDateTypeNameMap.Add(DataType.String, "string");
+                xmlDateTypeNameMap.Add(DataType.Time, "time");
             }
         }
 
@@ -65,49 +65,49 @@ namespace FenteNor.Cafe.Model.Serialize
                 string rawValue = xmlElement.InnerText;
 
                 Object sValue = null;
-                DataType dataType = DataType.no_type;
+                DataType dataType = DataType.Unspecified;
                 DataType modelValueDataType = propertyType.DataType;
 
                 // The tag only chooses the source type for conversion. The target is always the
                 // property's model type, passed as modelValueDataType below.
                 if (dt == "string")
                 {
-                    dataType = DataType.string_type;
+                    dataType = DataType.String;
                 }
                 else if (dt == "Boolean")
                 {
-                    dataType = DataType.boolean_type;
+                    dataType = DataType.Boolean;
                 }
                 else if (dt == "date")
                 {
-                    dataType = DataType.date_type;
+                    dataType = DataType.Date;
                 }
                 else if (dt == "dateTime")
                 {
-                    dataType = DataType.date_time_raw_type;
+                    dataType = DataType.DateTimeUtc;
                 }
                 else if (dt == "r4")
                 {
-                    dataType = DataType.decimal_type;
+                    dataType = DataType.Decimal;
                 }
                 else if (dt == "int")
                 {
-                    dataType = DataType.int_type;
+                    dataType = DataType.Integer;
                 }
                 else if (dt == "time")
                 {
-                    dataType = DataType.time_type;
+                    dataType = DataType.Time;
                 }
                 else
                 {
                     // Any other tag throws, including a missing attribute, which GetAttribute
                     // returns as an empty string.
-                    throw new ModelException(ModelExceptionMessageID.serialize_property_invalid_pdt, dt);
+                    throw new ModelException(CafeModelErrorCodes.UnsupportedXmlDataType, dt);
                 }
                 sValue = CafeConvert.ToTechnicalDataType(rawValue, TechnicalDataType.DotNetXml, TechnicalDataType.System, dataType, modelValueDataType);
 
                 // LANGUAGE-BASED STRING: Save default as empty string
-                if ((modelValueDataType == DataType.string_type) && (sValue != null) 
+                if ((modelValueDataType == DataType.String) && (sValue != null) 
                     && SaveDefaultValue 
                     && (propertyType.DefaultValue == null) 
                     && sValue.Equals("")
@@ -159,7 +159,7 @@ namespace FenteNor.Cafe.Model.Serialize
                     // XmlModelItemSerializer.AddXmlModelPropertySerializer; no_type means the
                     // value is stored in its model type.
                     DataType xmlDataType = this.SourceDataType;
-                    if (xmlDataType == DataType.no_type)
+                    if (xmlDataType == DataType.Unspecified)
                     {
                         xmlDataType = modelValueDataType;
                     }
@@ -199,7 +199,7 @@ namespace FenteNor.Cafe.Model.Serialize
                         }
                         sValue = ProcessValueBeforeWrite(sValue);
 
-                        xmlElement.InnerText = CafeConvert.ToValue(sValue, xmlDataType, DataType.string_type) as String;
+                        xmlElement.InnerText = CafeConvert.ToValue(sValue, xmlDataType, DataType.String) as String;
                     }
                 }
                 else
@@ -242,31 +242,31 @@ namespace FenteNor.Cafe.Model.Serialize
                 IModelPropertyType propertyType = property.PropertyType;
                 switch (propertyType.DataType)
                 {
-                    case DataType.boolean_type:           
+                    case DataType.Boolean:           
                         ignorableValue = (property.Value == null) || ((Boolean)property.Value == (Boolean)propertyType.DefaultValue);
                         break;
-                    case DataType.date_type:
+                    case DataType.Date:
                         ignorableValue = (property.Value == null) || ((DateTime)(property.Value) == (DateTime)propertyType.DefaultValue);
                         break;
-                    case DataType.date_time_raw_type:
+                    case DataType.DateTimeUtc:
                         ignorableValue = (property.Value == null) || ((DateTime)(property.Value) == (DateTime)propertyType.DefaultValue);
                         break;
-                    case DataType.date_time_type:
+                    case DataType.DateTime:
                         ignorableValue = (property.Value == null) || ((DateTime)(property.Value) == (DateTime)propertyType.DefaultValue);
                         break;
-                    case DataType.decimal_type:
+                    case DataType.Decimal:
                         ignorableValue = (property.Value == null) || ((Decimal)(property.Value) == (Decimal)propertyType.DefaultValue);
                         break;
-                    case DataType.duration_type:
+                    case DataType.Duration:
                         ignorableValue = (property.Value == null) || ((Int32)(property.Value) == (Int32)propertyType.DefaultValue);
                         break;
-                    case DataType.int_type:
+                    case DataType.Integer:
                         ignorableValue = (property.Value == null) || ((Int32)(property.Value) == (Int32)propertyType.DefaultValue);
                         break;
-                    case DataType.string_type:
+                    case DataType.String:
                         ignorableValue = (property.Value == null);
                         break;
-                    case DataType.time_type:
+                    case DataType.Time:
                         ignorableValue = (property.Value == null) || ((TimeSpan)(property.Value) == (TimeSpan)propertyType.DefaultValue);
                         break;
                     default:

@@ -40,7 +40,7 @@ namespace FenteNor.Cafe.Model.Serialize
                 // Without a SourceDataType the variant property's own type picks the tag, so the
                 // property must then be a ModelVariantValueProperty.
                 DataType xmlDataType = this.SourceDataType;
-                if (xmlDataType == DataType.no_type)
+                if (xmlDataType == DataType.Unspecified)
                 {
                     xmlDataType = variantProp.DataType;
                 }
@@ -65,7 +65,7 @@ namespace FenteNor.Cafe.Model.Serialize
 
                 // The value is written even when it equals the default, unlike the base class,
                 // which may drop the element.
-                xmlElement.InnerText = CafeConvert.ToValue(sValue, xmlDataType, DataType.string_type) as String;
+                xmlElement.InnerText = CafeConvert.ToValue(sValue, xmlDataType, DataType.String) as String;
 
                 property.Modified = false;
                 property.NeverCommitted = false;

@@ -71,7 +71,7 @@ namespace FenteNor.App.Install {
 
       if (IsUrlPrefixReserved) {
         try {
-          httpServerApi.RemoveHttpHamespaceAcl(UrlPrefix);
+          httpServerApi.RemoveHttpNamespaceAcl(UrlPrefix);
           // Cache invalidated as on reserve, so IsUrlPrefixReserved reflects the removal.
           NamespaceMap = null;
           success = true;

@@ -83,7 +83,7 @@ namespace FenteNor.Sync.Model
 
             // Registered under its own boolean region after the list regions; position in the
             // constructor does not change its GUID key.
-            AddPropertyType("421FA317-023D-4341-8297-01D8D9751781", "SyncVisibleItemsOnly", DataType.Bool);
+            AddPropertyType("421FA317-023D-4341-8297-01D8D9751781", "SyncVisibleItemsOnly", DataType.Boolean);
 
             #endregion
 

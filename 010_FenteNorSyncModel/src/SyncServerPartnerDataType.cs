@@ -74,7 +74,7 @@ namespace FenteNor.Sync.Model
             #region boolean
 
             // Defaults to false.
-            AddPropertyType("2D6E7E34-5676-48A3-8370-8B3F99974F0A", "SyncVisibleItemsOnly", DataType.Bool, false);
+            AddPropertyType("2D6E7E34-5676-48A3-8370-8B3F99974F0A", "SyncVisibleItemsOnly", DataType.Boolean, false);
 
             #endregion
 

@@ -54,7 +54,7 @@ namespace FenteNor.Tests
       Assert.True( namespaceAcls.ContainsKey( UrlPrefix ) );
       Assert.Equal( "D:(A;;GX;;;WD)", namespaceAcls[UrlPrefix].GetSddlForm( AccessControlSections.Access ) );
 
-      api.RemoveHttpHamespaceAcl( UrlPrefix );
+      api.RemoveHttpNamespaceAcl( UrlPrefix );
       Assert.False( api.QueryHttpNamespaceAcls().ContainsKey( UrlPrefix ) );
     }
 

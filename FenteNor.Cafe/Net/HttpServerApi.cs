@@ -65,7 +65,7 @@ namespace FenteNor.Cafe.Net
     /// <summary>
     /// Deletes the reservation of urlPrefix; fails if there is none.
     /// </summary>
-    public void RemoveHttpHamespaceAcl( string urlPrefix )
+    public void RemoveHttpNamespaceAcl( string urlPrefix )
     {
       int id = Log.WriteEnter( MethodInfo.GetCurrentMethod() );
       Log.WriteInput( "urlPrefix", urlPrefix );
