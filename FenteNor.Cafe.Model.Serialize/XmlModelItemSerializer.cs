@@ -38,7 +38,7 @@ namespace FenteNor.Cafe.Model.Serialize
             // The options are applied to the returned serializer instance, so they reach whichever
             // type was created from propertySerializerType.
             modelPropertySerializer.SaveDefaultValue = saveDefaultValue;
-            // Example: passing string_type for an int property stores the text tagged "string",
+            // Example: passing String for an int property stores the text tagged "string",
             // converted from int on Commit.
             modelPropertySerializer.SourceDataType = xmlDataType;
 

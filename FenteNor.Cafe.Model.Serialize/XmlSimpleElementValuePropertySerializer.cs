@@ -26,21 +26,21 @@ namespace FenteNor.Cafe.Model.Serialize
         {
             // The static map is filled by the first constructor call and shared by all instances.
             // It gives the tag written for each XML data type.
-            if (xmlDateTypeNameMap == null)
+            if (xmlDataTypeNameMap == null)
             {
-                xmlDateTypeNameMap = new Dictionary<DataType, string>();
-                xmlDateTypeNameMap.Add(DataType.Boolean, "Boolean");
-                xmlDateTypeNameMap.Add(DataType.Decimal, "r4");
-                xmlDateTypeNameMap.Add(DataType.Integer, "int");
-                xmlDateTypeNameMap.Add(DataType.Date, "date");
+                xmlDataTypeNameMap = new Dictionary<DataType, string>();
+                xmlDataTypeNameMap.Add(DataType.Boolean, "Boolean");
+                xmlDataTypeNameMap.Add(DataType.Decimal, "r4");
+                xmlDataTypeNameMap.Add(DataType.Integer, "int");
+                xmlDataTypeNameMap.Add(DataType.Date, "date");
                 // Both date-time model types are written as "dateTime", but Load maps that tag
-                // back only to date_time_raw_type.
-                xmlDateTypeNameMap.Add(DataType.DateTimeUtc, "dateTime");
-                xmlDateTypeNameMap.Add(DataType.DateTime, "dateTime");
-                // Durations are tagged "int", so they read back with int_type as the source type.
-                xmlDateTypeNameMap.Add(DataType.Duration, "int");
-                xmlDateTypeNameMap.Add(DataType.String, "string");
-                xmlDateTypeNameMap.Add(DataType.Time, "time");
+                // back only to DateTimeUtc.
+                xmlDataTypeNameMap.Add(DataType.DateTimeUtc, "dateTime");
+                xmlDataTypeNameMap.Add(DataType.DateTime, "dateTime");
+                // Durations are tagged "int", so they read back with Integer as the source type.
+                xmlDataTypeNameMap.Add(DataType.Duration, "int");
+                xmlDataTypeNameMap.Add(DataType.String, "string");
+                xmlDataTypeNameMap.Add(DataType.Time, "time");
             }
         }
 
@@ -156,7 +156,7 @@ namespace FenteNor.Cafe.Model.Serialize
                     }
 
                     // SourceDataType comes from the xmlDataType argument of
-                    // XmlModelItemSerializer.AddXmlModelPropertySerializer; no_type means the
+                    // XmlModelItemSerializer.AddXmlModelPropertySerializer; Unspecified means the
                     // value is stored in its model type.
                     DataType xmlDataType = this.SourceDataType;
                     if (xmlDataType == DataType.Unspecified)
@@ -190,7 +190,7 @@ namespace FenteNor.Cafe.Model.Serialize
                             }
                         }
                         Object sValue = property.Value;
-                        // Example: an int property with SourceDataType string_type is first
+                        // Example: an int property with SourceDataType String is first
                         // converted from int to string here, then from string to string for the
                         // inner text.
                         if (xmlDataType != modelValueDataType)
@@ -303,7 +303,7 @@ namespace FenteNor.Cafe.Model.Serialize
         {
             XmlAttribute xmlAttrDt = null;
             String xmlDtName = null;
-            if (xmlDateTypeNameMap.TryGetValue(xmlDataType, out xmlDtName))
+            if (xmlDataTypeNameMap.TryGetValue(xmlDataType, out xmlDtName))
             {
                 // The prefix "dt", local name "dt" and the datatypes namespace URN give the
                 // qualified name "dt:dt" that Load reads back.
@@ -314,6 +314,6 @@ namespace FenteNor.Cafe.Model.Serialize
             return xmlAttrDt;
         }
 
-        private static IDictionary<DataType, String> xmlDateTypeNameMap;
+        private static IDictionary<DataType, String> xmlDataTypeNameMap;
 	}
 }
