@@ -31,7 +31,6 @@ namespace FenteNor.Cafe.DataTypes
     Int32 = Integer,
     DateTimeUTC = DateTimeUtc,
     ModelItemList = ModelItemListMap,
-    LatteModel = ModelItem,
     Void = Unspecified,
     TipMiscDataTypeEnumeration = Enum,
 

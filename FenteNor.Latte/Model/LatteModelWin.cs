@@ -6,6 +6,8 @@ using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
+using FenteNor.Latte.Model.Constants;
+using FenteNor.Latte.Windows;
 
 namespace FenteNor.Latte.Model
 {
@@ -26,8 +28,8 @@ namespace FenteNor.Latte.Model
         ILocalizationProvider localizationProvider, bool autoAdjustLanguage, bool defaultToSameFolder,
         LatteModelType latteModelType)
     {
-      IModelPropertyTypeInternal tempModelPropertyType = new ModelItemPropertyType("CF8984DB-114F-4F13-8A64-FA8A1C58FA80",
-          DataType.LatteModel, PersistenceMode.Nested, typeof(ModelItemProperty), latteModelType);
+      IModelPropertyTypeInternal tempModelPropertyType = new ModelItemPropertyType(LatteModelConstants.IdLatteModel,
+          DataType.ModelItem, PersistenceMode.Nested, typeof(ModelItemProperty), latteModelType);
       tempModelPropertyType.PropertySerializer = new ModelItemPropertySerializer(tempModelPropertyType, "LatteModel",
           null, latteModelType.ItemSerializer);
 
@@ -119,11 +121,11 @@ namespace FenteNor.Latte.Model
       {
         string registryUserPreferencesFileFullName = null;
         var hkeyCurrentUser = Registry.CurrentUser;
-        var fenteNorRegistryKey = hkeyCurrentUser.OpenSubKey(@"SOFTWARE\FenteNor\TipDesk", false);
+        var fenteNorRegistryKey = hkeyCurrentUser.OpenSubKey(LatteRegistryConstants.KeyFullNameTipDesk, false);
 
         if (fenteNorRegistryKey != null)
         {
-          string registryUserPreferencesFilePathName = fenteNorRegistryKey.GetValue("PreferencesFile", null) as string;
+          string registryUserPreferencesFilePathName = fenteNorRegistryKey.GetValue(LatteRegistryConstants.ValueNamePreferencesFileName, null) as string;
 
           if (!string.IsNullOrEmpty(registryUserPreferencesFilePathName))
           {
@@ -179,11 +181,11 @@ namespace FenteNor.Latte.Model
       var modelItemSerializer = this.ItemType.ItemSerializer;
       if (modelItemSerializer != null)
       {
-        var fileProperySerializer = modelItemSerializer.GetPropertySerializer(
-            "1571F536-08ED-4536-9DD2-78097500C849");
-        if (fileProperySerializer != null)
+        var filePropertySerializer = modelItemSerializer.GetPropertySerializer(
+            LatteModelConstants.IdUserPreferences);
+        if (filePropertySerializer != null)
         {
-          IFileModelItemSerializerInternal fileItemSerializer = fileProperySerializer.ItemSerializer
+          IFileModelItemSerializerInternal fileItemSerializer = filePropertySerializer.ItemSerializer
               as IFileModelItemSerializerInternal;
           fileItemSerializer.FileFullName = userPreferencesFileFullName;
         }
@@ -205,11 +207,11 @@ namespace FenteNor.Latte.Model
         if (initialize)
         {
           this.UserPreferences = this.CreateUserPreferences(initialize);
-          this.UserPreferences.SetStringValue("Paths", "DataDirPathName", dataDirPathName);
-          this.UserPreferences.SetStringValue("Paths", "ConfigDataDirPathName", dataDirPathName);
-          this.UserPreferences.SetStringValue("Paths", "FavDirPathName", dataDirPathName);
-          this.UserPreferences.SetStringValue("Paths", "RepDefDirPathName", dataDirPathName);
-          this.UserPreferences.SetStringValue("Paths", "PrefDirPathName", dataDirPathName);
+          this.UserPreferences.SetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory1, dataDirPathName);
+          this.UserPreferences.SetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory2, dataDirPathName);
+          this.UserPreferences.SetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory3, dataDirPathName);
+          this.UserPreferences.SetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory4, dataDirPathName);
+          this.UserPreferences.SetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory5, dataDirPathName);
         }
       }
 
@@ -223,26 +225,25 @@ namespace FenteNor.Latte.Model
       {
         // Stored paths override the defaults above; missing entries fall back to the Documents
         // folder, not to dataDirPathName.
-        configDataDirectoryName = userPreferences.GetStringValue("Paths", "ConfigDataDirPathName",
+        configDataDirectoryName = userPreferences.GetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory2,
             DefaultUserDataFolderFullName);
-        serverDataDirectoryName = userPreferences.GetStringValue("Paths", "DataDirPathName",
+        serverDataDirectoryName = userPreferences.GetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory1,
             DefaultUserDataFolderFullName);
-        favDirPathNameDirectoryName = userPreferences.GetStringValue("Paths", "FavDirPathName",
+        favDirPathNameDirectoryName = userPreferences.GetStringValue(WellKnownUserPreferencesSectionIds.Directories, WellKnownUserPreferencesEntryIds.Directory3,
             DefaultUserDataFolderFullName);
       }
 
-      EnumerateSerializersMode enumerateSerializersMode = EnumerateSerializersMode.Comprehensive;
       foreach (IModelItemSerializerInternal itemSerializer in this.ItemType.ItemSerializer.EnumerateSerializers(
-          enumerateSerializersMode))
+          EnumerateSerializersMode.Comprehensive))
       {
         switch (itemSerializer.ParentPropertySerializer.PropertyType.Id)
         {
-          case "EB1F7C27-D3BE-4476-AB84-014AC87459B7":
-          case "C8FF8C22-CBAC-4A1C-9A31-AF59A940E288":
+          case LatteModelConstants.IdCategoryDictionary:
+          case LatteModelConstants.IdDraftItemRepository:
             (itemSerializer as IFolderModelItemSerializerInternal).FolderFullName = configDataDirectoryName;
             break;
 
-          case "F3BE3B0D-1C4F-4735-ACB6-4893691D5440":
+          case LatteModelConstants.IdUserCategoryDictionary:
             // This section gets its own folder only when the data and config folders differ; when
             // they match it would duplicate the config data, so its serializer is disabled.
             if (configDataDirectoryName != serverDataDirectoryName)
@@ -258,17 +259,17 @@ namespace FenteNor.Latte.Model
 
             break;
 
-          case "87767E57-C5DD-4809-B86B-036488713195":
+          case LatteModelConstants.IdActivityDays:
             (itemSerializer as IFolderModelItemSerializerInternal).FolderFullName = serverDataDirectoryName;
 
             break;
 
-          case "9010E4A5-0073-427E-B1F3-69D3CF8D4AC9":
+          case LatteModelConstants.IdCalendarDays:
             (itemSerializer as IFolderModelItemSerializerInternal).FolderFullName = serverDataDirectoryName;
 
             break;
 
-          case "68D7D7A9-E846-4BF0-81A8-37582CA9EEEB":
+          case LatteModelConstants.IdDayViewSidePaneDescriptor:
             (itemSerializer as IFolderModelItemSerializerInternal).FolderFullName = favDirPathNameDirectoryName;
 
             break;
