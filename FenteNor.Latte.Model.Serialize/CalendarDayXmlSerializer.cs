@@ -4,6 +4,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -25,7 +26,7 @@ namespace FenteNor.Latte.Model.Serialize
 						typeof(XmlSimpleAttributeValuePropertySerializer);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayDayOfYearPropertyId,
+				CalendarDayConstants.IdDayOfYear,
 				XmlNames.attributeDayOfYear,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
@@ -36,7 +37,7 @@ namespace FenteNor.Latte.Model.Serialize
 			DataType dateJustLocalDataType = DataType.DateTime;
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayDatePropertyId,
+				CalendarDayConstants.IdDate,
 				XmlNames.nodeDate,
 				null,
 				false,
@@ -48,21 +49,21 @@ namespace FenteNor.Latte.Model.Serialize
 			// Day type and the two time units are written through the enum serializer. Holiday
 			// name and description go through the localized string serializer.
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayTypePropertyId,
+				CalendarDayConstants.IdDayKindInternal,
 				XmlNames.nodeType,
 				xmlEnumValuePropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayLeaveTypeIdPropertyId,
+				CalendarDayConstants.IdLeaveTypeId,
 				XmlNames.nodeLeaveTypeId,
 				null,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayLeaveCommentPropertyId,
+				CalendarDayConstants.IdLeaveComment,
 				XmlNames.nodeLeaveComment,
 				null,
 				false,
@@ -72,63 +73,63 @@ namespace FenteNor.Latte.Model.Serialize
 						typeof(XmlLocalizedStringPropertySerializer);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayPublicHolidayNamePropertyId,
+				CalendarDayConstants.IdHolidayNames,
 				XmlNames.nodePublicHolidayName,
 				xmlLocalizedStringPropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayPublicHolidayDescriptionPropertyId,
+				CalendarDayConstants.IdHolidayDescriptions,
 				XmlNames.nodePublicHolidayDescription,
 				xmlLocalizedStringPropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayFlagPropertyId,
+				CalendarDayConstants.IdFlags,
 				XmlNames.nodeFlag,
 				null,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayAnnualLeaveYearPropertyId,
+				CalendarDayConstants.IdAnnualLeaveYear,
 				XmlNames.nodeAnnualLeaveYear,
 				null,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayCommentPropertyId,
+				CalendarDayConstants.IdComment,
 				XmlNames.nodeComment,
 				null,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayPublicHolidayTimeUnitPropertyId,
+				CalendarDayConstants.IdHolidayDurationUnit,
 				XmlNames.nodePublicHolidayTimeUnit,
 				xmlEnumValuePropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayPublicHolidayTimePropertyId,
+				CalendarDayConstants.IdHolidayDuration,
 				XmlNames.nodePublicHolidayTime,
 				null,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayLeaveTimeUnitPropertyId,
+				CalendarDayConstants.IdLeaveDayDurationUnit,
 				XmlNames.nodeLeaveTimeUnit,
 				xmlEnumValuePropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CalendarDayLeaveTimePropertyId,
+				CalendarDayConstants.IdLeaveDayDuration,
 				XmlNames.nodeLeaveTime,
 				null,
 				false,

@@ -5,6 +5,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -26,14 +27,14 @@ namespace FenteNor.Latte.Model.Serialize
 				typeof(XmlSimpleAttributeValuePropertySerializer);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.DayViewSidePaneDescriptorVersionNumberPropertyId,
+				DayViewSidePaneDescriptorConstants.IdVersionNumber,
 				XmlNames.attributeTipVersion,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.DayViewSidePaneDescriptorProductCodePropertyId,
+				DayViewSidePaneDescriptorConstants.IdProductCodeNumber,
 				XmlNames.attributeProductCode,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
@@ -48,7 +49,7 @@ namespace FenteNor.Latte.Model.Serialize
 			// This property is bound to the last write time in UTC of a file, through the file
 			// property serializer.
 			this.AddModelPropertySerializer(
-				SDLatteStub.DayViewSidePaneDescriptorOldAdminTipsFilePropertyId,
+				DayViewSidePaneDescriptorConstants.IdModificationDateUtc,
 				"LastWriteTimeUtc",
 				filePropertySerializerType,
 				allowPersist);
@@ -62,7 +63,7 @@ namespace FenteNor.Latte.Model.Serialize
 			// Pane descriptors may be persisted as full child items and may also be written as
 			// reference ids.
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.DayViewSidePaneDescriptorPaneDescriptorsPropertyId,
+				DayViewSidePaneDescriptorConstants.IdSidePaneTabDescriptors,
 				"PaneDescriptors",
 				"PaneDescriptor",
 				typeof(IDayViewSidePaneTabDescriptor),

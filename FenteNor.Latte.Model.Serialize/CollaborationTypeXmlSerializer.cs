@@ -4,6 +4,8 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Platform;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -20,7 +22,7 @@ namespace FenteNor.Latte.Model.Serialize
 			base(modelItemType)
 		{
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CategoryIdPropertyId,
+				CafeModelConstants.IdId,
 				XmlNames.nodeId,
 				null,
 				false,
@@ -30,7 +32,7 @@ namespace FenteNor.Latte.Model.Serialize
 						typeof(XmlLocalizedStringPropertySerializer);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.AccessibleCategoryNamePropertyId,
+				CategoryConstants.IdNames,
 				XmlNames.nodeName,
 				localizedStringPropertySerializerType,
 				false,
@@ -39,14 +41,14 @@ namespace FenteNor.Latte.Model.Serialize
 			Boolean allowPersist = true;
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.AccessibleCategoryVisiblePropertyId,
+				CategoryConstants.IdIsVisible,
 				XmlNames.nodeVisible,
 				null,
 				allowPersist,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.DateStampedCreationDatePropertyId,
+				CategoryConstants.IdCreationDate,
 				XmlNames.nodeCreationDate,
 				null,
 				false,
@@ -55,7 +57,7 @@ namespace FenteNor.Latte.Model.Serialize
 			Boolean allowPersist2 = true;
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CollaborationTypeSoloEffortPropertyId,
+				CollaborationTypeConstants.IdIsSoloEffort,
 				XmlNames.nodeSoloEffort,
 				null,
 				allowPersist2,
@@ -64,14 +66,14 @@ namespace FenteNor.Latte.Model.Serialize
 			Boolean allowPersist3 = true;
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CategoryInterruptingPropertyId,
+				CollaborationTypeConstants.IdIsInterrupting,
 				XmlNames.nodeInterrupting,
 				null,
 				allowPersist3,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.DateStampedModificationDateUTCPropertyId,
+				CategoryConstants.IdModificationDateUtc,
 				XmlNames.nodeModificationDateUTC,
 				null,
 				false,

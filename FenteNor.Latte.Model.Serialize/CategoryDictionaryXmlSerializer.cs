@@ -5,6 +5,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -28,14 +29,14 @@ namespace FenteNor.Latte.Model.Serialize
 			// Version and product code are written as attributes of the root node, not as child
 			// nodes.
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CategoryDictionaryVersionNumberPropertyId,
+				CategoryDictionaryConstants.IdVersionNumber,
 				XmlNames.attributeTipVersion,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
 				DataType.None);
 
 			this.AddXmlModelPropertySerializer(
-				SDLatteStub.CategoryDictionaryProductCodePropertyId,
+				CategoryDictionaryConstants.IdProductCodeNumber,
 				XmlNames.attributeProductCode,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
@@ -45,7 +46,7 @@ namespace FenteNor.Latte.Model.Serialize
 			// Each category list is stored as a container node holding one child node per item,
 			// serialized by the matching item serializer.
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryWorkTypesPropertyId,
+				CategoryDictionaryConstants.IdWorkTypes,
 				XmlNames.nodeWorkTypes,
 				XmlNames.nodeWorkType,
 				typeof(IWorkType),
@@ -54,7 +55,7 @@ namespace FenteNor.Latte.Model.Serialize
 				false);
 
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryProjectsPropertyId,
+				CategoryDictionaryConstants.IdProjects,
 				XmlNames.nodeProjects,
 				XmlNames.nodeProject,
 				typeof(IProject),
@@ -63,7 +64,7 @@ namespace FenteNor.Latte.Model.Serialize
 				false);
 
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryCollaborationTypesPropertyId,
+				CategoryDictionaryConstants.IdCollaborationTypes,
 				XmlNames.nodeCollaborationTypes,
 				XmlNames.nodeCollaborationType,
 				typeof(ICollaborationType),
@@ -72,7 +73,7 @@ namespace FenteNor.Latte.Model.Serialize
 				false);
 
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryPersonsPropertyId,
+				CategoryDictionaryConstants.IdPersons,
 				XmlNames.nodePersons,
 				XmlNames.nodePerson,
 				typeof(IPerson),
@@ -81,7 +82,7 @@ namespace FenteNor.Latte.Model.Serialize
 				false);
 
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryLeaveTypesPropertyId,
+				CategoryDictionaryConstants.IdLeaveTypes,
 				XmlNames.nodeLeaveTypes,
 				XmlNames.nodeLeaveType,
 				typeof(ILeaveType),
@@ -90,7 +91,7 @@ namespace FenteNor.Latte.Model.Serialize
 				false);
 
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.CategoryDictionaryHourlyRatesPropertyId,
+				CategoryDictionaryConstants.IdHourlyRates,
 				XmlNames.nodeHourlyRates,
 				XmlNames.nodeHourlyRate,
 				typeof(IHourlyRate),
@@ -100,7 +101,7 @@ namespace FenteNor.Latte.Model.Serialize
 
 			// Weekday descriptors are saved in the same file as the category lists.
 			this.AddXmlModelItemListMapPropertySerializer(
-				SDLatteStub.WeekdayDescriptorContainerPropertyId,
+				CategoryDictionaryConstants.IdWeekdayDescriptors,
 				XmlNames.nodeDayOfWeekDescriptors,
 				XmlNames.nodeDayOfWeekDescriptor,
 				typeof(IWeekdayDescriptor),

@@ -2,6 +2,7 @@ using System;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -20,37 +21,37 @@ namespace FenteNor.Latte.Model.Serialize
 			// FILL MODEL ITEM PROPERTIES:
 
 			this.AddModelItemPropertySerializer(
-				"1571F536-08ED-4536-9DD2-78097500C849",
+				LatteModelConstants.IdUserPreferences,
 				typeof(UserPreferencesXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"EB1F7C27-D3BE-4476-AB84-014AC87459B7",
+				LatteModelConstants.IdCategoryDictionary,
 				typeof(SharedCategoryDictionaryXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"F3BE3B0D-1C4F-4735-ACB6-4893691D5440",
+				LatteModelConstants.IdUserCategoryDictionary,
 				typeof(CategoryDictionaryXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"87767E57-C5DD-4809-B86B-036488713195",
+				LatteModelConstants.IdActivityDays,
 				typeof(ActivityDaysXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"9010E4A5-0073-427E-B1F3-69D3CF8D4AC9",
+				LatteModelConstants.IdCalendarDays,
 				typeof(CalendarDaysXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"68D7D7A9-E846-4BF0-81A8-37582CA9EEEB",
+				LatteModelConstants.IdDayViewSidePaneDescriptor,
 				typeof(DayViewSidePaneDescriptorXmlSerializer),
 				false);
 
 			this.AddModelItemPropertySerializer(
-				"C8FF8C22-CBAC-4A1C-9A31-AF59A940E288",
+				LatteModelConstants.IdDraftItemRepository,
 				typeof(DraftItemRepositoryXmlSerializer),
 				false);
 
@@ -70,7 +71,7 @@ namespace FenteNor.Latte.Model.Serialize
 			if (latteModel.IsSharedCategoryDictionary)
 			{
 				IModelPropertyInternal sharedDictionaryProperty = latteModel.GetProperty(
-					"EB1F7C27-D3BE-4476-AB84-014AC87459B7",
+					LatteModelConstants.IdCategoryDictionary,
 					null,
 					true) as IModelPropertyInternal;
 

@@ -20,14 +20,8 @@ namespace FenteNor.Latte.Model
       /// </summary>
       public static new ILatteModel Create(ILocalizationProvider localizationProvider = null)
       {
-         FileInfo userPreferencesFileInfo = null;
-         bool initialize = true;
-         ILocalizationProvider localizationProviderX = localizationProvider;
-         bool autoAdjustLanguage = true;
-         bool defaultToSameFolder = true;
-         bool eshared = true;
-
-         return Create(userPreferencesFileInfo, initialize, localizationProviderX, autoAdjustLanguage, defaultToSameFolder, eshared);
+         return Create(userPreferencesFileInfo: null, initialize: true, localizationProvider: localizationProvider,
+            autoAdjustLanguage: true, defaultToSameFolder: true, shared: true);
       }
 
       public static new ILatteModel Create(string folderFullName, bool initialize, ILocalizationProvider localizationProvider = null, bool autoAdjustLanguage = false)
@@ -35,14 +29,8 @@ namespace FenteNor.Latte.Model
          // The preferences file is always "TipPreferences.xml" inside the given folder.
          string userPreferencesFileName = Path.Combine(folderFullName, "TipPreferences.xml");
          FileInfo userPreferencesFileInfo = new FileInfo(userPreferencesFileName);
-         bool isShared = true;
-         FileInfo preferencesFileInfoX = userPreferencesFileInfo;
-         bool initializeX = initialize;
-         ILocalizationProvider localizationProviderX = localizationProvider;
-         bool autoAdjustLanguageX = autoAdjustLanguage;
-         bool defaultToSameFolder = true;
 
-         return Create(preferencesFileInfoX, initializeX, localizationProviderX, autoAdjustLanguageX, defaultToSameFolder, isShared);
+         return Create(userPreferencesFileInfo, initialize, localizationProvider, autoAdjustLanguage, defaultToSameFolder: true, shared: true);
       }
 
       /// <summary>
