@@ -30,7 +30,7 @@ namespace FenteNor.Tests
         }
       }
 
-      string app = Path.Combine( Path.GetDirectoryName( SourceFilePath() ), "..", "..", "008_FenteNor", "src", "App" );
+      string app = Path.Combine( Path.GetDirectoryName( SourceFilePath() ), "..", "..", "WelraLinAppWin", "App" );
       string[] sources = { "TipApp.xaml", "Views/ViewConstants.cs", "Views/MainWindow.xaml", "Views/MainWindow.xaml.cs" };
       string[] uris = sources.SelectMany( source => Regex.Matches( File.ReadAllText( Path.Combine( app, source ) ), "\"/(App/[^\"]+)\"" )
         .Cast<Match>().Select( match => match.Groups[1].Value ) ).Distinct().ToArray();

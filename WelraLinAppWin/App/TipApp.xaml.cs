@@ -41,7 +41,7 @@ namespace FenteNor.App
                 "WelraLinAppWin",
                 new PlatformProvider());
             Assembly assembly = Assembly.GetExecutingAssembly();
-            FileVersionInfo fileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(assembly.Location);
+            FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
             Log.Write(
                 LogImportance.Minor,
                 string.Format("{0} version {1}.{2} build {3} started.",
@@ -101,7 +101,7 @@ namespace FenteNor.App
                 {
                     Log.Write(LogImportance.Normal, "Executing command line parameter -disable");
                     StartupUri = ViewConstants.MainWindowCommandLineMode;
-                    Disabled();
+                    Disable();
                     Shutdown();
                 }
 
@@ -149,7 +149,7 @@ namespace FenteNor.App
         /// <summary>
         /// Disabling is skipped when there is no sync server or it is already disabled.
         /// </summary>
-        private void Disabled()
+        private void Disable()
         {
             if (TipViewModel.Instance.SyncServer != null && TipViewModel.Instance.SyncServerEnabled)
             {

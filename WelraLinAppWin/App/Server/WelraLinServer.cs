@@ -27,23 +27,23 @@ namespace FenteNor.App.Server
         private int portNumber;
         private string urlSubPath;
         private string url;
-        private ServiceHost HostProxy;
+        private ServiceHost hostProxy;
         private bool started;
 
         private HttpServerApi httpServerApi = new HttpServerApi();
 
-        public WelraLinServer(ISyncServerSetupSettings setupSettings, string ipAddress = "localhost", string urlSubPath = DefaultUrlSubPath)
+        public WelraLinServer(ISyncServerSetupSettings setupSettings, string ipAddress = WelraLinServerConstants.DefaultIpAddress, string urlSubPath = DefaultUrlSubPath)
         {
-            var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
+            var logId = Log.WriteEnter(MethodInfo.GetCurrentMethod());
             this.ipAddress = ipAddress;
             this.urlSubPath = urlSubPath;
-            // Without setup settings the service listens on port 50382.
-            portNumber = setupSettings != null ? setupSettings.PortNumber : 50382;
+            // Without setup settings the service listens on the default port.
+            portNumber = setupSettings != null ? setupSettings.PortNumber : WelraLinServerConstants.DefaultPortNumber;
             url = "http://" + ipAddress + ":" + portNumber + "/" + this.urlSubPath;
             Log.Write(LogImportance.Verbose, "url = " + url);
             firewallHelper = new WelraLinFirewallHelper(setupSettings);
             urlPrefixHelper = new WelraLinUrlPrefixHelper(setupSettings);
-            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
+            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logId);
         }
 
         public string IpAddress
@@ -57,45 +57,44 @@ namespace FenteNor.App.Server
         }
 
         /// <summary>
-        /// Returns false and clears HostProxy when opening fails, so a caller must not call Stop
+        /// Returns false and clears hostProxy when opening fails, so a caller must not call Stop
         /// after a failed Start.
         /// </summary>
         public bool Start()
         {
-            var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
+            var logId = Log.WriteEnter(MethodInfo.GetCurrentMethod());
             var success = false;
 
             // An earlier host is closed before it is replaced, so that it stops listening.
-            HostProxy?.Close();
+            hostProxy?.Close();
             started = false;
-            HostProxy = new ServiceHost(typeof(WelraLinService), new Uri(url));
+            hostProxy = new ServiceHost(typeof(WelraLinService), new Uri(url));
 
-            var b = new BasicHttpBinding();
+            var binding = new BasicHttpBinding();
             // 16777216 is 16 MiB; every buffer, message and reader quota below uses the same limit
             // so large sync payloads are accepted.
-            b.MaxBufferSize = 16777216;
-            b.MaxReceivedMessageSize = 16777216;
-            b.MaxBufferPoolSize = 16777216;
-            HostProxy.AddServiceEndpoint(typeof(IWelraLinService), b, url);
+            binding.MaxBufferSize = 16777216;
+            binding.MaxReceivedMessageSize = 16777216;
+            binding.MaxBufferPoolSize = 16777216;
+            hostProxy.AddServiceEndpoint(typeof(IWelraLinService), binding, url);
 
-            var mdE = new ServiceMetadataBehavior();
+            var metadataBehavior = new ServiceMetadataBehavior();
             // Lets clients fetch the service description with an HTTP GET on the same URL.
-            mdE.HttpGetEnabled = true;
+            metadataBehavior.HttpGetEnabled = true;
             try
             {
-                SetPolicyVersion(mdE);
+                SetPolicyVersion(metadataBehavior);
             }
             catch (MissingMethodException e)
             {
                 // Mono's WCF has no policy version to set; its exporter's own is used.
-                Log.Write(e, logReader, false);
+                Log.Write(e, logId, false);
             }
-            HostProxy.Description.Behaviors.Add(mdE);
-            HostProxy.Description.Behaviors.Add(new FaultErrorHandler());
+            hostProxy.Description.Behaviors.Add(metadataBehavior);
+            hostProxy.Description.Behaviors.Add(new FaultErrorHandler());
 
-            var iServiceBehaviorCollection = HostProxy.Description.Endpoints;
             // Endpoint 0 is the one added above, so this cast yields that BasicHttpBinding.
-            var hostBasicBinding = HostProxy.Description.Endpoints[0].Binding as BasicHttpBinding;
+            var hostBasicBinding = hostProxy.Description.Endpoints[0].Binding as BasicHttpBinding;
             hostBasicBinding.MaxBufferSize = 16777216;
             hostBasicBinding.MaxReceivedMessageSize = 16777216;
             hostBasicBinding.MaxBufferPoolSize = 16777216;
@@ -108,7 +107,7 @@ namespace FenteNor.App.Server
 
             try
             {
-                HostProxy.Open();
+                hostProxy.Open();
                 success = true;
                 started = true;
             }
@@ -117,26 +116,26 @@ namespace FenteNor.App.Server
                 // Opening an HTTP address without a reservation for the prefix fails with this
                 // exception; Enable makes that reservation.
                 Log.Write(LogImportance.Low, "You need to reserve the address for this service.");
-                Log.Write(e, logReader, false);
-                HostProxy.Abort();
-                HostProxy = null;
+                Log.Write(e, logId, false);
+                hostProxy.Abort();
+                hostProxy = null;
             }
             catch (AddressAlreadyInUseException e)
             {
                 Log.Write(LogImportance.Low, "Something else is already using this address.");
-                Log.Write(e, logReader, false);
-                HostProxy.Abort();
-                HostProxy = null;
+                Log.Write(e, logId, false);
+                hostProxy.Abort();
+                hostProxy = null;
             }
             catch (Exception e)
             {
-                Log.Write(e, logReader, false);
-                HostProxy.Abort();
-                HostProxy = null;
+                Log.Write(e, logId, false);
+                hostProxy.Abort();
+                hostProxy = null;
             }
             Log.WriteOutput(success);
 
-            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
+            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logId);
             return success;
         }
 
@@ -148,14 +147,14 @@ namespace FenteNor.App.Server
         }
 
         /// <summary>
-        /// Requires a prior successful Start, because HostProxy is null otherwise.
+        /// Requires a prior successful Start, because hostProxy is null otherwise.
         /// </summary>
         public void Stop()
         {
-            var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
-            HostProxy.Close();
+            var logId = Log.WriteEnter(MethodInfo.GetCurrentMethod());
+            hostProxy.Close();
             started = false;
-            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
+            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logId);
         }
 
         public bool Started
@@ -171,7 +170,7 @@ namespace FenteNor.App.Server
         /// </summary>
         public void Enable()
         {
-            var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
+            var logId = Log.WriteEnter(MethodInfo.GetCurrentMethod());
             if (!urlPrefixHelper.IsUrlPrefixReserved)
             {
                 var reservationSucceeded = urlPrefixHelper.ReserveUrlPrefix();
@@ -184,12 +183,12 @@ namespace FenteNor.App.Server
                     Log.Write(LogImportance.Medium, "Enable sync server failed.");
                 }
             }
-            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
+            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logId);
         }
 
         public void Disable()
         {
-            var logReader = Log.WriteEnter(MethodInfo.GetCurrentMethod());
+            var logId = Log.WriteEnter(MethodInfo.GetCurrentMethod());
             if (urlPrefixHelper.IsUrlPrefixReserved)
             {
                 // The host is closed before its reservation is released.
@@ -200,7 +199,7 @@ namespace FenteNor.App.Server
                 urlPrefixHelper.UnreserveUrlPrefix();
                 firewallHelper.RemoveFirewallOpening();
             }
-            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logReader);
+            Log.WriteLeave(MethodInfo.GetCurrentMethod(), logId);
         }
 
         public bool Enabled

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-
 namespace FenteNor.App
 {
     /// <summary>
@@ -24,9 +21,8 @@ namespace FenteNor.App
         public CommandLineInfo(string[] args)
         {
             // Holds the previous argument so that the value after "-dd" can be read.
-            string pred = null;
-            IList<string> argList = args.ToList();
-            foreach (var s in argList)
+            string previousArgument = null;
+            foreach (var s in args)
             {
                 switch (s)
                 {
@@ -49,14 +45,14 @@ namespace FenteNor.App
                     default:
                         // Only the word right after "-dd" is taken; when "-dd" is repeated, the
                         // last value wins.
-                        if (pred == DataFolderFullNameOption)
+                        if (previousArgument == DataFolderFullNameOption)
                         {
                             this.dataFolderFullName = s;
                         }
                         break;
                 }
 
-                pred = s;
+                previousArgument = s;
                 // Set by any argument at all, including unknown ones, but stays false when args is
                 // empty.
                 hasOptions = true;

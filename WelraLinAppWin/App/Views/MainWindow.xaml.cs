@@ -283,14 +283,14 @@ namespace FenteNor.App.Views
                    Verb = "runas",
                    Arguments = command
                };
-            using (var processInfo =
+            using (var process =
                new Process { EnableRaisingEvents = true, StartInfo = startInfo })
             try
             {
-                processInfo.Start();
+                process.Start();
                 // Blocks the UI thread until the elevated process exits, so the state read
                 // afterwards reflects its result.
-                processInfo.WaitForExit();
+                process.WaitForExit();
             }
             catch (Win32Exception ex)
             {
