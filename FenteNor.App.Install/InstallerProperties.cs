@@ -54,7 +54,7 @@ namespace FenteNor.App.Install {
                 break;
               case ParameterNameDeleteSyncStatus:
                 // Only the exact text "1" enables deletion; anything else means false.
-                DeleteSyncStatus = value.Equals("1") ? true : false;
+                DeleteSyncStatus = value.Equals("1");
                 break;
             }
           }
@@ -65,7 +65,7 @@ namespace FenteNor.App.Install {
     }
 
     private string MapLocaleIdToLanguageCode(int localeId) {
-      var languageCode = "EN".ToString();
+      var languageCode = "EN";
       var cultureInfo = new CultureInfo(localeId);
       if (cultureInfo != null) {
         // Takes the first two letters of the culture name, e.g. "fr-FR" becomes "FR".

@@ -12,6 +12,7 @@ using FenteNor.Cafe.Logging;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Security;
 using FenteNor.Sync.Model;
+using FenteNor.Sync.Model.Serialize;
 
 namespace FenteNor.App.Install {
   [RunInstaller(true)]
@@ -70,8 +71,8 @@ namespace FenteNor.App.Install {
 
     private string DefaultUserDataFolderFullName {
       get {
-        var applicationData = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-        return Path.Combine(applicationData, "FenteNor");
+        var documentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        return Path.Combine(documentsFolder, "FenteNor");
       }
     }
 
@@ -144,7 +145,7 @@ namespace FenteNor.App.Install {
       }
 
       if (deleteSyncStatusData) {
-        var syncFolderFullName = Path.Combine(DefaultUserDataFolderFullName, "Sync");
+        var syncFolderFullName = Path.Combine(DefaultUserDataFolderFullName, WellKnownSyncXmlFolderNames.Sync);
         if (Directory.Exists(syncFolderFullName)) {
           try {
             Directory.Delete(syncFolderFullName, true);
