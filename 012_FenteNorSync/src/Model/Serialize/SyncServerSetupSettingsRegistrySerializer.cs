@@ -2,6 +2,7 @@ using System;
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Sync.Model.Constants;
 using Microsoft.Win32;
 
 namespace FenteNor.Sync.Model.Serialize
@@ -17,18 +18,18 @@ namespace FenteNor.Sync.Model.Serialize
         {
             DataType valueTypeInt = DataType.Int32;
             // Only the port is stored as a 32-bit integer; the other three values are strings.
-            this.AddRegistryModelPropertySerializer(SyncServerSetupSettings.PropertyNamePortNumber, SyncRegistrySerializeConstants.ValueNamePortNumber, null, false, valueTypeInt);
+            this.AddRegistryModelPropertySerializer(SyncServerSetupSettingsConstants.IdPortNumber, SyncRegistrySerializeConstants.ValueNamePortNumber, null, false, valueTypeInt);
 
             DataType valueTypeString = DataType.String;
-            this.AddRegistryModelPropertySerializer(SyncServerSetupSettings.PropertyNameUrlPrefix,
+            this.AddRegistryModelPropertySerializer(SyncServerSetupSettingsConstants.IdUrlPrefix,
                 SyncRegistrySerializeConstants.ValueNameUrlPrefix, null, false, valueTypeString);
 
             DataType valueTypeStringLanguageCode = DataType.String;
-            this.AddRegistryModelPropertySerializer(SyncServerSetupSettings.PropertyNameLanguageCode,
+            this.AddRegistryModelPropertySerializer(SyncServerSetupSettingsConstants.IdLanguageCode,
                 SyncRegistrySerializeConstants.ValueNameLanguageCode, null, false, valueTypeStringLanguageCode);
 
             DataType valueTypeStringVersion = DataType.String;
-            this.AddRegistryModelPropertySerializer(SyncServerSetupSettings.PropertyNameVersionNumberAsString, SyncRegistrySerializeConstants.ValueNameVersionNumberAsString, null, false, valueTypeStringVersion);
+            this.AddRegistryModelPropertySerializer(SyncServerSetupSettingsConstants.IdVersionNumberAsString, SyncRegistrySerializeConstants.ValueNameVersionNumberAsString, null, false, valueTypeStringVersion);
         }
     }
 }

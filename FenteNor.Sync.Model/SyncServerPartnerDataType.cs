@@ -4,6 +4,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Validation;
 using FenteNor.Sync.Model.Validation;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Sync.Model.Constants;
 namespace FenteNor.Sync.Model
 {
     /// <summary>
@@ -43,7 +44,7 @@ namespace FenteNor.Sync.Model
 
             // Unlike the client, this day limit has default -1 and no validator, so a non-positive
             // value is accepted here.
-            AddPropertyType("0F03C83D-FDDF-49E7-BEC8-89133F7E3D78", "MaxSyncDays", DataType.Int, false, -1, null, Accessibility.All, false, true);
+            AddPropertyType(SyncServerPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Int, false, -1, null, Accessibility.All, false, true);
 
             #endregion
 
@@ -74,7 +75,7 @@ namespace FenteNor.Sync.Model
             #region boolean
 
             // Defaults to false.
-            AddPropertyType("2D6E7E34-5676-48A3-8370-8B3F99974F0A", "SyncVisibleItemsOnly", DataType.Boolean, false);
+            AddPropertyType(SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly, "SyncVisibleItemsOnly", DataType.Boolean, false);
 
             #endregion
 

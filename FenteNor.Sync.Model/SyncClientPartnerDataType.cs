@@ -5,6 +5,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Validation;
 using FenteNor.Sync.Model.Validation;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Sync.Model.Constants;
 namespace FenteNor.Sync.Model
 {
     /// <summary>
@@ -35,13 +36,13 @@ namespace FenteNor.Sync.Model
 
             #region string
 
-            AddPropertyType( "EEBB0A34-E9AC-40EF-A98F-B624D08B34A4", "ServerIpAddress", DataType.String );
+            AddPropertyType( SyncClientPartnerDataConstants.IdServerIpAddress, "ServerIpAddress", DataType.String );
 
             #endregion
 
             #region int
 
-            AddPropertyType( "3CBBA49F-9E66-41E5-A382-459FD884AC2E", "ServerPortNumber", DataType.Int );
+            AddPropertyType( SyncClientPartnerDataConstants.IdServerPortNumber, "ServerPortNumber", DataType.Int );
 
             #endregion
 
@@ -49,13 +50,13 @@ namespace FenteNor.Sync.Model
 
             // The day limit defaults to 7 and is checked by a validator that rejects values below
             // 1.
-            AddPropertyType( "41278168-D01F-4E92-BCE7-48F0B731E643", "MaxSyncDays", DataType.Int, true, 7, null, Accessibility.All, false, true, new SyncClientPartnerDataMaxSyncDaysValidator() );
+            AddPropertyType( SyncClientPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Int, true, 7, null, Accessibility.All, false, true, new SyncClientPartnerDataMaxSyncDaysValidator() );
 
             #endregion
 
             #region date time
 
-            AddPropertyType( "770CC267-339F-47BC-BD58-7522C590F067", "LastSyncTimeUtc", DataType.DateTimeUTC );
+            AddPropertyType( SyncClientPartnerDataConstants.IdLastSyncTimeUtc, "LastSyncTimeUtc", DataType.DateTimeUTC );
 
             #endregion
 
@@ -83,7 +84,7 @@ namespace FenteNor.Sync.Model
 
             // Registered under its own boolean region after the list regions; position in the
             // constructor does not change its GUID key.
-            AddPropertyType("421FA317-023D-4341-8297-01D8D9751781", "SyncVisibleItemsOnly", DataType.Boolean);
+            AddPropertyType(SyncClientPartnerDataConstants.IdSyncVisibleItemsOnly, "SyncVisibleItemsOnly", DataType.Boolean);
 
             #endregion
 

@@ -1,4 +1,5 @@
 using FenteNor.Cafe.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -16,11 +17,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (string)GetPropertyValue( "4C8BEFBF-6BEB-4705-9654-458384B10533" );
+        return (string)GetPropertyValue( SyncServerSettingsConstants.IdServerIpAddress );
       }
       set
       {
-        SetPropertyValue( "4C8BEFBF-6BEB-4705-9654-458384B10533", value );
+        SetPropertyValue( SyncServerSettingsConstants.IdServerIpAddress, value );
       }
     }
 

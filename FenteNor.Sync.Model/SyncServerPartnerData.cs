@@ -1,5 +1,6 @@
 using FenteNor.Cafe.Model;
 using System.Xml.Serialization;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -25,11 +26,11 @@ namespace FenteNor.Sync.Model
 				// The value lives in the generic property store under this fixed identifier, so
 				// renaming the property does not move the data. The cast throws if the stored
 				// value is missing or not an int.
-				return (int) GetPropertyValue( "0F03C83D-FDDF-49E7-BEC8-89133F7E3D78" );
+				return (int) GetPropertyValue( SyncServerPartnerDataConstants.IdMaxSyncDays );
 			}
 			set
 			{
-				SetPropertyValue( "0F03C83D-FDDF-49E7-BEC8-89133F7E3D78", value, false );
+				SetPropertyValue( SyncServerPartnerDataConstants.IdMaxSyncDays, value, false );
 			}
 		}
 
@@ -41,11 +42,11 @@ namespace FenteNor.Sync.Model
 		{
 			get
 			{
-				return (bool) GetPropertyValue( "2D6E7E34-5676-48A3-8370-8B3F99974F0A" );
+				return (bool) GetPropertyValue( SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly );
 			}
 			set
 			{
-				SetPropertyValue( "2D6E7E34-5676-48A3-8370-8B3F99974F0A", value, false );
+				SetPropertyValue( SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly, value, false );
 			}
 		}
 		#endregion

@@ -5,6 +5,7 @@ using System.Linq;
 
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model;
+using FenteNor.Cafe.Model.Constants;
 using FenteNor.Sync.Model;
 using FenteNor.Sync.Model.Serialize;
 
@@ -191,9 +192,8 @@ namespace FenteNor.Sync.Model.Serialize
       {
         // The item type is read from the list map's property with this fixed id, so the list must
         // define that property.
-        IModelPropertyInternal mpi = listMapModelItem.GetProperty( "7F28E8C6-611B-4626-A524-D9A091AE348E" ) as IModelPropertyInternal;
+        IModelPropertyInternal mpi = listMapModelItem.GetProperty( CafeModelConstants.IdItemListMap ) as IModelPropertyInternal;
         IModelItemPropertyType itemPropertyType = mpi.PropertyType as IModelItemPropertyType;
-        IModelItemType itemType = itemPropertyType.ItemType;
 
         foreach (TransportItem ti in transportItems)
         {
@@ -221,9 +221,8 @@ namespace FenteNor.Sync.Model.Serialize
 
       if (listMapModelItem != null && transportItem != null)
       {
-        IModelPropertyInternal mpi = listMapModelItem.GetProperty( "7F28E8C6-611B-4626-A524-D9A091AE348E" ) as IModelPropertyInternal;
+        IModelPropertyInternal mpi = listMapModelItem.GetProperty( CafeModelConstants.IdItemListMap ) as IModelPropertyInternal;
         IModelItemPropertyType itemPropertyType = mpi.PropertyType as IModelItemPropertyType;
-        IModelItemType itemType = itemPropertyType.ItemType;
 
         mi = itemPropertyType.ItemType.CreateInstance(true) as IModelItemInternal;
         foreach (TransportProperty prop in transportItem.properties)
@@ -301,19 +300,17 @@ namespace FenteNor.Sync.Model.Serialize
               IModelItemPropertyInternal mipiRef = mpi as IModelItemPropertyInternal;
               IModelItemPropertyType miptRef = mipiRef.PropertyType as IModelItemPropertyType;
               IModelItemInternal miRef = ToModelItem(miptRef, transportProperty.value as TransportItem) as IModelItemInternal;
-              IModelItemPropertyInternal mipiRef2 = mpi as IModelItemPropertyInternal;
               // A single reference is connected, not assigned, and then marked loaded so it is not
               // loaded again.
-              mipiRef2.Connect(miRef);
+              mipiRef.Connect(miRef);
               mpi.Loaded = true;
               break;
             case DataType.ModelItemList:
-              object listParent = mpi.ParentObject;
               object listValue = mpi.Value;
               TransportItem[] transportItems = transportProperty.value as TransportItem[];
 
               IModelItemPropertyInternal mipil = mpi as IModelItemPropertyInternal;
-              IModelItemPropertyType miptl = (listValue as IListMapModelItem).GetProperty("7F28E8C6-611B-4626-A524-D9A091AE348E").PropertyType as IModelItemPropertyType;
+              IModelItemPropertyType miptl = (listValue as IListMapModelItem).GetProperty(CafeModelConstants.IdItemListMap).PropertyType as IModelItemPropertyType;
 
               // Received items are connected to the existing list; entries already in it are not
               // cleared first.

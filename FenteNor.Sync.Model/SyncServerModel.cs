@@ -9,6 +9,7 @@ using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Latte.Model;
+using FenteNor.Sync.Model.Constants;
 
 public class SyncServerModel : AbstractModel, ISyncServerModel
 {
@@ -51,22 +52,22 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
 
     public ISyncServerSettings Settings
     {
-        get { return GetPropertyValue("0301B9D2-4789-441F-9D8A-1F50C8B2E68C") as ISyncServerSettings; }
-        set { SetPropertyValue("0301B9D2-4789-441F-9D8A-1F50C8B2E68C", value, false); }
+        get { return GetPropertyValue(SyncServerModelConstants.IdSettings) as ISyncServerSettings; }
+        set { SetPropertyValue(SyncServerModelConstants.IdSettings, value, false); }
     }
     public ISyncServerSettings CreateSettings()
     {
-        return CreateItem("0301B9D2-4789-441F-9D8A-1F50C8B2E68C") as ISyncServerSettings;
+        return CreateItem(SyncServerModelConstants.IdSettings) as ISyncServerSettings;
     }
 
     public ISyncServerSetupSettings SetupSettings
     {
-        get { return GetPropertyValue("D8D46428-8B9B-4FA6-A6B5-B01E695E7976") as ISyncServerSetupSettings; }
-        set { SetPropertyValue("D8D46428-8B9B-4FA6-A6B5-B01E695E7976", value, false); }
+        get { return GetPropertyValue(SyncServerModelConstants.IdSetupSettings) as ISyncServerSetupSettings; }
+        set { SetPropertyValue(SyncServerModelConstants.IdSetupSettings, value, false); }
     }
     public ISyncServerSetupSettings CreateSetupSettings()
     {
-        return CreateItem("D8D46428-8B9B-4FA6-A6B5-B01E695E7976") as ISyncServerSetupSettings;
+        return CreateItem(SyncServerModelConstants.IdSetupSettings) as ISyncServerSetupSettings;
     }
 
 
@@ -79,7 +80,7 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
         {
             if (!Properties.TryGetValue(partnerId, out listMapProperty))
             {
-                var propertyType = ItemType.GetPropertyType("70041753-938D-476C-B40A-D2D9AB921476");
+                var propertyType = ItemType.GetPropertyType(SyncServerModelConstants.IdServerPartnerData);
                 listMapProperty = propertyType.CreateInstance(this, false) as IModelPropertyInternal;
                 listMapProperty.Id = partnerId;
                 Properties[partnerId] = listMapProperty;
@@ -132,7 +133,7 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
                 {
                     folder = itemSerializer.GetCreatePersistenceObject(this as IModelItemInternal, false) as ICafeDirectoryInfo;
                 }
-                var collectionPropertyType = ItemType.GetPropertyType("70041753-938D-476C-B40A-D2D9AB921476") as IModelItemPropertyType;
+                var collectionPropertyType = ItemType.GetPropertyType(SyncServerModelConstants.IdServerPartnerData) as IModelItemPropertyType;
                 var itemType = collectionPropertyType.ItemType;
                 var fileItemSerializer = itemType.ItemSerializer as IFileModelItemSerializerInternal;
                 if (folder != null && fileItemSerializer != null)
@@ -194,12 +195,12 @@ public class SyncServerModel : AbstractModel, ISyncServerModel
 
     public ISyncPartnerData ClientPartnerData
     {
-        get { return GetPropertyValue("AD05CADF-22FA-4852-89CE-EDBCCEB55043") as ISyncPartnerData; }
-        set { SetPropertyValue("AD05CADF-22FA-4852-89CE-EDBCCEB55043", value, false); }
+        get { return GetPropertyValue(SyncServerModelConstants.IdClientPartnerData) as ISyncPartnerData; }
+        set { SetPropertyValue(SyncServerModelConstants.IdClientPartnerData, value, false); }
     }
     public ISyncPartnerData CreateClientPartnerData()
     {
-        return CreateItem("AD05CADF-22FA-4852-89CE-EDBCCEB55043") as ISyncPartnerData;
+        return CreateItem(SyncServerModelConstants.IdClientPartnerData) as ISyncPartnerData;
     }
 
     private static void PrepareSyncItemsForUpdateChangeByCurrentSync(IListMapModelItem syncItems)

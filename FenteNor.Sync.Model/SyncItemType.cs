@@ -2,6 +2,7 @@ using System;
 
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -30,7 +31,7 @@ namespace FenteNor.Sync.Model
     private void Init()
     {
       base.AddPropertyType(
-        "002A3C28-93DC-4347-96CD-F7A765D15BA3",
+        SyncItemConstants.IdModificationDateUtc,
         "ModificationDateUtc",
         DataType.DateTime,
         true,
@@ -39,19 +40,19 @@ namespace FenteNor.Sync.Model
         true, true, null );
 
       base.AddEnumValuePropertyType(
-        "45824617-84E4-4381-B8D3-9474FBEC9A32",
+        SyncItemConstants.IdChangeKind,
         "ChangeKind",
         typeof( ChangeKind ),
         null, true );
 
       base.AddEnumValuePropertyType(
-        "89BDDE72-B645-4AA5-9943-034EF62EF9EC",
+        SyncItemConstants.IdSyncActionKind,
         "SyncActionKind",
         typeof(SyncActionKind),
         null, true );
 
       base.AddPropertyType(
-        "BA1BBB2A-A29E-468E-A31D-FA6542137EB7",
+        SyncItemConstants.IdIsOutOfSyncScope,
         "IsOutOfSyncScope",
         DataType.Boolean,
         true,
@@ -61,7 +62,7 @@ namespace FenteNor.Sync.Model
         false, true, null );
 
       base.AddPropertyType(
-        "7C8BDCD2-00D3-42E5-9D1B-B098637E45ED",
+        SyncItemConstants.IdIsProcessed,
         "IsProcessed",
         DataType.Boolean,
         false,

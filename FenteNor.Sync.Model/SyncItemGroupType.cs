@@ -1,6 +1,7 @@
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -62,7 +63,7 @@ namespace FenteNor.Sync.Model
 
             // Children are stored in the file persistence mode, both for the list itself and for
             // its items, and each child uses a fresh sync item type.
-            AddListMapModelItemPropertyType("1B14D7E7-4790-4A29-9EF1-4F1204F3B874", "SyncItems", new SyncItemType(), PersistenceMode.File, PersistenceMode.File, false, null);
+            AddListMapModelItemPropertyType(SyncItemGroupConstants.IdSyncItems, "SyncItems", new SyncItemType(), PersistenceMode.File, PersistenceMode.File, false, null);
             #endregion
         }
     }

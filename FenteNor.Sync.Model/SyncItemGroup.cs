@@ -1,6 +1,7 @@
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Latte.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -18,7 +19,7 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return GetPropertyValue( "1B14D7E7-4790-4A29-9EF1-4F1204F3B874" ) as IListMapModelItem<ISyncItem>;
+        return GetPropertyValue( SyncItemGroupConstants.IdSyncItems ) as IListMapModelItem<ISyncItem>;
       }
     }
 
@@ -29,7 +30,7 @@ namespace FenteNor.Sync.Model
     {
       // CreateItem is given the SyncItems property id, so the new item is made from that list's
       // item type.
-      ISyncItem syncItem = CreateItem( "1B14D7E7-4790-4A29-9EF1-4F1204F3B874" ) as ISyncItem;
+      ISyncItem syncItem = CreateItem( SyncItemGroupConstants.IdSyncItems ) as ISyncItem;
       syncItem.Id = id;
       return syncItem;
     }

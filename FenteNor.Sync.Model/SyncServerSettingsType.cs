@@ -2,6 +2,8 @@ using System;
 using FenteNor.Cafe.DataTypes;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -19,11 +21,11 @@ namespace FenteNor.Sync.Model
         {
             // Adjusts a property type that the base type already registered, so this must run
             // after the base constructor. GetPropertyType is assumed to find it under this GUID.
-            IModelPropertyType fileNameProperty = GetPropertyType("C9E7033A-C611-4213-B6E0-3E1B7329C92B");
+            IModelPropertyType fileNameProperty = GetPropertyType(CafeModelConstants.IdId);
             fileNameProperty.PersistenceMode = PersistenceMode.Attribute;
             // The file name default is itself a GUID string and can only be read, never set from
             // outside.
-            fileNameProperty.DefaultValue = "0301B9D2-4789-441F-9D8A-1F50C8B2E68C";
+            fileNameProperty.DefaultValue = SyncServerModelConstants.IdSettings;
             fileNameProperty.Accessibility = Accessibility.Get;
 
             #region boolean
@@ -42,7 +44,7 @@ namespace FenteNor.Sync.Model
 
             // Distinct GUID from the client partner data's ServerIpAddress, so the two are
             // separate properties.
-            AddPropertyType("4C8BEFBF-6BEB-4705-9654-458384B10533", "ServerIpAddress", DataType.String);
+            AddPropertyType(SyncServerSettingsConstants.IdServerIpAddress, "ServerIpAddress", DataType.String);
 
             #endregion
 

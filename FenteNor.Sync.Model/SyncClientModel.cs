@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Latte.Model;
+using FenteNor.Sync.Model.Constants;
 namespace FenteNor.Sync.Model
 {
     /// <summary>
@@ -40,7 +41,7 @@ namespace FenteNor.Sync.Model
                         directoryInfo = itemSerializer.GetCreatePersistenceObject(this, false) as ICafeDirectoryInfo;
                     }
 
-                    IModelItemPropertyType modelItemPropertyType = ItemType.GetPropertyType("681C8E69-BC79-4658-8FE7-BFE3AF794F21") as IModelItemPropertyType;
+                    IModelItemPropertyType modelItemPropertyType = ItemType.GetPropertyType(SyncClientModelConstants.IdClientPartnerData) as IModelItemPropertyType;
                     IModelItemType syncClientPartnerDataType = modelItemPropertyType.ItemType;
 
                     IFileModelItemSerializerInternal syncClientPartnerDataFileSerializer = syncClientPartnerDataType.ItemSerializer as IFileModelItemSerializerInternal;
@@ -66,7 +67,7 @@ namespace FenteNor.Sync.Model
             IModelPropertyInternal propertyInternal = null;
             if (!String.IsNullOrEmpty(partnerId) && !this.Properties.TryGetValue(partnerId, out propertyInternal))
             {
-                IModelPropertyType propertyType = this.ItemType.GetPropertyType("681C8E69-BC79-4658-8FE7-BFE3AF794F21");
+                IModelPropertyType propertyType = this.ItemType.GetPropertyType(SyncClientModelConstants.IdClientPartnerData);
                 propertyInternal = propertyType.CreateInstance(this, false) as IModelPropertyInternal;
                 ((INamedModelObject)propertyInternal).Id = partnerId;
                 this.Properties[partnerId] = propertyInternal;
@@ -197,11 +198,11 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("F79920DF-D1AA-45D3-85A0-E369EFC0CDFB") as ISyncPartnerData;
+                return GetPropertyValue(SyncClientModelConstants.IdServerPartnerData) as ISyncPartnerData;
             }
             set
             {
-                SetPropertyValue("F79920DF-D1AA-45D3-85A0-E369EFC0CDFB", value);
+                SetPropertyValue(SyncClientModelConstants.IdServerPartnerData, value);
             }
         }
         /// <summary>
@@ -210,7 +211,7 @@ namespace FenteNor.Sync.Model
         public ISyncPartnerData CreateServerPartnerData()
         {
             // Creates the item under the server partner data property.
-            return CreateItem("F79920DF-D1AA-45D3-85A0-E369EFC0CDFB") as ISyncPartnerData;
+            return CreateItem(SyncClientModelConstants.IdServerPartnerData) as ISyncPartnerData;
         }
         #endregion
 
@@ -220,11 +221,11 @@ namespace FenteNor.Sync.Model
             get
             {
                 // Casts straight to bool, so a null value would throw.
-                return (bool)GetPropertyValue("042E562F-07E1-4262-B1A1-A4B4C7019CC4");
+                return (bool)GetPropertyValue(SyncClientModelConstants.IdSynchronizationRunning);
             }
             set
             {
-                SetPropertyValue("042E562F-07E1-4262-B1A1-A4B4C7019CC4", value);
+                SetPropertyValue(SyncClientModelConstants.IdSynchronizationRunning, value);
             }
         }
         #endregion

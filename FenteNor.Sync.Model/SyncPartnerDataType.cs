@@ -2,6 +2,7 @@ using System;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -30,14 +31,14 @@ namespace FenteNor.Sync.Model
     private void Init()
     {
       base.AddVersionNumberPropertyType(
-          "3A313D6D-A3F4-474F-86FC-244B43D5E99F",
+          SyncPartnerDataConstants.IdVersionNumber,
           "VersionNumber",
           true );
 
       // FromSyncDate and TillSyncDate mark the window of the sync. Their fourth argument is false,
       // unlike the flagged items.
       base.AddPropertyType(
-          "16664FAF-AE4C-4A1D-929E-0BB25DF5ADD7",
+          SyncPartnerDataConstants.IdFromSyncDate,
           "FromSyncDate",
           DataType.DateTime,
           false,
@@ -46,7 +47,7 @@ namespace FenteNor.Sync.Model
           false, true, null );
 
       base.AddPropertyType(
-        "22261E3C-F439-4985-8805-365D162298E8",
+        SyncPartnerDataConstants.IdTillSyncDate,
         "TillSyncDate",
         DataType.DateTime,
         false,
@@ -57,42 +58,42 @@ namespace FenteNor.Sync.Model
       // Every sync list is NonPersisted for both its list and its items, so the lists exist only
       // in memory and start empty after a reload.
       base.AddListMapModelItemPropertyType(
-     "5D00C995-3288-4A96-A7D3-8FB47E3128EF",
+     SyncPartnerDataConstants.IdWorkTypeSyncItems,
      "WorkTypeSyncItems",
      new SyncItemType(),
      PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
      false );
 
       base.AddListMapModelItemPropertyType(
-        "82A66C8B-01B7-46F3-9847-DC930DE3E51B",
+        SyncPartnerDataConstants.IdProjectSyncItems,
         "ProjectSyncItems",
         new SyncItemType(),
         PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
         false );
 
       base.AddListMapModelItemPropertyType(
-            "FDF255F4-BE74-4B6D-8E4F-E35A81D81D4A",
+            SyncPartnerDataConstants.IdCollaborationTypeSyncItems,
             "CollaborationTypeSyncItems",
             new SyncItemType(),
             PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
             false );
 
       base.AddListMapModelItemPropertyType(
-        "8AB903C0-5AA5-4468-9A0E-BB617414DE9C",
+        SyncPartnerDataConstants.IdPersonSyncItems,
         "PersonSyncItems",
         new SyncItemType(),
         PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
         false );
 
       base.AddListMapModelItemPropertyType(
-        "F48427C4-ED56-4AD7-8DDC-128BA1F8D8A2",
+        SyncPartnerDataConstants.IdLeaveTypeSyncItems,
         "LeaveTypeSyncItems",
         new SyncItemType(),
         PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
         false );
 
       base.AddListMapModelItemPropertyType(
-            "A87654F9-8D5E-4E9C-9D93-22792EACC7CA",
+            SyncPartnerDataConstants.IdHourlyRateSyncItems,
             "HourlyRateSyncItems",
             new SyncItemType(),
             PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
@@ -100,7 +101,7 @@ namespace FenteNor.Sync.Model
 
       // The activity lists use group types, so each entry can hold its own child sync items.
       base.AddListMapModelItemPropertyType(
-        "A6E9C6BF-CB25-4E2C-988A-048E5173CEC4",
+        SyncPartnerDataConstants.IdFavoriteActivityGroupSyncItems,
         "FavoriteActivityGroupSyncItems",
         new SyncItemGroupType(),
         PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,
@@ -108,7 +109,7 @@ namespace FenteNor.Sync.Model
 
 
       base.AddListMapModelItemPropertyType(
-        "0E1E8292-8F68-4E04-8E2D-C12D03763DB2",
+        SyncPartnerDataConstants.IdActivityDaySyncItems,
         "ActivityDaySyncItems",
         new SyncItemGroupType(),
         PersistenceMode.NonPersisted, PersistenceMode.NonPersisted,

@@ -1,4 +1,5 @@
 using FenteNor.Cafe.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -29,14 +30,14 @@ namespace FenteNor.Sync.Model
         {
             // Constructor Inits.
             AddModelItemPropertyType(
-                "0301B9D2-4789-441F-9D8A-1F50C8B2E68C",
+                SyncServerModelConstants.IdSettings,
                 "Settings",
                 new SyncServerSettingsType(),
                 true, true
                 );
 
             AddModelItemPropertyType(
-                "D8D46428-8B9B-4FA6-A6B5-B01E695E7976",
+                SyncServerModelConstants.IdSetupSettings,
                 "SetupSettings",
                 new SyncServerSetupSettingsType(),
                 true, true
@@ -45,14 +46,14 @@ namespace FenteNor.Sync.Model
             // The two flags differ per part: server partner data is true, false and client partner
             // data is false, true, while both settings parts are true, true.
             AddModelItemPropertyType(
-                "70041753-938D-476C-B40A-D2D9AB921476",
+                SyncServerModelConstants.IdServerPartnerData,
                 "ServerPartnerData",
                 new SyncServerPartnerDataType(),
                 true, false
                 );
 
             AddModelItemPropertyType(
-                "AD05CADF-22FA-4852-89CE-EDBCCEB55043",
+                SyncServerModelConstants.IdClientPartnerData,
                 "ClientPartnerData",
                 new SyncPartnerDataType(),
                 false, true

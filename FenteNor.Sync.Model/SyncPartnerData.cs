@@ -8,6 +8,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Latte.Model;
 using FenteNor.Sync.Model.Constants;
 using FenteNor.Sync.Model.Serialize;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -39,12 +40,12 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return (DateTime)GetPropertyValue("16664FAF-AE4C-4A1D-929E-0BB25DF5ADD7");
+                return (DateTime)GetPropertyValue(SyncPartnerDataConstants.IdFromSyncDate);
             }
 
             set
             {
-                SetPropertyValue("16664FAF-AE4C-4A1D-929E-0BB25DF5ADD7", value, false);
+                SetPropertyValue(SyncPartnerDataConstants.IdFromSyncDate, value, false);
             }
         }
 
@@ -56,12 +57,12 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return (DateTime)GetPropertyValue("22261E3C-F439-4985-8805-365D162298E8");
+                return (DateTime)GetPropertyValue(SyncPartnerDataConstants.IdTillSyncDate);
             }
 
             set
             {
-                SetPropertyValue("22261E3C-F439-4985-8805-365D162298E8", value, false);
+                SetPropertyValue(SyncPartnerDataConstants.IdTillSyncDate, value, false);
             }
         }
 
@@ -73,7 +74,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("5D00C995-3288-4A96-A7D3-8FB47E3128EF") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdWorkTypeSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -81,7 +82,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("82A66C8B-01B7-46F3-9847-DC930DE3E51B") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdProjectSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -89,7 +90,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("FDF255F4-BE74-4B6D-8E4F-E35A81D81D4A") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdCollaborationTypeSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -97,7 +98,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("8AB903C0-5AA5-4468-9A0E-BB617414DE9C") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdPersonSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -105,7 +106,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("F48427C4-ED56-4AD7-8DDC-128BA1F8D8A2") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdLeaveTypeSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -113,7 +114,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("A87654F9-8D5E-4E9C-9D93-22792EACC7CA") as IListMapModelItem<ISyncItem>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdHourlyRateSyncItems) as IListMapModelItem<ISyncItem>;
             }
         }
 
@@ -125,7 +126,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("A6E9C6BF-CB25-4E2C-988A-048E5173CEC4") as IListMapModelItem<ISyncItemGroup>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdFavoriteActivityGroupSyncItems) as IListMapModelItem<ISyncItemGroup>;
             }
         }
 
@@ -133,7 +134,7 @@ namespace FenteNor.Sync.Model
         {
             get
             {
-                return GetPropertyValue("0E1E8292-8F68-4E04-8E2D-C12D03763DB2") as IListMapModelItem<ISyncItemGroup>;
+                return GetPropertyValue(SyncPartnerDataConstants.IdActivityDaySyncItems) as IListMapModelItem<ISyncItemGroup>;
             }
         }
 
@@ -210,27 +211,27 @@ namespace FenteNor.Sync.Model
             switch (latteItemKind)
             {
                 case LatteItemKind.WorkType:
-                    propertyId = "5D00C995-3288-4A96-A7D3-8FB47E3128EF";
+                    propertyId = SyncPartnerDataConstants.IdWorkTypeSyncItems;
                     break;
 
                 case LatteItemKind.Project:
-                    propertyId = "82A66C8B-01B7-46F3-9847-DC930DE3E51B";
+                    propertyId = SyncPartnerDataConstants.IdProjectSyncItems;
                     break;
 
                 case LatteItemKind.CollaborationType:
-                    propertyId = "FDF255F4-BE74-4B6D-8E4F-E35A81D81D4A";
+                    propertyId = SyncPartnerDataConstants.IdCollaborationTypeSyncItems;
                     break;
 
                 case LatteItemKind.Person:
-                    propertyId = "8AB903C0-5AA5-4468-9A0E-BB617414DE9C";
+                    propertyId = SyncPartnerDataConstants.IdPersonSyncItems;
                     break;
 
                 case LatteItemKind.HourlyRate:
-                    propertyId = "A87654F9-8D5E-4E9C-9D93-22792EACC7CA";
+                    propertyId = SyncPartnerDataConstants.IdHourlyRateSyncItems;
                     break;
 
                 case LatteItemKind.LeaveType:
-                    propertyId = "F48427C4-ED56-4AD7-8DDC-128BA1F8D8A2";
+                    propertyId = SyncPartnerDataConstants.IdLeaveTypeSyncItems;
                     break;
             }
 
@@ -254,11 +255,11 @@ namespace FenteNor.Sync.Model
             switch (latteItemKind)
             {
                 case LatteItemKind.FavoriteActivityGroup:
-                    propertyId = "A6E9C6BF-CB25-4E2C-988A-048E5173CEC4";
+                    propertyId = SyncPartnerDataConstants.IdFavoriteActivityGroupSyncItems;
                     break;
 
                 case LatteItemKind.ActivityDay:
-                    propertyId = "0E1E8292-8F68-4E04-8E2D-C12D03763DB2";
+                    propertyId = SyncPartnerDataConstants.IdActivityDaySyncItems;
                     break;
             }
 
@@ -275,8 +276,8 @@ namespace FenteNor.Sync.Model
 
         public ModelVersionNumber VersionNumber
         {
-            get { return GetPropertyValue("3A313D6D-A3F4-474F-86FC-244B43D5E99F") as ModelVersionNumber; }
-            set { SetPropertyValue("3A313D6D-A3F4-474F-86FC-244B43D5E99F", value, false); }
+            get { return GetPropertyValue(SyncPartnerDataConstants.IdVersionNumber) as ModelVersionNumber; }
+            set { SetPropertyValue(SyncPartnerDataConstants.IdVersionNumber, value, false); }
         }
 
         #endregion
@@ -293,7 +294,7 @@ namespace FenteNor.Sync.Model
 
             if (MarkedForCommit)
             {
-                var versionNumberProperty = GetProperty("3A313D6D-A3F4-474F-86FC-244B43D5E99F", null, true) as IModelPropertyInternal;
+                var versionNumberProperty = GetProperty(SyncPartnerDataConstants.IdVersionNumber, null, true) as IModelPropertyInternal;
 
                 // If the version number was changed during this edit, it is kept instead of being
                 // overwritten with the executable's version.
@@ -960,7 +961,7 @@ namespace FenteNor.Sync.Model
                     IActivityDays activityDays = latteModel.ActivityDays;
                     // The property type for activity days is looked up by id from the model's type
                     // info. It is needed to rebuild each day from its transport form.
-                    var activityDayItemType = (activityDays as IModelItem).ItemType.PropertyTypes["270DDA1A-635A-425D-B7F8-29F6A1F2E053"] as IModelItemPropertyType;
+                    var activityDayItemType = (activityDays as IModelItem).ItemType.PropertyTypes[ActivityDaysConstants.IdDay] as IModelItemPropertyType;
 
                     IDictionary<string, IActivityDay> changedActivityDays = new Dictionary<string, IActivityDay>();
 

@@ -1,6 +1,7 @@
 using System;
 using FenteNor.Cafe.Model;
 using FenteNor.Latte.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -19,11 +20,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (string)GetPropertyValue( "EEBB0A34-E9AC-40EF-A98F-B624D08B34A4" );
+        return (string)GetPropertyValue( SyncClientPartnerDataConstants.IdServerIpAddress );
       }
       set
       {
-        SetPropertyValue( "EEBB0A34-E9AC-40EF-A98F-B624D08B34A4", value );
+        SetPropertyValue( SyncClientPartnerDataConstants.IdServerIpAddress, value );
       }
     }
 
@@ -31,11 +32,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (int)GetPropertyValue( "3CBBA49F-9E66-41E5-A382-459FD884AC2E" );
+        return (int)GetPropertyValue( SyncClientPartnerDataConstants.IdServerPortNumber );
       }
       set
       {
-        SetPropertyValue( "3CBBA49F-9E66-41E5-A382-459FD884AC2E", value );
+        SetPropertyValue( SyncClientPartnerDataConstants.IdServerPortNumber, value );
       }
     }
 
@@ -43,11 +44,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (int)GetPropertyValue( "41278168-D01F-4E92-BCE7-48F0B731E643" );
+        return (int)GetPropertyValue( SyncClientPartnerDataConstants.IdMaxSyncDays );
       }
       set
       {
-        SetPropertyValue( "41278168-D01F-4E92-BCE7-48F0B731E643", value );
+        SetPropertyValue( SyncClientPartnerDataConstants.IdMaxSyncDays, value );
       }
     }
 
@@ -58,11 +59,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (bool)GetPropertyValue( "421FA317-023D-4341-8297-01D8D9751781" );
+        return (bool)GetPropertyValue( SyncClientPartnerDataConstants.IdSyncVisibleItemsOnly );
       }
       set
       { 
-        SetPropertyValue( "421FA317-023D-4341-8297-01D8D9751781", value ); 
+        SetPropertyValue( SyncClientPartnerDataConstants.IdSyncVisibleItemsOnly, value ); 
       }
     }
 
@@ -70,11 +71,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (System.DateTime)GetPropertyValue( "770CC267-339F-47BC-BD58-7522C590F067" );
+        return (System.DateTime)GetPropertyValue( SyncClientPartnerDataConstants.IdLastSyncTimeUtc );
       }
       set
       {
-        SetPropertyValue( "770CC267-339F-47BC-BD58-7522C590F067", value );
+        SetPropertyValue( SyncClientPartnerDataConstants.IdLastSyncTimeUtc, value );
       }
     }
 

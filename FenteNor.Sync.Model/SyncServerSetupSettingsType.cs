@@ -2,6 +2,8 @@ using System;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -15,15 +17,15 @@ namespace FenteNor.Sync.Model
     {
       // This property type is inherited from the base, so it is looked up and changed here, not
       // added.
-      IModelPropertyType propIpAddress = GetPropertyType(
-       "C9E7033A-C611-4213-B6E0-3E1B7329C92B" );
-      propIpAddress.PersistenceMode = PersistenceMode.Persisted;
-      // The address field is made read-only, so only its default value applies to it.
-      propIpAddress.DefaultValue = "D8D46428-8B9B-4FA6-A6B5-B01E695E7976";
-      propIpAddress.Accessibility = Accessibility.ReadOnly;
+      IModelPropertyType idProperty = GetPropertyType(
+       CafeModelConstants.IdId );
+      idProperty.PersistenceMode = PersistenceMode.Persisted;
+      // The id is made read-only, so only its default value applies to it.
+      idProperty.DefaultValue = SyncServerModelConstants.IdSetupSettings;
+      idProperty.Accessibility = Accessibility.ReadOnly;
 
       base.AddPropertyType(
-        "43AC0034-98A2-4006-AAE0-55BE85FE89DC",
+        SyncServerSetupSettingsConstants.IdPortNumber,
         "PortNumber",
         DataType.Integer,
         true,
@@ -34,7 +36,7 @@ namespace FenteNor.Sync.Model
 
       // Text options default to an empty string, not null.
       base.AddPropertyType(
-        "6EEC939B-8657-4F88-90E4-2DB1E1C8329D",
+        SyncServerSetupSettingsConstants.IdUrlPrefix,
         "UrlPrefix",
         DataType.String,
         true,
@@ -43,7 +45,7 @@ namespace FenteNor.Sync.Model
         false, true, null );
 
       base.AddPropertyType(
-        "C619EAFA-C837-4F7C-9B9D-D9B469184C55",
+        SyncServerSetupSettingsConstants.IdLanguageCode,
         "LanguageCode",
         DataType.String,
         true,
@@ -52,7 +54,7 @@ namespace FenteNor.Sync.Model
         false, true, null );
 
       base.AddPropertyType(
-        "94882769-6CAF-40D8-A04F-01C629336D2E",
+        SyncServerSetupSettingsConstants.IdVersionNumberAsString,
         "VersionNumberAsString",
         DataType.String,
         true,

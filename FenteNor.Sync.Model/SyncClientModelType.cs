@@ -2,6 +2,7 @@ using System;
 
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -27,19 +28,19 @@ namespace FenteNor.Sync.Model
     {
       // The two boolean arguments are the reverse of those given for ServerPartnerData below, so
       // the two entries are set up differently.
-      base.AddModelItemPropertyType( "681C8E69-BC79-4658-8FE7-BFE3AF794F21",
+      base.AddModelItemPropertyType( SyncClientModelConstants.IdClientPartnerData,
         "ClientPartnerData",
         new SyncClientPartnerDataType(),
         true, false );
 
-      base.AddModelItemPropertyType( "F79920DF-D1AA-45D3-85A0-E369EFC0CDFB",
+      base.AddModelItemPropertyType( SyncClientModelConstants.IdServerPartnerData,
         "ServerPartnerData",
         new SyncPartnerDataType(),
         false, true );
 
       // Its fourth argument is false, unlike most other flags here.
       base.AddPropertyType(
-        "042E562F-07E1-4262-B1A1-A4B4C7019CC4",
+        SyncClientModelConstants.IdSynchronizationRunning,
         "SynchronizationRunning",
         DataType.Boolean,
         false,

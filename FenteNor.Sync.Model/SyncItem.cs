@@ -1,5 +1,6 @@
 using System;
 using FenteNor.Cafe.Model;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -22,11 +23,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (System.DateTime)GetPropertyValue( "002A3C28-93DC-4347-96CD-F7A765D15BA3" );
+        return (System.DateTime)GetPropertyValue( SyncItemConstants.IdModificationDateUtc );
       }
       set
       {
-        SetPropertyValue( "002A3C28-93DC-4347-96CD-F7A765D15BA3", value ); 
+        SetPropertyValue( SyncItemConstants.IdModificationDateUtc, value ); 
       }
     }
 
@@ -34,11 +35,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (ChangeKind)GetPropertyValue( "45824617-84E4-4381-B8D3-9474FBEC9A32" );
+        return (ChangeKind)GetPropertyValue( SyncItemConstants.IdChangeKind );
       }
       set
       {
-        SetPropertyValue( "45824617-84E4-4381-B8D3-9474FBEC9A32", value );
+        SetPropertyValue( SyncItemConstants.IdChangeKind, value );
       }    
     }
 
@@ -46,11 +47,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (SyncActionKind)GetPropertyValue( "89BDDE72-B645-4AA5-9943-034EF62EF9EC" );
+        return (SyncActionKind)GetPropertyValue( SyncItemConstants.IdSyncActionKind );
       }
       set
       {
-        SetPropertyValue( "89BDDE72-B645-4AA5-9943-034EF62EF9EC", value );
+        SetPropertyValue( SyncItemConstants.IdSyncActionKind, value );
       }
     }
 
@@ -61,11 +62,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (bool)GetPropertyValue( "BA1BBB2A-A29E-468E-A31D-FA6542137EB7" );
+        return (bool)GetPropertyValue( SyncItemConstants.IdIsOutOfSyncScope );
       }
       set
       {
-        SetPropertyValue( "BA1BBB2A-A29E-468E-A31D-FA6542137EB7", value );
+        SetPropertyValue( SyncItemConstants.IdIsOutOfSyncScope, value );
       }
     }
 
@@ -73,11 +74,11 @@ namespace FenteNor.Sync.Model
     {
       get
       {
-        return (bool)GetPropertyValue( "7C8BDCD2-00D3-42E5-9D1B-B098637E45ED" );
+        return (bool)GetPropertyValue( SyncItemConstants.IdIsProcessed );
       }
       set
       {
-        SetPropertyValue( "7C8BDCD2-00D3-42E5-9D1B-B098637E45ED", value );
+        SetPropertyValue( SyncItemConstants.IdIsProcessed, value );
       }
     }
 
