@@ -64,7 +64,7 @@ namespace FenteNor.Sync.Service
             syncSessionInfo.serverMajorVersionNumber = assemblyFileVersionInfo.ProductMajorPart;
             syncSessionInfo.serverMinorVersionNumber = assemblyFileVersionInfo.ProductMinorPart;
             syncSessionInfo.serverBuildNumber = assemblyFileVersionInfo.ProductBuildPart;
-            syncSessionInfo.serverProductCode = 7;
+            syncSessionInfo.serverProductCode = (int)TipProductCode.FenteNorSyncForWindows;
             syncSessionInfo.serverSupportsClientVersion = true;
             syncSessionInfo.serverFlags = 0;
             syncSessionInfo.serverSupportedFlags = 0;
@@ -104,8 +104,8 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 Log.Write(LogImportance.Normal, "Loading Latte model and Sync model.");
@@ -133,8 +133,8 @@ namespace FenteNor.Sync.Service
                 if (userPreferences != null && userPreferences.ProductCode == TipProductCode.TipAppWinFE)
                 {
                     throw new FaultException(
-                        "FenteNor Sync does not support FenteNor for Windows FE.",
-                        new FaultCode("TipAppWinFENotSupported"));
+                        TipServiceFaultMessages.TipAppWinFENotSupported,
+                        new FaultCode(WelraLinServiceFaultCodes.TipAppWinFENotSupported));
                 }
 
                 // Encapsulate the latte file(s)
@@ -172,8 +172,8 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 Log.Write(LogImportance.Normal, "Clearing any pending locks.");
@@ -226,15 +226,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // A new run starts with an empty kind list and no client items, so nothing left
@@ -260,8 +260,8 @@ namespace FenteNor.Sync.Service
                 else
                 {
                     throw new FaultException(
-                        "The passed partnerId parameter is invalid.",
-                        new FaultCode("InvalidPartnerId"));
+                        TipServiceFaultMessages.InvalidPartnerId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidPartnerId));
                 }
             }
 
@@ -292,15 +292,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // Store supported item kinds and compare sync items
@@ -343,8 +343,8 @@ namespace FenteNor.Sync.Service
                 if (syncSessionData.LatteModel.LockFailedItems.Count > 0)
                 {
                     throw new FaultException(
-                        "One or more time tracking data files are in use and cannot be locked.",
-                        new FaultCode("LockFailed"));
+                        TipServiceFaultMessages.LockFailed,
+                        new FaultCode(WelraLinServiceFaultCodes.LockFailed));
                 }
             }
 
@@ -376,22 +376,22 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 if (syncSessionData.SyncModel.ClientPartnerData == null)
                 {
                     throw new FaultException(
-                        "No client partner data found. Did you call 'CompareSyncItems'?",
-                        new FaultCode("MissingClientPartnerData"));
+                        TipServiceFaultMessages.MissingClientPartnerData,
+                        new FaultCode(WelraLinServiceFaultCodes.MissingClientPartnerData));
                 }
 
                 ISyncPartnerData clientPartnerData = syncSessionData.SyncModel.ClientPartnerData;
@@ -429,15 +429,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 ISyncPartnerData serverPartnerData = syncSessionData.SyncModel.CreateOrGetServerPartnerData(syncSessionData.PartnerId, true);
@@ -500,15 +500,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // Store client items either with create, modify or delete flags
@@ -540,15 +540,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 ISyncPartnerData serverPartnerData = syncSessionData.SyncModel.CreateOrGetServerPartnerData(syncSessionData.PartnerId, true);
@@ -669,15 +669,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // On cancel, nothing collected in this run is written. The locks are still
@@ -753,15 +753,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 ISyncPartnerData serverPartnerData = syncSessionData.SyncModel.CreateOrGetServerPartnerData(partnerId);
@@ -796,15 +796,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // Check for already existing partner data
@@ -850,15 +850,15 @@ namespace FenteNor.Sync.Service
                 {
                     // Session ID is invalid
                     throw new FaultException(
-                        "The passed syncSessionId parameter is invalid. Did you call 'CreateSyncSession'?",
-                        new FaultCode("InvalidSyncSessionId"));
+                        TipServiceFaultMessages.InvalidSyncSessionId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidSyncSessionId));
                 }
 
                 if (syncSessionData.LatteModel == null || syncSessionData.SyncModel == null)
                 {
                     throw new FaultException(
-                        "The sync session is not initialized. Did you call 'InitSyncSession'?",
-                        new FaultCode("UninitializedSyncSession"));
+                        TipServiceFaultMessages.UninitializedSyncSession,
+                        new FaultCode(WelraLinServiceFaultCodes.UninitializedSyncSession));
                 }
 
                 // Check for already existing partner data
@@ -868,8 +868,8 @@ namespace FenteNor.Sync.Service
                 {
                     // partnerId is invalid
                     throw new FaultException(
-                        "The passed partnerId parameter is invalid.",
-                        new FaultCode("InvalidPartnerId"));
+                        TipServiceFaultMessages.InvalidPartnerId,
+                        new FaultCode(WelraLinServiceFaultCodes.InvalidPartnerId));
                 }
 
                 // Delete existing
