@@ -28,7 +28,6 @@ namespace FenteNor.Cafe.DataTypes
     None = Unspecified,
     Undefined = Unspecified,
     Int = Integer,
-    Int32 = Integer,
     DateTimeUTC = DateTimeUtc,
     ModelItemList = ModelItemListMap,
     Void = Unspecified,

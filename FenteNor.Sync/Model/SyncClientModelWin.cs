@@ -4,6 +4,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -16,7 +17,7 @@ namespace FenteNor.Sync.Model
         public SyncClientModelWin(IModelProperty parentProperty, IModelItemType itemType)
             : base(parentProperty, itemType)
         {
-            this.PlatformProvider = new FenteNor.Cafe.Platform.PlatformProvider();
+            this.PlatformProvider = new PlatformProvider();
         }
 
         /// <summary>
@@ -25,15 +26,15 @@ namespace FenteNor.Sync.Model
         /// </summary>
         public static ISyncClientModel Create(string folderFullName, SyncClientModelType syncClientModelType)
         {
-            var itemPropertyType = new ModelItemPropertyType("2B8C334F-217B-4BB0-B4C2-92045D75DFED", DataType.ModelItem,
+            var itemPropertyType = new ModelItemPropertyType(SyncClientModelConstants.IdSyncClientModel, DataType.ModelItem,
                 PersistenceMode.OuterOnlyPersistenceObject, typeof(ModelItemProperty), syncClientModelType);
 
-            itemPropertyType.PropertySerializer = new ModelItemPropertySerializer(itemPropertyType, "SyncClientModel",
+            itemPropertyType.PropertySerializer = new ModelItemPropertySerializer(itemPropertyType, SyncClientModelConstants.NameSyncClientModel,
                 null, syncClientModelType.ItemSerializer);
 
             var syncClientModelItemProperty = new ModelItemProperty(itemPropertyType, null, false);
 
-            var directoryInfo = new FenteNor.Cafe.Platform.CafeDirectoryInfo(folderFullName);
+            var directoryInfo = new CafeDirectoryInfo(folderFullName);
 
             // The "as" cast gives null if the serializer does not implement the internal
             // interface, and the next call would then throw.

@@ -2,6 +2,7 @@ using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
 using FenteNor.Cafe.DataTypes;
+using FenteNor.Sync.Model.Constants;
 
 namespace FenteNor.Sync.Model
 {
@@ -14,7 +15,7 @@ namespace FenteNor.Sync.Model
         protected SyncServerModelWin(IModelProperty parentProperty, IModelItemType itemType)
             : base(parentProperty, itemType)
         {
-            this.PlatformProvider = new FenteNor.Cafe.Platform.PlatformProvider();
+            this.PlatformProvider = new PlatformProvider();
         }
 
         /// <summary>
@@ -23,15 +24,15 @@ namespace FenteNor.Sync.Model
         /// </summary>
         protected static ISyncServerModel Create(string folderFullName, SyncServerModelType syncServerModelType)
         {
-            var itemPropertyType = new ModelItemPropertyType("81740A36-5AFF-4FA0-81EA-64BCEC580205", DataType.ModelItem,
+            var itemPropertyType = new ModelItemPropertyType(SyncServerModelConstants.IdSyncServerModel, DataType.ModelItem,
                 PersistenceMode.OuterOnlyPersistenceObject, typeof(ModelItemProperty), syncServerModelType);
 
-            itemPropertyType.PropertySerializer = new ModelItemPropertySerializer(itemPropertyType, "SyncServerModel",
+            itemPropertyType.PropertySerializer = new ModelItemPropertySerializer(itemPropertyType, SyncServerModelConstants.NameSyncServerModel,
                 null, syncServerModelType.ItemSerializer);
 
             var syncServerModelItemProperty = new ModelItemProperty(itemPropertyType, null, false);
 
-            var directoryInfo = new FenteNor.Cafe.Platform.CafeDirectoryInfo(folderFullName);
+            var directoryInfo = new CafeDirectoryInfo(folderFullName);
 
             var serializer = syncServerModelItemProperty.PropertyType.PropertySerializer as IModelItemPropertySerializerInternal;
 
