@@ -4,6 +4,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
+    using FenteNor.Sync.Model.Constants;
     
 
     /// <summary>
@@ -15,7 +16,7 @@ namespace FenteNor.Sync.Model.Serialize
         {
                         // This uses the same property id as the favourite activities list in
                         // FavoriteActivityGroupSyncItemXmlSerializer.
-                        this.AddXmlModelItemListMapPropertySerializer("1B14D7E7-4790-4A29-9EF1-4F1204F3B874", "Activities", "Activity", typeof(ISyncItem), typeof(SyncItemXmlSerializer), false, false);
+                        this.AddXmlModelItemListMapPropertySerializer(SyncItemGroupConstants.IdSyncItems, SyncXmlSerializeConstants.XmlNameActivities, SyncXmlSerializeConstants.XmlNameActivity, typeof(ISyncItem), typeof(SyncItemXmlSerializer), false, false);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace FenteNor.Sync.Model
         {
             if (folderFullName == null)
             {
-                folderFullName = Path.Combine(DefaultUserDataFolderFullName, "Sync");
+                folderFullName = Path.Combine(DefaultUserDataFolderFullName, WellKnownSyncXmlFolderNames.Sync);
             }
             // The model type supplies the native type and the XML serializer used for the server
             // model.

@@ -24,7 +24,7 @@ namespace FenteNor.Sync.Model
         {
             if (folderFullName == null)
             {
-                folderFullName = Path.Combine(DefaultUserDataFolderFullName, "Sync");
+                folderFullName = Path.Combine(DefaultUserDataFolderFullName, WellKnownSyncXmlFolderNames.Sync);
             }
             var type = new SyncClientModelWinXmlType(null, ModelItemType.GetModelItemType());
             return SyncClientModelWin.Create(folderFullName, type);

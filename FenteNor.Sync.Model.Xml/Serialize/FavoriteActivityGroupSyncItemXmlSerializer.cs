@@ -4,6 +4,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
+    using FenteNor.Sync.Model.Constants;
     
 
     /// <summary>
@@ -14,7 +15,7 @@ namespace FenteNor.Sync.Model.Serialize
     {
         public FavoriteActivityGroupSyncItemXmlSerializer(IModelItemType modelItemType) : base(modelItemType)
         {
-                        this.AddXmlModelItemListMapPropertySerializer("1B14D7E7-4790-4A29-9EF1-4F1204F3B874", "FavoriteActivities", "FavoriteActivity", typeof(ISyncItem), typeof(SyncItemXmlSerializer), false, false);
+                        this.AddXmlModelItemListMapPropertySerializer(SyncItemGroupConstants.IdSyncItems, SyncXmlSerializeConstants.XmlNameFavoriteActivities, SyncXmlSerializeConstants.XmlNameFavoriteActivity, typeof(ISyncItem), typeof(SyncItemXmlSerializer), false, false);
         }
     }
 }

@@ -5,6 +5,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
+    using FenteNor.Sync.Model.Constants;
     
 
     /// <summary>
@@ -15,7 +16,7 @@ namespace FenteNor.Sync.Model.Serialize
     {
         public SyncServerSettingsXmlSerializer(IModelItemType modelItemType) : base(modelItemType)
         {
-                        this.AddXmlModelPropertySerializer("4C8BEFBF-6BEB-4705-9654-458384B10533", "ServerIpAddress", null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerSettingsConstants.IdServerIpAddress, SyncXmlSerializeConstants.XmlNameServerIpAddress, null, false, DataType.Undefined);
         }
         private string fileFullName;
         /// <summary>
@@ -25,23 +26,23 @@ namespace FenteNor.Sync.Model.Serialize
         
         public override string GetFileFullName(IModelProperty parentProperty, ICafeDirectoryInfo directoryInfo, bool createDirectory)
         {
-        string fileFullNameX = null;
+        string settingsFileFullName = null;
         // A null or empty path falls back to "TipServerSettings.xml" in the given directory, which
         // must then be non-null.
         if (!string.IsNullOrEmpty(this.FileFullName))
         {
-        fileFullNameX = this.FileFullName;
+        settingsFileFullName = this.FileFullName;
         }
         else
         {
-        fileFullNameX = Path.Combine(directoryInfo.FullName, "TipServerSettings.xml");
+        settingsFileFullName = Path.Combine(directoryInfo.FullName, WellKnownSyncXmlFileNames.ServerSettings);
         }
-        return fileFullNameX;
+        return settingsFileFullName;
         }
         
                 protected override string GetXmlRootNodeName()
                 {
-                    return "ServerSettings";
+                    return SyncXmlSerializeConstants.XmlNameSettings;
                 }
     }
 }

@@ -4,6 +4,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
+    using FenteNor.Sync.Model.Constants;
     
 
     /// <summary>
@@ -14,8 +15,8 @@ namespace FenteNor.Sync.Model.Serialize
     {
         public SyncClientModelXmlSerializer(IModelItemType modelItemType) : base(modelItemType)
         {
-                        this.AddModelItemPropertySerializer("681C8E69-BC79-4658-8FE7-BFE3AF794F21", typeof(SyncClientPartnerDataXmlSerializer), false);
-                        this.AddModelItemPropertySerializer("F79920DF-D1AA-45D3-85A0-E369EFC0CDFB", typeof(SyncPartnerDataXmlSerializer), false);
+                        this.AddModelItemPropertySerializer(SyncClientModelConstants.IdClientPartnerData, typeof(SyncClientPartnerDataXmlSerializer), false);
+                        this.AddModelItemPropertySerializer(SyncClientModelConstants.IdServerPartnerData, typeof(SyncPartnerDataXmlSerializer), false);
 
         }
     }

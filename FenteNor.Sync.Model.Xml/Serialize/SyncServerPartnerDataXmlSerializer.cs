@@ -4,6 +4,7 @@ namespace FenteNor.Sync.Model.Serialize
     using FenteNor.Cafe.Model.Serialize;
     using FenteNor.Cafe.Platform;
     using FenteNor.Cafe.DataTypes;
+    using FenteNor.Sync.Model.Constants;
     
 
     /// <summary>
@@ -16,9 +17,9 @@ namespace FenteNor.Sync.Model.Serialize
         {
                         // Written with the default serializer, whereas the client variant writes
                         // these settings as simple attributes.
-                        this.AddXmlModelPropertySerializer("0F03C83D-FDDF-49E7-BEC8-89133F7E3D78", "MaxSyncDays", null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdMaxSyncDays, SyncXmlSerializeConstants.XmlNameMaxSyncDays, null, false, DataType.Undefined);
             
-                        this.AddXmlModelPropertySerializer("2D6E7E34-5676-48A3-8370-8B3F99974F0A", "SyncVisibleItemsOnly", null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly, SyncXmlSerializeConstants.XmlNameSyncVisibleItemsOnly, null, false, DataType.Undefined);
         }
     }
 }
