@@ -30,7 +30,7 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.attributeDayOfYear,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 
 			// FILL CHILD NODES:
@@ -53,21 +53,21 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeType,
 				xmlEnumValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdLeaveTypeId,
 				XmlNames.nodeLeaveTypeId,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdLeaveComment,
 				XmlNames.nodeLeaveComment,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			Type xmlLocalizedStringPropertySerializerType =
 						typeof(XmlLocalizedStringPropertySerializer);
@@ -77,63 +77,63 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodePublicHolidayName,
 				xmlLocalizedStringPropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdHolidayDescriptions,
 				XmlNames.nodePublicHolidayDescription,
 				xmlLocalizedStringPropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdFlags,
 				XmlNames.nodeFlag,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdAnnualLeaveYear,
 				XmlNames.nodeAnnualLeaveYear,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdComment,
 				XmlNames.nodeComment,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdHolidayDurationUnit,
 				XmlNames.nodePublicHolidayTimeUnit,
 				xmlEnumValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdHolidayDuration,
 				XmlNames.nodePublicHolidayTime,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdLeaveDayDurationUnit,
 				XmlNames.nodeLeaveTimeUnit,
 				xmlEnumValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CalendarDayConstants.IdLeaveDayDuration,
 				XmlNames.nodeLeaveTime,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 			
 		}
 	}

@@ -33,14 +33,14 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.attributeTipVersion,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CategoryDictionaryConstants.IdProductCodeNumber,
 				XmlNames.attributeProductCode,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 
 			// Each category list is stored as a container node holding one child node per item,

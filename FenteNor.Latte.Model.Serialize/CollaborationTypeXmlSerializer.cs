@@ -26,7 +26,7 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeId,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			Type localizedStringPropertySerializerType =
 						typeof(XmlLocalizedStringPropertySerializer);
@@ -36,7 +36,7 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeName,
 				localizedStringPropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			Boolean allowPersist = true;
 
@@ -45,14 +45,14 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeVisible,
 				null,
 				allowPersist,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CategoryConstants.IdCreationDate,
 				XmlNames.nodeCreationDate,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			Boolean allowPersist2 = true;
 
@@ -61,7 +61,7 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeSoloEffort,
 				null,
 				allowPersist2,
-				DataType.None);
+				DataType.Unspecified);
 
 			Boolean allowPersist3 = true;
 
@@ -70,14 +70,14 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.nodeInterrupting,
 				null,
 				allowPersist3,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				CategoryConstants.IdModificationDateUtc,
 				XmlNames.nodeModificationDateUTC,
 				null,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 		}
 	}
 }

@@ -31,14 +31,14 @@ namespace FenteNor.Latte.Model.Serialize
 				XmlNames.attributeTipVersion,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			this.AddXmlModelPropertySerializer(
 				DayViewSidePaneDescriptorConstants.IdProductCodeNumber,
 				XmlNames.attributeProductCode,
 				xmlSimpleAttributeValuePropertySerializerType,
 				false,
-				DataType.None);
+				DataType.Unspecified);
 
 			Boolean allowPersist = true;
 

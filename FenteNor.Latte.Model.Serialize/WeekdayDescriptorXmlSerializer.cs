@@ -14,10 +14,10 @@ namespace FenteNor.Latte.Model.Serialize
 			// Only dayOfWeek is written, as an attribute; the three planned-time properties below
 			// are registered with no XML name or serializer, so they are never written to or read
 			// from the file.
-			AddXmlModelPropertySerializer (WeekdayDescriptor.dayOfWeekPropertyType.Id, "dayOfWeek", typeof (XmlSimpleAttributeValuePropertySerializer), false, DataType.TipMiscDataTypeEnumeration);
-			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedWorkingMinutesPropertyType.Id, null, null, true, DataType.Void);
-			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedBreakStartTimePropertyType.Id, null, null, true, DataType.Void);
-			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedBreakEndTimePropertyType.Id, null, null, true, DataType.Void);
+			AddXmlModelPropertySerializer (WeekdayDescriptor.dayOfWeekPropertyType.Id, "dayOfWeek", typeof (XmlSimpleAttributeValuePropertySerializer), false, DataType.Enum);
+			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedWorkingMinutesPropertyType.Id, null, null, true, DataType.Unspecified);
+			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedBreakStartTimePropertyType.Id, null, null, true, DataType.Unspecified);
+			AddXmlModelPropertySerializer (WeekdayDescriptor.PlannedBreakEndTimePropertyType.Id, null, null, true, DataType.Unspecified);
 
 		}
 

@@ -42,7 +42,7 @@ namespace FenteNor.Sync.Model
 
             #region int
 
-            AddPropertyType( SyncClientPartnerDataConstants.IdServerPortNumber, "ServerPortNumber", DataType.Int );
+            AddPropertyType( SyncClientPartnerDataConstants.IdServerPortNumber, "ServerPortNumber", DataType.Integer );
 
             #endregion
 
@@ -50,13 +50,13 @@ namespace FenteNor.Sync.Model
 
             // The day limit defaults to 7 and is checked by a validator that rejects values below
             // 1.
-            AddPropertyType( SyncClientPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Int, true, 7, null, Accessibility.All, false, true, new SyncClientPartnerDataMaxSyncDaysValidator() );
+            AddPropertyType( SyncClientPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Integer, true, 7, null, Accessibility.All, false, true, new SyncClientPartnerDataMaxSyncDaysValidator() );
 
             #endregion
 
             #region date time
 
-            AddPropertyType( SyncClientPartnerDataConstants.IdLastSyncTimeUtc, "LastSyncTimeUtc", DataType.DateTimeUTC );
+            AddPropertyType( SyncClientPartnerDataConstants.IdLastSyncTimeUtc, "LastSyncTimeUtc", DataType.DateTimeUtc );
 
             #endregion
 

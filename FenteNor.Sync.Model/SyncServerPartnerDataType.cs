@@ -44,7 +44,7 @@ namespace FenteNor.Sync.Model
 
             // Unlike the client, this day limit has default -1 and no validator, so a non-positive
             // value is accepted here.
-            AddPropertyType(SyncServerPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Int, false, -1, null, Accessibility.All, false, true);
+            AddPropertyType(SyncServerPartnerDataConstants.IdMaxSyncDays, "MaxSyncDays", DataType.Integer, false, -1, null, Accessibility.All, false, true);
 
             #endregion
 

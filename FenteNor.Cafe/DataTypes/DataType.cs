@@ -24,15 +24,6 @@ namespace FenteNor.Cafe.DataTypes
     ModelItemListMap,
     ListMapModelItem,
 
-    // Names that callers and serializers use for the same kinds
-    None = Unspecified,
-    Undefined = Unspecified,
-    Int = Integer,
-    DateTimeUTC = DateTimeUtc,
-    ModelItemList = ModelItemListMap,
-    Void = Unspecified,
-    TipMiscDataTypeEnumeration = Enum,
-
     // kinds of values that only the transport of items names
     Byte = ListMapModelItem + 1,
     Double,

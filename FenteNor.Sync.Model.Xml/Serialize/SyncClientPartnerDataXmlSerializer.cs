@@ -20,13 +20,13 @@ namespace FenteNor.Sync.Model.Serialize
             Type propertySerializerType = typeof(XmlSimpleAttributeValuePropertySerializer);
             // This ServerIpAddress uses a different property id from the one in the server
             // settings serializer, so the two are separate properties.
-            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdServerIpAddress, SyncXmlSerializeConstants.XmlNameServerIpAddress, propertySerializerType, false, DataType.Undefined);
-            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdServerPortNumber, SyncXmlSerializeConstants.XmlNameServerPortNumber, propertySerializerType, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdServerIpAddress, SyncXmlSerializeConstants.XmlNameServerIpAddress, propertySerializerType, false, DataType.Unspecified);
+            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdServerPortNumber, SyncXmlSerializeConstants.XmlNameServerPortNumber, propertySerializerType, false, DataType.Unspecified);
             // MaxSyncDays is the only one of these settings not written as a simple attribute.
-            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdMaxSyncDays, SyncXmlSerializeConstants.XmlNameMaxSyncDays, null, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdMaxSyncDays, SyncXmlSerializeConstants.XmlNameMaxSyncDays, null, false, DataType.Unspecified);
             // Per its name, the last sync time is kept in UTC.
-            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdLastSyncTimeUtc, SyncXmlSerializeConstants.XmlNameLastSyncTimeUtc, propertySerializerType, false, DataType.Undefined);
-            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdSyncVisibleItemsOnly, SyncXmlSerializeConstants.XmlNameSyncVisibleItemsOnly, propertySerializerType, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdLastSyncTimeUtc, SyncXmlSerializeConstants.XmlNameLastSyncTimeUtc, propertySerializerType, false, DataType.Unspecified);
+            this.AddXmlModelPropertySerializer(SyncClientPartnerDataConstants.IdSyncVisibleItemsOnly, SyncXmlSerializeConstants.XmlNameSyncVisibleItemsOnly, propertySerializerType, false, DataType.Unspecified);
         }
     }
 }

@@ -20,15 +20,15 @@ namespace FenteNor.Sync.Model.Serialize
 
             // The Id property id matches the one in SyncPartnerDataXmlSerializer, so both use the
             // same identifier property.
-            this.AddXmlModelPropertySerializer(CafeModelConstants.IdId, SyncXmlSerializeConstants.XmlNameId, null, false, DataType.Undefined);
-            this.AddXmlModelPropertySerializer(SyncItemConstants.IdModificationDateUtc, SyncXmlSerializeConstants.XmlNameModificationDateUtc, null, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(CafeModelConstants.IdId, SyncXmlSerializeConstants.XmlNameId, null, false, DataType.Unspecified);
+            this.AddXmlModelPropertySerializer(SyncItemConstants.IdModificationDateUtc, SyncXmlSerializeConstants.XmlNameModificationDateUtc, null, false, DataType.Unspecified);
             Type propertySerializerType = typeof(XmlModelEnumValuePropertySerializer);
             // Both kind properties are written as enum values rather than the default format.
-            this.AddXmlModelPropertySerializer(SyncItemConstants.IdChangeKind, SyncXmlSerializeConstants.XmlNameChangeKind, propertySerializerType, false, DataType.Undefined);
-            this.AddXmlModelPropertySerializer(SyncItemConstants.IdSyncActionKind, SyncXmlSerializeConstants.XmlNameSyncActionKind, propertySerializerType, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncItemConstants.IdChangeKind, SyncXmlSerializeConstants.XmlNameChangeKind, propertySerializerType, false, DataType.Unspecified);
+            this.AddXmlModelPropertySerializer(SyncItemConstants.IdSyncActionKind, SyncXmlSerializeConstants.XmlNameSyncActionKind, propertySerializerType, false, DataType.Unspecified);
             // Changing the order of these registrations may change the element order in files that
             // are already written.
-            this.AddXmlModelPropertySerializer(SyncItemConstants.IdIsOutOfSyncScope, SyncXmlSerializeConstants.XmlNameIsOutOfSyncScope, null, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncItemConstants.IdIsOutOfSyncScope, SyncXmlSerializeConstants.XmlNameIsOutOfSyncScope, null, false, DataType.Unspecified);
         }
     }
 }

@@ -22,10 +22,10 @@ namespace FenteNor.Sync.Model.Serialize
         {
                         // The Id is registered with no property serializer type, unlike
                         // tipVersion, which is written as a simple attribute value.
-                        this.AddXmlModelPropertySerializer(CafeModelConstants.IdId, SyncXmlSerializeConstants.XmlNameId, null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(CafeModelConstants.IdId, SyncXmlSerializeConstants.XmlNameId, null, false, DataType.Unspecified);
             
             Type propertySerializerType = typeof(XmlSimpleAttributeValuePropertySerializer);
-            this.AddXmlModelPropertySerializer(SyncPartnerDataConstants.IdVersionNumber, SyncXmlSerializeConstants.XmlNameVersionInfo, propertySerializerType, false, DataType.Undefined);
+            this.AddXmlModelPropertySerializer(SyncPartnerDataConstants.IdVersionNumber, SyncXmlSerializeConstants.XmlNameVersionInfo, propertySerializerType, false, DataType.Unspecified);
             // Each list map names the collection element and its per-item element, for example a
             // WorkTypes element holding WorkType children.
             this.AddXmlModelItemListMapPropertySerializer(SyncPartnerDataConstants.IdWorkTypeSyncItems, SyncXmlSerializeConstants.XmlNameWorkTypes, SyncXmlSerializeConstants.XmlNameWorkType, typeof(ISyncItem), typeof(SyncItemXmlSerializer), false, false);

@@ -17,9 +17,9 @@ namespace FenteNor.Sync.Model.Serialize
         {
                         // Written with the default serializer, whereas the client variant writes
                         // these settings as simple attributes.
-                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdMaxSyncDays, SyncXmlSerializeConstants.XmlNameMaxSyncDays, null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdMaxSyncDays, SyncXmlSerializeConstants.XmlNameMaxSyncDays, null, false, DataType.Unspecified);
             
-                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly, SyncXmlSerializeConstants.XmlNameSyncVisibleItemsOnly, null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerPartnerDataConstants.IdSyncVisibleItemsOnly, SyncXmlSerializeConstants.XmlNameSyncVisibleItemsOnly, null, false, DataType.Unspecified);
         }
     }
 }

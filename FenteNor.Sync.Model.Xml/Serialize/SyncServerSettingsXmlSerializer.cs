@@ -16,7 +16,7 @@ namespace FenteNor.Sync.Model.Serialize
     {
         public SyncServerSettingsXmlSerializer(IModelItemType modelItemType) : base(modelItemType)
         {
-                        this.AddXmlModelPropertySerializer(SyncServerSettingsConstants.IdServerIpAddress, SyncXmlSerializeConstants.XmlNameServerIpAddress, null, false, DataType.Undefined);
+                        this.AddXmlModelPropertySerializer(SyncServerSettingsConstants.IdServerIpAddress, SyncXmlSerializeConstants.XmlNameServerIpAddress, null, false, DataType.Unspecified);
         }
         private string fileFullName;
         /// <summary>

@@ -164,7 +164,7 @@ namespace FenteNor.Sync.Model.Serialize
           case DataType.ModelItemSingleRef:
             tp.value = ToTransportItem(property.Value as IModelItemInternal);
             break;
-          case DataType.ModelItemList:
+          case DataType.ModelItemListMap:
             IListMapModelItemInternal ilm = property.Value as IListMapModelItemInternal;
             List<TransportItem> itList = new List<TransportItem>();
             // Unlike the list overloads, this loop does not drop nulls, so an item that does not
@@ -305,7 +305,7 @@ namespace FenteNor.Sync.Model.Serialize
               mipiRef.Connect(miRef);
               mpi.Loaded = true;
               break;
-            case DataType.ModelItemList:
+            case DataType.ModelItemListMap:
               object listValue = mpi.Value;
               TransportItem[] transportItems = transportProperty.value as TransportItem[];
 
