@@ -6,6 +6,8 @@ using System.Text.RegularExpressions;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -23,7 +25,7 @@ namespace FenteNor.Latte.Model.Serialize
 		{
 			// FILL CHILD PROPERTIES COLLECTION CONTAINER:
 			this.AddModelItemPropertySerializer(
-				"270DDA1A-635A-425D-B7F8-29F6A1F2E053",
+				ActivityDaysConstants.IdDay,
 				typeof(ActivityDayXmlSerializer),
 				false);
 		}
@@ -97,7 +99,7 @@ namespace FenteNor.Latte.Model.Serialize
 		public override void PreloadIdentifier(IModelItemInternal item, IModelPropertyInternal parentProperty, PersistenceObject persistenceObject)
 		{
 			IModelPropertyInternal idProperty = item.GetProperty(
-				"C9E7033A-C611-4213-B6E0-3E1B7329C92B",
+				CafeModelConstants.IdId,
 				null,
 				true) as IModelPropertyInternal;
 

@@ -2,6 +2,8 @@ using System;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Platform;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -16,7 +18,7 @@ namespace FenteNor.Latte.Model.Serialize
 			: base(modelItemType)
 		{
 			// Each calendar year has its own serializer.
-			AddModelItemPropertySerializer("21BC8563-DB43-48CC-8F32-A67408E1DD9F", typeof(CalendarYearXmlSerializer));
+			AddModelItemPropertySerializer(CalendarDaysConstants.IdCalendarYear, typeof(CalendarYearXmlSerializer));
 		}
 
 		#region IFolderModelItemSerializer Members
@@ -76,7 +78,7 @@ namespace FenteNor.Latte.Model.Serialize
 		/// </summary>
 		public override void PreloadIdentifier(IModelItemInternal item, IModelPropertyInternal parentProperty, PersistenceObject persistenceObject)
 		{
-			IModelPropertyInternal yearProperty = item.GetProperty("C9E7033A-C611-4213-B6E0-3E1B7329C92B") as IModelPropertyInternal;
+			IModelPropertyInternal yearProperty = item.GetProperty(CafeModelConstants.IdId) as IModelPropertyInternal;
 			yearProperty.ValueInternal = ((INamedModelObject)parentProperty).Id;
 			yearProperty.Loaded = true;
 		}

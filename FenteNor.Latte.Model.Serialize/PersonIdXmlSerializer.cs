@@ -1,5 +1,6 @@
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Cafe.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -11,7 +12,7 @@ namespace FenteNor.Latte.Model.Serialize
 		public PersonIdXmlSerializer(IModelItemType modelItemType)
 			: base(modelItemType)
 		{
-			AddXmlModelPropertySerializer("C9E7033A-C611-4213-B6E0-3E1B7329C92B", "Id");
+			AddXmlModelPropertySerializer(CafeModelConstants.IdId, "Id");
 		}
 	}
 }

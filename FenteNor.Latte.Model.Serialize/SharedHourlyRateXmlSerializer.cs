@@ -1,5 +1,6 @@
 using FenteNor.Cafe.Model.Serialize;
 using FenteNor.Cafe.Model;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -27,12 +28,12 @@ namespace FenteNor.Latte.Model.Serialize
 				ICategoryDictionary categoryDictionary = latteModel.UserCategoryDictionary;
 				if (categoryDictionary != null)
 				{
-					IModelPropertyInternal visibleProperty = hourlyRate.GetProperty("D0F8BB3E-28A7-41C3-96C8-8C0AD8546B10") as IModelPropertyInternal;
+					IModelPropertyInternal visibleProperty = hourlyRate.GetProperty(CategoryConstants.IdIsVisible) as IModelPropertyInternal;
 					//
 					// We *don't* want this property to be stored in the shared file.
 					visibleProperty.AllowPersist = false;
 
-					IModelPropertyInternal useCountProperty = hourlyRate.GetProperty("F1ACC43E-121D-4C19-8880-78738ACD4667") as IModelPropertyInternal;
+					IModelPropertyInternal useCountProperty = hourlyRate.GetProperty(CategoryConstants.IdUseCount) as IModelPropertyInternal;
 					//
 					// We *don't* want this property to be stored in the shared file.
 					useCountProperty.AllowPersist = false;

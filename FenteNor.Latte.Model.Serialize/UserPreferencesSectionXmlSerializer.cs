@@ -1,6 +1,8 @@
 using System;
 using FenteNor.Cafe.Model;
 using FenteNor.Cafe.Model.Serialize;
+using FenteNor.Cafe.Model.Constants;
+using FenteNor.Latte.Model.Constants;
 
 namespace FenteNor.Latte.Model.Serialize
 {
@@ -14,12 +16,12 @@ namespace FenteNor.Latte.Model.Serialize
 			: base(modelItemType)
 		{
 			Type propertySerializerType = typeof(XmlSimpleAttributeValuePropertySerializer);
-			AddXmlModelPropertySerializer("C9E7033A-C611-4213-B6E0-3E1B7329C92B", "name", propertySerializerType);
+			AddXmlModelPropertySerializer(CafeModelConstants.IdId, "name", propertySerializerType);
 
 			bool isEnumerable = true;
 			bool optional = true;
 			// Optional, so a section written with no entries still loads.
-			AddXmlModelItemListMapPropertySerializer("0AAC6999-A4B9-4469-B660-B6544439276C", "Section",
+			AddXmlModelItemListMapPropertySerializer(UserPreferencesSectionConstants.IdEntries, "Section",
 				"Entry", typeof(IUserPreferencesEntry), typeof(UserPreferencesEntryXmlSerializer), isEnumerable, optional);
 
 		}

@@ -3,6 +3,7 @@ using FenteNor.Cafe.Model.Serialize;
 using System;
 using FenteNor.Cafe.Platform;
 using System.IO;
+using FenteNor.Latte.Model.Constants;
 namespace FenteNor.Latte.Model.Serialize
 {
 	/// <summary>
@@ -16,12 +17,12 @@ namespace FenteNor.Latte.Model.Serialize
 			: base(modelItemType)
 		{
 			Type propertySerializerType = typeof(XmlSimpleAttributeValuePropertySerializer);
-			AddXmlModelPropertySerializer("14F4E90A-CA8F-488B-AE45-4B1C9643F6DA", "tipVersion", propertySerializerType);
-			AddXmlModelPropertySerializer("915654AF-712B-4213-B894-BE24FFAE6679", "productCode", propertySerializerType);
+			AddXmlModelPropertySerializer(UserPreferencesConstants.IdVersionNumber, "tipVersion", propertySerializerType);
+			AddXmlModelPropertySerializer(UserPreferencesConstants.IdProductCodeNumber, "productCode", propertySerializerType);
 
 			bool isEnumerable = true;
 			bool optional = true;
-			AddXmlModelItemListMapPropertySerializer("183EF49F-2F2C-4DA1-8D4D-C624ED4725A2", "Sections",
+			AddXmlModelItemListMapPropertySerializer(UserPreferencesConstants.IdSections, "Sections",
 				"Section", typeof(IUserPreferencesSection), typeof(UserPreferencesSectionXmlSerializer), isEnumerable, optional);
 		}
 
